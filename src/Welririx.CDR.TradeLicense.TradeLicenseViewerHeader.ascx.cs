@@ -1,0 +1,51 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using Welririx.Core;
+using Welririx.Core.Data;
+using Welririx.Core.Business;
+using Welririx.UI.Web;
+using Welririx.UI.Web.Controls;
+using Welririx.UI.Web.Controls.Definitions;
+
+namespace Welririx.CDR.TradeLicense
+{
+	public class TradeLicenseViewerHeader : System.Web.UI.UserControl
+	{
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+		}
+
+		/// <summary>
+		/// InitializeComponent must run before base.OnInit so that Page_Load is attached before the
+		/// Load event fires.
+		/// </summary>
+		protected override void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+
+		/// <summary>
+		/// No-op handler; kept so the markup's event binding still resolves.
+		/// </summary>
+		protected void ebLocation_TextChanged(object sender, System.EventArgs e)
+		{
+		
+		}
+	}
+}
