@@ -1185,7 +1185,7 @@ namespace Welririx.CDR.TradeLicense
                                     bool isPasswordValid = true;
                                     // A failed comparison call leaves the status true, because
                                     // only a successful result is checked against isPasswordValid.
-                                    result += accUser.ComparePassword(ebPassword, out isPasswordValid);
+                                    result += accUser.ComparePassword(ebPassword, ref isPasswordValid);
 
                                     if (result.IsSuccess)
                                     {

@@ -1358,7 +1358,7 @@ namespace Welririx.CDR.TradeLicense
 				{
 					// We need to make sure the query isn't going to return anything too large.
 					int count = 0;
-					ComponentCollection cc = collection as ComponentCollection;
+					Welririx.Core.Business.ComponentCollection cc = collection as Welririx.Core.Business.ComponentCollection;
 					// GetDatabaseCount replaces result, so an earlier warning from the child
 					// applet is dropped at this point.
 					result = cc.GetDatabaseCount(true, searchOp, ref count );

@@ -363,11 +363,11 @@ namespace Welririx.CDR.TradeLicense
             ITradeLicense license = (ITradeLicense)CompList.GetByID(m_CDRLICENSE);
             if (license != null)
             {
-                Label lblNumber = null;
+                Welririx.UI.Web.Controls.Label lblNumber = null;
                 TextTemplate ttTitle = (TextTemplate)this.FindControl("ttTitle");
                 TextTemplate ttHeader = (TextTemplate)this.FindControl("Texttemplate3");
                 TextTemplate ttFooter = (TextTemplate)this.FindControl("Texttemplate4");
-                Button btnCheckStatus = (Button)this.FindControl("btCheckStatus");
+                Welririx.UI.Web.Controls.Button btnCheckStatus = (Welririx.UI.Web.Controls.Button)this.FindControl("btCheckStatus");
                 Result resAccessLic;
                 Result resStatusLic;
                 Result resAccessFee;
@@ -423,7 +423,7 @@ namespace Welririx.CDR.TradeLicense
                 //need to check all labels in footer
                 if (ttFooter != null)
                 {
-                    foreach (Label label in ttFooter.Labels)
+                    foreach (Welririx.UI.Web.Controls.Label label in ttFooter.Labels)
                     {
                         label.ZoomAccessId = setZoomAccessID(nAccessLicenseContact, nAccessStatusLicContact);
                         if (!resAccessLic.IsSuccess || !resStatusLic.IsSuccess)
@@ -440,7 +440,7 @@ namespace Welririx.CDR.TradeLicense
 
                 if (ttHeader != null)
                 {
-                    foreach (Label lblSFH in ttHeader.Labels)
+                    foreach (Welririx.UI.Web.Controls.Label lblSFH in ttHeader.Labels)
                     {
                         lblSFH.ZoomAccessId = setZoomAccessID(nAccessLicenseFee, nAccessStatusLicFee);
                         if (!resAccessFee.IsSuccess || !resStatusFee.IsSuccess)

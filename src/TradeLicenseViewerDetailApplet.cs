@@ -96,17 +96,17 @@ namespace Welririx.CDR.TradeLicense
         /// Depth-first search of the control tree. It returns the first NavigationBar found, or
         /// null if there is none.
         /// </summary>
-        private NavigationBar findNavBar(System.Web.UI.Control cont)
+        private Welririx.UI.Web.Controls.NavigationBar findNavBar(System.Web.UI.Control cont)
         {
-            if (cont is NavigationBar)
+            if (cont is Welririx.UI.Web.Controls.NavigationBar)
             {
-                return (cont as NavigationBar);
+                return (cont as Welririx.UI.Web.Controls.NavigationBar);
             }
             else if (cont.HasControls())
             {
                 for (int i = 0; i < cont.Controls.Count; i++)
                 {
-                    NavigationBar nbResult = findNavBar(cont.Controls[i]);
+                    Welririx.UI.Web.Controls.NavigationBar nbResult = findNavBar(cont.Controls[i]);
 
                     if(nbResult != null) 
                     {
@@ -324,7 +324,7 @@ namespace Welririx.CDR.TradeLicense
                             object objUserControl = FindControl("UserControlUcc");
                             if (objUserControl != null)
                             {
-                                UserControlContainer uccUserControl = objUserControl as UserControlContainer;
+                                Welririx.UI.Web.Controls.UserControlContainer uccUserControl = objUserControl as Welririx.UI.Web.Controls.UserControlContainer;
                                 uccUserControl.AppletId = this.VContext.InstanceId;
                                 uccUserControl.AppletMoniker = "Welririx.CDR.TradeLicense.TradeLicenseViewerDetailApplet";
                                 rsltExecute += ServerControlUtils.AddPageExtensionCollection(extension, "TradeLicenseViewerDetail.aspx", objUserControl);

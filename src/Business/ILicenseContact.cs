@@ -1,0 +1,41 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Data;
+using System.Drawing;
+using Welririx.Core;
+using Welririx.Core.AccessControl;
+using Welririx.Core.Business;
+using Welririx.Core.Data;
+using Welririx.Core.Data.Paging;
+using Welririx.Core.Attachments;
+using Welririx.Resources;
+using Welririx.CDR;
+using Welririx.Billing;
+using Welririx.UI.Web;
+using Welririx.UI.Web.Controls;
+using Welririx.Search;
+using Welririx.Common.DataBridge;
+using Welririx.Core.BatchProcessing;
+
+namespace Welririx.CDR.TradeLicense
+{
+	public interface ILicenseContact : BusinessLogic.ILicenseContact
+	{
+		int ApplicantKey { get; set; }
+		IComponentCode Capacity { get; }
+		ICommonApplication CommonApplication { get; }
+		IContact Contact { get; }
+		OtherContactType ContactType { get; set; }
+		bool IsLicensee { get; set; }
+		bool IsRespAccountHolder { get; }
+		ITradeLicense TradeLicense { get; set; }
+		Result Clear();
+		void CopyFrom(ILicenseContact anContact, bool p1, bool p2);
+		void CopyFrom(ILicenseContact licenseContact);
+		Result DeleteLicenseContact();
+		Result LoadByKey();
+		Result LoadTradeLicenseInfoByLicensee(out DataSetPager lookupData);
+	}
+}

@@ -1,0 +1,52 @@
+// Stand-in for the platform's Welririx.Core.Business.ComponentList (class): called members only.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Data;
+using System.Drawing;
+using Welririx.Core;
+using Welririx.Core.AccessControl;
+using Welririx.Core.Business;
+using Welririx.Core.Data;
+using Welririx.Core.Data.Paging;
+using Welririx.Core.Attachments;
+using Welririx.Resources;
+using Welririx.CDR;
+using Welririx.Billing;
+using Welririx.UI.Web;
+using Welririx.UI.Web.Controls;
+using Welririx.Search;
+using Welririx.Common.DataBridge;
+using Welririx.Core.BatchProcessing;
+
+namespace Welririx.Core.Business
+{
+	public class ComponentList
+	{
+		public virtual T GetById<T>(string id)
+		{
+			throw new NotImplementedException();
+		}
+		public virtual object GetByID(string p0)
+		{
+			throw new NotImplementedException();
+		}
+		public virtual void Add(object p0, object p1)
+		{
+			throw new NotImplementedException();
+		}
+		public virtual void Add(string aPTRADE)
+		{
+			throw new NotImplementedException();
+		}
+		public virtual void Clear()
+		{
+			throw new NotImplementedException();
+		}
+		public virtual void RemoveByID(string cOMPID_PRIMARY)
+		{
+			throw new NotImplementedException();
+		}
+	}
+}

@@ -1,0 +1,36 @@
+// Stand-in for the platform's Welririx.UI.Web.Controls.Page (class): called members only.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Data;
+using System.Drawing;
+using Welririx.Core;
+using Welririx.Core.AccessControl;
+using Welririx.Core.Business;
+using Welririx.Core.Data;
+using Welririx.Core.Data.Paging;
+using Welririx.Core.Attachments;
+using Welririx.Resources;
+using Welririx.CDR;
+using Welririx.Billing;
+using Welririx.UI.Web;
+using Welririx.UI.Web.Controls;
+using Welririx.Search;
+using Welririx.Common.DataBridge;
+using Welririx.Core.BatchProcessing;
+
+namespace Welririx.UI.Web.Controls
+{
+	public class Page : System.Web.UI.Page
+	{
+		public virtual string Applet { get; set; }
+		public virtual CommandCollection Commands { get; set; }
+		public virtual string HeaderTitle { get; set; }
+		public virtual string ViewPage { get; set; }
+		public virtual Result AddCommand(Command p0)
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
