@@ -33,10 +33,6 @@ namespace Welririx.CDR
 		{
 			throw new NotImplementedException();
 		}
-		public virtual Result CloseModalView(string p0)
-		{
-			throw new NotImplementedException();
-		}
 		public virtual Result CollapseSearchGB()
 		{
 			throw new NotImplementedException();
@@ -66,10 +62,6 @@ namespace Welririx.CDR
 			throw new NotImplementedException();
 		}
 		public virtual void RegisterSearchGB()
-		{
-			throw new NotImplementedException();
-		}
-		public virtual void SaveStateValue(string p0, RelatedApplications value)
 		{
 			throw new NotImplementedException();
 		}

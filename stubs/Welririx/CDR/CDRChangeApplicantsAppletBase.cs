@@ -73,26 +73,6 @@ namespace Welririx.CDR
 		{
 			throw new NotImplementedException();
 		}
-		public virtual Result CloseModalView(string p0, bool p1)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual void CloseModalView(string p0)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual Result CloseView(bool p0)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual Result CloseView(object[] p0)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual void CloseView(bool p0, object[] p1)
-		{
-			throw new NotImplementedException();
-		}
 		public virtual Result DeleteApplicants<T>(IComponentCollection licenseContacts, string p1)
 		{
 			throw new NotImplementedException();
@@ -154,10 +134,6 @@ namespace Welririx.CDR
 			throw new NotImplementedException();
 		}
 		public virtual Result RespAccountCheckYesClickHandler()
-		{
-			throw new NotImplementedException();
-		}
-		public virtual void SaveStateValue(string cURRENTPAGE, object value)
 		{
 			throw new NotImplementedException();
 		}

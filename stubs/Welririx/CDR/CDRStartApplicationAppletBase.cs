@@ -43,10 +43,6 @@ namespace Welririx.CDR
 		{
 			throw new NotImplementedException();
 		}
-		public virtual void SaveStateValue(string p0, object value)
-		{
-			throw new NotImplementedException();
-		}
 		public virtual void SetControlAttribute(string ctlId, string p1, bool p2)
 		{
 			throw new NotImplementedException();

@@ -1,30 +1,11 @@
-// Stand-in for the platform's Welririx.Core.Context (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
+// Stand-in for the platform's Welririx.Core.Context: who is working, in which applet instance.
 using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.Core
 {
 	public class Context
 	{
-		public virtual object CurrentUser { get; set; }
+		public virtual IAccessUser CurrentUser { get; set; }
 		public virtual object InstanceId { get; set; }
 	}
 }

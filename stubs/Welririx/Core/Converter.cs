@@ -1,36 +1,22 @@
-// Stand-in for the platform's Welririx.Core.Converter (class): called members only.
+// Stand-in for the platform's Welririx.Core.Converter: value conversions the module calls.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
+using System.Globalization;
 
 namespace Welririx.Core
 {
 	public class Converter
 	{
-		public static int CastToInt(object p0)
+		public static int CastToInt(object value)
 		{
-			throw new NotImplementedException();
+			if (value == null || value is DBNull) return 0;
+			if (value is int) return (int)value;
+			int n;
+			return int.TryParse(value.ToString().Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out n) ? n : 0;
 		}
-		public static string CastToString(object selectedKey)
+		public static string CastToString(object value)
 		{
-			throw new NotImplementedException();
+			if (value == null || value is DBNull) return "";
+			return Convert.ToString(value, CultureInfo.InvariantCulture);
 		}
 	}
 }

@@ -1,29 +1,9 @@
-// Stand-in for the platform's Welririx.Core.Errors (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
-
+// Stand-in for the platform's Welririx.Core.Errors: result codes shared by the modules.
 namespace Welririx.Core
 {
 	public class Errors
 	{
-		public static long RUN_PROMPTED_USER { get; set; }
+		/// <summary>The user was asked a question; the action goes on from the answer.</summary>
+		public const long RUN_PROMPTED_USER = 2290971;
 	}
 }

@@ -1,36 +1,73 @@
-// Stand-in for the platform's Welririx.Core.LocalStrings (class): called members only.
+// Stand-in for the platform's localized strings: the module's strings file (setting StringsFile, by default
+// App_Data/Strings.xml below the web root), one <string key="..."> element a text, "{0}" filled from the arguments.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
+using System.IO;
+using System.Xml;
 using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.Core
 {
 	public class LocalStrings
 	{
-		public virtual Result LoadLocalString(ref string sMessage, VisualApplet p1, string sMsgID)
+		private Dictionary<string, string> texts;
+		private string loadedFrom;
+
+		private Dictionary<string, string> Texts
 		{
-			throw new NotImplementedException();
+			get
+			{
+				string path = ServerApplication.MapPath(ServerApplication.Setting("StringsFile") ?? "App_Data/Strings.xml");
+				lock (this)
+				{
+					if (texts == null || loadedFrom != path)
+					{
+						Dictionary<string, string> d = new Dictionary<string, string>();
+						if (File.Exists(path))
+						{
+							XmlDocument doc = new XmlDocument();
+							doc.Load(path);
+							foreach (XmlElement e in doc.DocumentElement.SelectNodes("string"))
+							{
+								d[e.GetAttribute("key")] = e.InnerText;
+							}
+						}
+						texts = d;
+						loadedFrom = path;
+					}
+					return texts;
+				}
+			}
 		}
-		public virtual string LoadLocalString(string p0, VisualApplet p1)
+
+		/// <summary>The text of a key with "{0}".. filled in; false when the file has no such key.</summary>
+		public bool TryGet(string key, out string text, params object[] args)
 		{
-			throw new NotImplementedException();
+			string t;
+			if (key == null || !Texts.TryGetValue(key, out t))
+			{
+				text = null;
+				return false;
+			}
+			text = args != null && args.Length > 0 ? string.Format(t, args) : t;
+			return true;
+		}
+
+		/// <summary>Replaces sMessage with the text of the key; leaves it as it is and answers NoDataFound when the
+		/// file has no such key.</summary>
+		public virtual Result LoadLocalString(ref string sMessage, VisualApplet applet, string key)
+		{
+			string t;
+			if (!TryGet(key, out t)) return Result.NoDataFound;
+			sMessage = t;
+			return Result.Success;
+		}
+
+		/// <summary>The text of the key; the key itself when the file has none.</summary>
+		public virtual string LoadLocalString(string key, VisualApplet applet)
+		{
+			string t;
+			return TryGet(key, out t) ? t : key;
 		}
 	}
 }

@@ -1,30 +1,11 @@
-// Stand-in for the platform's Welririx.Core.NullDefault (class): called members only.
+// Stand-in for the platform's Welririx.Core.NullDefault: the values that stand for "empty".
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.Core
 {
 	public class NullDefault
 	{
-		public static object DateTimeDefault { get; set; }
-		public static string StringDefault { get; set; }
+		public static object DateTimeDefault { get { return DateTime.MinValue; } }
+		public static string StringDefault { get { return ""; } }
 	}
 }

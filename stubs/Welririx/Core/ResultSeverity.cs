@@ -1,36 +1,15 @@
-// Stand-in for the platform's Welririx.Core.ResultSeverity (enum): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
-
+// Stand-in for the platform's Welririx.Core.ResultSeverity, mildest first; Ok is another name for Success.
 namespace Welririx.Core
 {
 	public enum ResultSeverity
 	{
-		Critical,
-		Error,
-		Fatal,
-		Information,
-		Ok,
-		Success,
-		Verification,
-		Warning
+		Success = 0,
+		Ok = 0,
+		Information = 1,
+		Verification = 2,
+		Warning = 3,
+		Error = 4,
+		Critical = 5,
+		Fatal = 6
 	}
 }

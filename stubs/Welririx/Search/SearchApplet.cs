@@ -36,14 +36,6 @@ namespace Welririx.Search
 		{
 			throw new NotImplementedException();
 		}
-		public virtual Result CloseModalView(string p0)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual Result CloseView(bool p0)
-		{
-			throw new NotImplementedException();
-		}
 		public virtual Result ForcedClearForm()
 		{
 			throw new NotImplementedException();
@@ -81,10 +73,6 @@ namespace Welririx.Search
 			throw new NotImplementedException();
 		}
 		public virtual Result PerformSearchAddingWhereOps(DBOperativeCollection doc)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual void SaveStateValue(string p0, object p1)
 		{
 			throw new NotImplementedException();
 		}

@@ -1,52 +1,56 @@
-// Stand-in for the platform's Welririx.Core.Business.ComponentList (class): called members only.
-using System;
+// Stand-in for the platform's component list of an applet (CompList): its components by ID. Control binds
+// ("TradeLicense.LicenseType.LicenseType") start with one of these IDs.
 using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.Core.Business
 {
-	public class ComponentList
+	public class ComponentList : IEnumerable
 	{
+		private readonly Hashtable items = new Hashtable();
+
 		public virtual T GetById<T>(string id)
 		{
-			throw new NotImplementedException();
+			object o = items[id];
+			return o is T ? (T)o : default(T);
 		}
-		public virtual object GetByID(string p0)
+		public virtual object GetByID(string id)
 		{
-			throw new NotImplementedException();
+			return id == null ? null : items[id];
 		}
-		public virtual void Add(object p0, object p1)
+		/// <summary>(ID, component), (component, ID), or (class name, ID), which creates the component.</summary>
+		public virtual void Add(object first, object second)
 		{
-			throw new NotImplementedException();
+			string firstName = first as string;
+			string secondName = second as string;
+			if (firstName != null && secondName != null)
+			{
+				items[secondName] = ServerApplication.NewComponent(firstName, null, null);
+			}
+			else if (firstName != null)
+			{
+				items[firstName] = second;
+			}
+			else
+			{
+				items[secondName] = first;
+			}
 		}
-		public virtual void Add(string aPTRADE)
+		/// <summary>Reserves an ID with no component yet.</summary>
+		public virtual void Add(string id)
 		{
-			throw new NotImplementedException();
+			items[id] = null;
 		}
 		public virtual void Clear()
 		{
-			throw new NotImplementedException();
+			items.Clear();
 		}
-		public virtual void RemoveByID(string cOMPID_PRIMARY)
+		public virtual void RemoveByID(string id)
 		{
-			throw new NotImplementedException();
+			items.Remove(id);
+		}
+		public IEnumerator GetEnumerator()
+		{
+			return items.GetEnumerator();
 		}
 	}
 }

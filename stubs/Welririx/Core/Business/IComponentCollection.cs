@@ -1,34 +1,13 @@
-// Stand-in for the platform's Welririx.Core.Business.IComponentCollection (interface): called members only.
-using System;
+// Stand-in for the platform's Welririx.Core.Business.IComponentCollection: a loadable list of components.
 using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.Core.Business
 {
 	public interface IComponentCollection : IEnumerable
 	{
-		void Add(ICommonApplication oApl);
-		IEnumerator GetEnumerator();
-		void Load();
 		int Count { get; }
-		void Add(IEnhancedComponent newComponent);
-		void Add(IApplicationAttachment newAttachment);
+		Result Load();
+		Result Add(IComponent item);
+		Result Clear();
 	}
 }

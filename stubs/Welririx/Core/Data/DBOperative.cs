@@ -1,29 +1,9 @@
-// Stand-in for the platform's Welririx.Core.Data.DBOperative (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
-
+// Stand-in for the platform's Welririx.Core.Data.DBOperative: one condition of a filter.
 namespace Welririx.Core.Data
 {
 	public class DBOperative
 	{
+		/// <summary>The value compared with; null for a condition that names no value.</summary>
 		public virtual object Value { get; set; }
 	}
 }

@@ -1,41 +1,28 @@
-// Stand-in for the platform's Welririx.Core.Data.DBOperativeCollection (class): called members only.
-using System;
+// Stand-in for the platform's Welririx.Core.Data.DBOperativeCollection: the conditions of a filter, joined by AND.
 using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.Core.Data
 {
-	public class DBOperativeCollection
+	public class DBOperativeCollection : IEnumerable
 	{
+		private readonly ArrayList items = new ArrayList();
+
 		public DBOperativeCollection()
 		{
 		}
-		public virtual int Count { get; set; }
-		public virtual DBOperative this[int i0] { get { throw new NotImplementedException(); } }
-		public virtual void Add(object p0)
+		public virtual int Count { get { return items.Count; } }
+		public virtual DBOperative this[int index] { get { return (DBOperative)items[index]; } }
+		public virtual void Add(object operative)
 		{
-			throw new NotImplementedException();
+			items.Add(operative);
 		}
-		public virtual void RemoveAt(int p0)
+		public virtual void RemoveAt(int index)
 		{
-			throw new NotImplementedException();
+			items.RemoveAt(index);
+		}
+		public IEnumerator GetEnumerator()
+		{
+			return items.GetEnumerator();
 		}
 	}
 }

@@ -1,34 +1,22 @@
-// Stand-in for the platform's Welririx.Core.Data.IDOpNestCollection (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
-
+// Stand-in for the platform's Welririx.Core.Data.IDOpNestCollection: a bracketed group of conditions.
 namespace Welririx.Core.Data
 {
-	public class IDOpNestCollection
+	public class IDOpNestCollection : DBOperative
 	{
-		public IDOpNestCollection(DBOperativeCollection dBTSC_1, Concatinator p1)
+		public IDOpNestCollection(DBOperativeCollection operatives, Concatinator inner)
+			: this(operatives, inner, Concatinator.And)
 		{
 		}
-		public IDOpNestCollection(DBOperativeCollection effWheres, Concatinator p1, Concatinator p2)
+		/// <param name="inner">joins the conditions inside the brackets</param>
+		/// <param name="outer">joins the group to the conditions before it</param>
+		public IDOpNestCollection(DBOperativeCollection operatives, Concatinator inner, Concatinator outer)
 		{
+			this.Operatives = operatives;
+			this.Inner = inner;
+			this.Outer = outer;
 		}
+		public DBOperativeCollection Operatives { get; private set; }
+		public Concatinator Inner { get; private set; }
+		public Concatinator Outer { get; private set; }
 	}
 }

@@ -1,35 +1,25 @@
-// Stand-in for the platform's Welririx.Core.Data.IDOperativeByCommonID (class): called members only.
+// Stand-in for the platform's Welririx.Core.Data.IDOperativeByCommonID: a condition on a field named
+// "Entity.Property[.Property]" (the common ID) of a package, or, without an operator, the entity a search reads.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.Core.Data
 {
 	public class IDOperativeByCommonID : DBOperative
 	{
-		public IDOperativeByCommonID(string p0, string p1)
+		public IDOperativeByCommonID(string package, string commonId)
 		{
+			this.Package = package;
+			this.QualifiedCommonID = commonId;
 		}
-		public IDOperativeByCommonID(string p0, string p1, Enum p2, object nApplTypeKey)
+		public IDOperativeByCommonID(string package, string commonId, Enum op, object value)
+			: this(package, commonId)
 		{
+			this.Operator = op;
+			this.Value = value;
 		}
+		public string Package { get; private set; }
 		public virtual string QualifiedCommonID { get; set; }
+		/// <summary>A ComparisonOperator or DBOp; null when the operative only names an entity.</summary>
+		public Enum Operator { get; private set; }
 	}
 }

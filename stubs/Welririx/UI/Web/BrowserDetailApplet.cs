@@ -29,9 +29,5 @@ namespace Welririx.UI.Web
 		{
 			throw new NotImplementedException();
 		}
-		public virtual void SaveStateValue(string p0, bool res)
-		{
-			throw new NotImplementedException();
-		}
 	}
 }

@@ -27,25 +27,5 @@ namespace Welririx.UI.Web
 		public ChildVisualApplet()
 		{
 		}
-		public virtual Result CloseModalView(bool p0, bool p1)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual Result CloseModalView(object oReturnValues)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual Result CloseView(bool p0, object[] p1)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual void CloseView(int nLicenseKey)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual void SaveStateValue(string pAGENAV, object ps)
-		{
-			throw new NotImplementedException();
-		}
 	}
 }

@@ -1,31 +1,44 @@
-// Stand-in for the platform's Welririx.UI.Web.CmdSetControlAttribute (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
+// Stand-in for the platform's Welririx.UI.Web.CmdSetControlAttribute: shows, hides, enables or disables a control.
+using Control = System.Web.UI.Control;
+using System.Web.UI.WebControls;
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
-	public class CmdSetControlAttribute : Welririx.UI.Web.Command
+	public class CmdSetControlAttribute : Command
 	{
-		public CmdSetControlAttribute(string p0, string p1, bool p2)
+		public CmdSetControlAttribute(string control, string attribute, bool value)
 		{
+			this.Control = control;
+			this.Attribute = attribute;
+			this.Value = value;
+		}
+		public string Control { get; private set; }
+		public string Attribute { get; private set; }
+		public bool Value { get; private set; }
+
+		public override void Apply(Page page)
+		{
+			Control c = page.FindWelririxControl(Control) ?? page.FindWelririxControl(Control.Replace("_Outer", ""));
+			if (c == null) return;
+			switch (Attribute.ToLowerInvariant())
+			{
+				case "visible":
+					c.Visible = Value;
+					break;
+				case "disabled":
+					if (c is WebControl) ((WebControl)c).Enabled = !Value;
+					break;
+				case "enabled":
+					if (c is WebControl) ((WebControl)c).Enabled = Value;
+					break;
+				case "readonly":
+					if (c is EditBox) ((EditBox)c).ReadOnly = Value;
+					break;
+				case "required":
+					if (c is EditBox) ((EditBox)c).Required = Value;
+					break;
+			}
 		}
 	}
 }

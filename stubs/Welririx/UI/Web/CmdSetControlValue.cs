@@ -1,31 +1,21 @@
-// Stand-in for the platform's Welririx.UI.Web.CmdSetControlValue (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
+// Stand-in for the platform's Welririx.UI.Web.CmdSetControlValue: sets the value a control shows.
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
-	public class CmdSetControlValue : Welririx.UI.Web.Command
+	public class CmdSetControlValue : Command
 	{
-		public CmdSetControlValue(string p0, string p1)
+		public CmdSetControlValue(string control, string value)
 		{
+			this.Control = control;
+			this.Value = value;
+		}
+		public string Control { get; private set; }
+		public string Value { get; private set; }
+
+		public override void Apply(Page page)
+		{
+			page.HostedApplet.VContext.ControlValues[Control] = Value;
 		}
 	}
 }

@@ -1,31 +1,27 @@
-// Stand-in for the platform's Welririx.UI.Web.CmdSetCurrentTab (class): called members only.
+// Stand-in for the platform's Welririx.UI.Web.CmdSetCurrentTab: makes a tab of a tab pane the current one.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
-	public class CmdSetCurrentTab : Welririx.UI.Web.Command
+	public class CmdSetCurrentTab : Command
 	{
-		public CmdSetCurrentTab(string p0, string p1)
+		public CmdSetCurrentTab(string tabPane, string tab)
 		{
+			this.TabPane = tabPane;
+			this.Tab = tab;
+		}
+		public string TabPane { get; private set; }
+		public string Tab { get; private set; }
+
+		public override void Apply(Page page)
+		{
+			TabPane pane = page.FindWelririxControl(TabPane) as TabPane;
+			if (pane == null) return;
+			foreach (TabPage p in pane.Pages)
+			{
+				if (p.ID == Tab || p.Title == Tab || p.TabId == Tab) pane.Current = p;
+			}
 		}
 	}
 }

@@ -1,31 +1,20 @@
-// Stand-in for the platform's Welririx.UI.Web.CmdSetFocus (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
+// Stand-in for the platform's Welririx.UI.Web.CmdSetFocus: puts the input focus on a control.
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
-	public class CmdSetFocus : Welririx.UI.Web.Command
+	public class CmdSetFocus : Command
 	{
-		public CmdSetFocus(string source)
+		public CmdSetFocus(string control)
 		{
+			this.Control = control;
+		}
+		public string Control { get; private set; }
+
+		public override void Apply(Page page)
+		{
+			page.ClientScript.RegisterStartupScript(typeof(CmdSetFocus), "focus",
+				"var e = document.getElementById('" + Control.Replace("'", "") + "'); if (e) e.focus();", true);
 		}
 	}
 }

@@ -1,31 +1,22 @@
-// Stand-in for the platform's Welririx.UI.Web.CmdSetGroupTitle (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
+// Stand-in for the platform's Welririx.UI.Web.CmdSetGroupTitle: sets the title of a group box.
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
-	public class CmdSetGroupTitle : Welririx.UI.Web.Command
+	public class CmdSetGroupTitle : Command
 	{
-		public CmdSetGroupTitle(string p0, string sTitle)
+		public CmdSetGroupTitle(string groupBox, string title)
 		{
+			this.GroupBox = groupBox;
+			this.Title = title;
+		}
+		public string GroupBox { get; private set; }
+		public string Title { get; private set; }
+
+		public override void Apply(Page page)
+		{
+			GroupBox g = page.FindWelririxControl(GroupBox) as GroupBox;
+			if (g != null) g.GroupBoxTitle = Title;
 		}
 	}
 }

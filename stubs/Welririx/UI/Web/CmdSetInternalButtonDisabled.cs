@@ -1,34 +1,31 @@
-// Stand-in for the platform's Welririx.UI.Web.CmdSetInternalButtonDisabled (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
+// Stand-in for the platform's Welririx.UI.Web.CmdSetInternalButtonDisabled: enables or disables a button (in a
+// navigation bar, when one is named).
+using Control = System.Web.UI.Control;
+using System.Web.UI.WebControls;
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
-	public class CmdSetInternalButtonDisabled : Welririx.UI.Web.Command
+	public class CmdSetInternalButtonDisabled : Command
 	{
-		public CmdSetInternalButtonDisabled(string cTRLID_NavBarID, string cTRLID_Previous, bool disable)
+		public CmdSetInternalButtonDisabled(string navigationBar, string button, bool disable)
+		{
+			this.NavigationBar = navigationBar;
+			this.Button = button;
+			this.Disable = disable;
+		}
+		public CmdSetInternalButtonDisabled(string button, bool disable)
+			: this(null, button, disable)
 		{
 		}
-		public CmdSetInternalButtonDisabled(string p0, bool disable)
+		public string NavigationBar { get; private set; }
+		public string Button { get; private set; }
+		public bool Disable { get; private set; }
+
+		public override void Apply(Page page)
 		{
+			WebControl c = page.FindWelririxControl(Button) as WebControl;
+			if (c != null) c.Enabled = !Disable;
 		}
 	}
 }

@@ -1,30 +1,24 @@
-// Stand-in for the platform's Welririx.UI.Web.CmdSetValidationMsg (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
+// Stand-in for the platform's Welririx.UI.Web.CmdSetValidationMsg: a message shown beside a control. The applet
+// keeps it in its ValidationMessages, which the control renders.
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
-	public class CmdSetValidationMsg : Welririx.UI.Web.Command
+	public class CmdSetValidationMsg : Command
 	{
-		public virtual string ControlId { get; set; }
+		public CmdSetValidationMsg(string controlId, string message)
+		{
+			this.ControlId = controlId;
+			this.Message = message;
+		}
+		public virtual string ControlId { get; private set; }
+		public string Message { get; private set; }
+		/// <summary>Whether the message is the only one, shown at the field.</summary>
 		public virtual bool FieldLevel { get; set; }
+
+		public override void Apply(Page page)
+		{
+			page.HostedApplet.ValidationMessages[ControlId] = Message;
+		}
 	}
 }

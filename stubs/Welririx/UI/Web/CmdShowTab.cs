@@ -1,31 +1,28 @@
-// Stand-in for the platform's Welririx.UI.Web.CmdShowTab (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
+// Stand-in for the platform's Welririx.UI.Web.CmdShowTab: shows or hides a tab of a tab pane.
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
-	public class CmdShowTab : Welririx.UI.Web.Command
+	public class CmdShowTab : Command
 	{
-		public CmdShowTab(string p0, string p1, bool p2)
+		public CmdShowTab(string tabPane, string tab, bool show)
 		{
+			this.TabPane = tabPane;
+			this.Tab = tab;
+			this.Show = show;
+		}
+		public string TabPane { get; private set; }
+		public string Tab { get; private set; }
+		public bool Show { get; private set; }
+
+		public override void Apply(Page page)
+		{
+			TabPane pane = page.FindWelririxControl(TabPane) as TabPane;
+			if (pane == null) return;
+			foreach (TabPage p in pane.Pages)
+			{
+				if (p.ID == Tab || p.Title == Tab || p.TabId == Tab) p.Visible = Show;
+			}
 		}
 	}
 }

@@ -1,28 +1,15 @@
-// Stand-in for the platform's Welririx.UI.Web.Command (class): called members only.
+// Stand-in for the platform's client commands: an applet queues them on its page (Page.AddCommand), and the page
+// applies them to its controls before it renders.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
 	public class Command
 	{
+		public virtual void Apply(Page page)
+		{
+			throw new NotImplementedException(GetType().Name);
+		}
 	}
 }

@@ -1,29 +1,16 @@
-// Stand-in for the platform's Welririx.UI.Web.CommandCollection (class): called members only.
-using System;
-using System.Collections;
+// Stand-in for the platform's list of client commands of a page.
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
 	public class CommandCollection
 	{
-		public virtual System.Collections.Generic.List<Command> Items { get; set; }
+		private readonly IList<Command> items;
+
+		public CommandCollection(IList<Command> items)
+		{
+			this.items = items;
+		}
+		public virtual IList<Command> Items { get { return items; } }
 	}
 }

@@ -36,9 +36,5 @@ namespace Welririx.UI.Web
 		{
 			throw new NotImplementedException();
 		}
-		public virtual void SaveStateValue(string p0, object p1)
-		{
-			throw new NotImplementedException();
-		}
 	}
 }

@@ -33,18 +33,6 @@ namespace Welririx.UI.Web
 		{
 			throw new NotImplementedException();
 		}
-		public virtual Result CloseModalView(bool p0, bool p1)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual Result CloseModalView(string p0)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual Result CloseView(bool p0, bool p1)
-		{
-			throw new NotImplementedException();
-		}
 		public virtual Result DefaultSaveRule()
 		{
 			throw new NotImplementedException();
@@ -62,10 +50,6 @@ namespace Welririx.UI.Web
 			throw new NotImplementedException();
 		}
 		public virtual Result InitInfoViewer(object key, string componentName)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual void SaveStateValue(string p0, object key)
 		{
 			throw new NotImplementedException();
 		}

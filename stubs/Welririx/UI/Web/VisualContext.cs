@@ -1,37 +1,46 @@
-// Stand-in for the platform's Welririx.UI.Web.VisualContext (class): called members only.
+// Stand-in for the platform's Welririx.UI.Web.VisualContext: what an applet sees of the request: its instance id,
+// the values of its view's controls by decorated name, the control that raised the event, the page and the session.
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
 using Welririx.Core;
 using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
 	public class VisualContext : Context
 	{
+		private readonly VisualApplet applet;
+		private readonly Hashtable controlValues = new Hashtable();
+		private Page page;
+
+		internal VisualContext(VisualApplet applet)
+		{
+			this.applet = applet;
+			this.InstanceId = applet.AppletID;
+		}
 		public VisualContext(object p0, Page page, object p2, int appletID, string moniker, object p5)
 		{
+			this.page = page;
+			this.InstanceId = appletID;
 		}
-		public virtual System.Collections.Hashtable ControlValues { get; set; }
-		public virtual Page Page { get; set; }
-		public virtual System.Collections.Hashtable Session { get; set; }
+
+		public override IAccessUser CurrentUser
+		{
+			get { return AppletHost.CurrentUser; }
+			set { }
+		}
+		public virtual Hashtable ControlValues { get { return controlValues; } }
+		/// <summary>The page shown; a page object of the applet's own when no web page shows it.</summary>
+		public virtual Page Page
+		{
+			get { return page ?? (page = new Page()); }
+			set { page = value; }
+		}
+		public virtual Hashtable Session { get { return AppletHost.Session; } }
 		public virtual object Data { get; set; }
-		public virtual object InstanceId { get; set; }
+		/// <summary>The decorated name of the control that raised the event.</summary>
 		public virtual string SourceID { get; set; }
+		public VisualApplet Applet { get { return applet; } }
 	}
 }

@@ -1,31 +1,19 @@
-// Stand-in for the platform's Welririx.UI.Web.VisualDelegate (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
-
+// Stand-in for the platform's Welririx.UI.Web.VisualDelegate: how an applet sees a parent or child applet.
 namespace Welririx.UI.Web
 {
 	public class VisualDelegate
 	{
-		public virtual int AppletID { get; set; }
-		public virtual string Bind { get; set; }
-		public virtual string Moniker { get; set; }
+		public VisualDelegate(int appletID, string moniker, string bind)
+		{
+			this.AppletID = appletID;
+			this.Moniker = moniker;
+			this.Bind = bind;
+		}
+		public virtual int AppletID { get; private set; }
+		/// <summary>The property path that the child's primary key is written to.</summary>
+		public virtual string Bind { get; private set; }
+		public virtual string Moniker { get; private set; }
+		/// <summary>The container of the parent's view that shows the child, if any.</summary>
+		public string Container { get; set; }
 	}
 }

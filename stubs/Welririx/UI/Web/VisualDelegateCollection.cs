@@ -1,40 +1,32 @@
-// Stand-in for the platform's Welririx.UI.Web.VisualDelegateCollection (class): called members only.
-using System;
+// Stand-in for the platform's Welririx.UI.Web.VisualDelegateCollection: the child applets of an applet.
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
-	public class VisualDelegateCollection
+	public class VisualDelegateCollection : IEnumerable
 	{
+		private readonly List<VisualDelegate> items = new List<VisualDelegate>();
+
 		public VisualDelegateCollection()
 		{
 		}
-		public virtual void Add(VisualDelegate oChild)
+		public virtual void Add(VisualDelegate child)
 		{
-			throw new NotImplementedException();
+			items.Add(child);
+		}
+		public void Remove(int appletID)
+		{
+			items.RemoveAll(d => d.AppletID == appletID);
+		}
+		public VisualDelegate[] ToArray()
+		{
+			return items.ToArray();
 		}
 		public virtual IEnumerator GetEnumerator()
 		{
-			throw new NotImplementedException();
+			return items.ToArray().GetEnumerator();
 		}
-		public virtual int Count { get; set; }
+		public virtual int Count { get { return items.Count; } }
 	}
 }

@@ -1,29 +1,32 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.DropDownBox (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
+// Stand-in for the platform's Welririx.UI.Web.Controls.DropDownBox: a label and a list of DropDownItems.
+using System.Web.UI;
+using System.Web.UI.WebControls;
 
 namespace Welririx.UI.Web.Controls
 {
-	public class DropDownBox : System.Web.UI.WebControls.WebControl
+	[ParseChildren(false), PersistChildren(true)]
+	public class DropDownBox : WebControl
 	{
+		public override string ClientID { get { return ControlSupport.DecoratedName(this); } }
+		public virtual string Bind { get; set; }
+		public virtual string Label { get; set; }
+		public virtual string Value { get; set; }
 		public virtual string DefaultValue { get; set; }
+
+		protected override void Render(HtmlTextWriter w)
+		{
+			if (!Visible) return;
+			string name = ClientID;
+			string current = ControlSupport.Text(this);
+			w.Write("<div class=\"field\"><label for=\"" + name + "\">" + ControlSupport.Html(Label ?? ID) + "</label> <select name=\"" + name + "\" id=\"" + name + "\"" + (Enabled ? "" : " disabled=\"disabled\"") + ">");
+			foreach (Control c in Controls)
+			{
+				DropDownItem i = c as DropDownItem;
+				if (i == null || !i.Visible) continue;
+				string v = i.Value ?? i.Text;
+				w.Write("<option value=\"" + ControlSupport.Html(v) + "\"" + (v == current ? " selected=\"selected\"" : "") + ">" + ControlSupport.Html(i.Text ?? v) + "</option>");
+			}
+			w.Write("</select></div>");
+		}
 	}
 }

@@ -1,31 +1,35 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.EditBox (class): called members only.
+// Stand-in for the platform's Welririx.UI.Web.Controls.EditBox: a label and a text input; with PopupHandler a
+// look-up button beside it.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
+using System.Web.UI;
+using System.Web.UI.WebControls;
 
 namespace Welririx.UI.Web.Controls
 {
-	public class EditBox : System.Web.UI.WebControls.WebControl
+	public class EditBox : WebControl
 	{
+		public override string ClientID { get { return ControlSupport.DecoratedName(this); } }
+		public virtual string Bind { get; set; }
+		public virtual string Label { get; set; }
+		public virtual string DataType { get; set; }
 		public virtual bool Required { get; set; }
+		public virtual bool ReadOnly { get; set; }
+		/// <summary>The markup's initial text.</summary>
 		public virtual string Value { get; set; }
+		/// <summary>The applet method the look-up button runs.</summary>
+		public virtual string PopupHandler { get; set; }
 		public event EventHandler TextChanged;
+
+		protected override void Render(HtmlTextWriter w)
+		{
+			if (!Visible) return;
+			string name = ClientID;
+			w.Write("<div class=\"field\"><label for=\"" + name + "\">" + ControlSupport.Html(Label ?? ID) + (Required ? " *" : "") + "</label> ");
+			w.Write("<input type=\"text\" name=\"" + name + "\" id=\"" + name + "\" value=\"" + ControlSupport.Html(ControlSupport.Text(this)) + "\""
+				+ (ReadOnly ? " readonly=\"readonly\"" : "") + (Enabled ? "" : " disabled=\"disabled\"") + " />");
+			if (!string.IsNullOrEmpty(PopupHandler)) ControlSupport.SubmitButton(w, PopupHandler, name, "...", Enabled && !ReadOnly);
+			ControlSupport.ValidationMessage(w, this);
+			w.Write("</div>");
+		}
 	}
 }

@@ -1,65 +1,126 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.Grid (class): called members only.
+// Stand-in for the platform's Welririx.UI.Web.Controls.Grid: a table of rows, a check box a row; buttons for the
+// handlers the markup names (AddHandler, EditHandler, DeleteHandler) act on the checked rows. Its state between
+// requests is a GridState in the applet's control values.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Data;
 using System.Drawing;
+using System.Web.UI;
+using System.Web.UI.WebControls;
 using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web.Controls
 {
-	public class Grid : System.Web.UI.WebControls.WebControl
+	[ParseChildren(false), PersistChildren(true)]
+	public class Grid : WebControl
 	{
-		public virtual bool CanAdd { get; set; }
-		public virtual bool CanDelete { get; set; }
-		public virtual bool CanEdit { get; set; }
-		public virtual System.Collections.Generic.List<GridColumn> Columns { get; set; }
+		public override string ClientID { get { return ControlSupport.DecoratedName(this); } }
+		public virtual string Bind { get; set; }
+		public virtual string Title { get; set; }
+		public virtual string PrimaryColumn { get; set; }
+		public virtual string AddHandler { get; set; }
+		public virtual string EditHandler { get; set; }
+		public virtual string DeleteHandler { get; set; }
 		public virtual bool FollowsBottomEdge { get; set; }
 		public virtual bool FollowsRightEdge { get; set; }
-		public virtual GridState State { get; set; }
-		public virtual DataTable SubDataSource { get; set; }
 		public virtual bool UseBindForId { get; set; }
-		public virtual Result AddData(DataTable transactionsData)
+
+		/// <summary>The grid's state in the applet's control values.</summary>
+		public virtual GridState State
+		{
+			get
+			{
+				VisualApplet a = ControlSupport.AppletOf(this);
+				if (a == null) return null;
+				GridState g = a.VContext.ControlValues[ClientID] as GridState;
+				if (g == null)
+				{
+					ControlDef def = a.FindControlDef(ClientID);
+					g = def != null ? ControlBinding.NewGridState(def) : new GridState(ClientID);
+					a.VContext.ControlValues[ClientID] = g;
+				}
+				return g;
+			}
+		}
+		public virtual bool CanAdd { get { return State.CanAdd; } set { State.CanAdd = value; } }
+		public virtual bool CanDelete { get { return State.CanDelete; } set { State.CanDelete = value; } }
+		public virtual bool CanEdit { get { return State.CanEdit; } set { State.CanEdit = value; } }
+		public virtual List<GridColumn> Columns { get { return State.Columns; } }
+		public virtual DataTable SubDataSource { get { return State.SubDataSource; } set { State.SubDataSource = value; } }
+
+		public virtual Result AddData(DataTable data)
+		{
+			return State.AddData(data);
+		}
+		public virtual void AddData(object data)
+		{
+			State.AddData(data);
+		}
+		public virtual Result SetCellForeground(string key, string column, Color color)
 		{
 			throw new NotImplementedException();
 		}
-		public virtual void AddData(object dtResult)
+		public virtual Result SetRowBackground(string key, Color color)
 		{
 			throw new NotImplementedException();
 		}
-		public virtual Result SetCellForeground(string key, string p1, Color p2)
+		public virtual Result SetRowForeground(string key, Color color)
 		{
 			throw new NotImplementedException();
 		}
-		public virtual Result SetRowBackground(string key, Color p1)
+		public virtual void SetRowForeground(DataRow row, Color color)
 		{
 			throw new NotImplementedException();
 		}
-		public virtual Result SetRowForeground(string key, Color p1)
+		public virtual Result SetRowStyle(string key, bool bold, bool italic, bool underline)
 		{
 			throw new NotImplementedException();
 		}
-		public virtual void SetRowForeground(DataRow row, Color p1)
+
+		protected override void Render(HtmlTextWriter w)
 		{
-			throw new NotImplementedException();
-		}
-		public virtual Result SetRowStyle(string key, bool p1, bool p2, bool p3)
-		{
-			throw new NotImplementedException();
+			if (!Visible) return;
+			GridState g = State;
+			string name = ClientID;
+			w.Write("<div class=\"grid\" id=\"" + name + "_Outer\">");
+			if (!string.IsNullOrEmpty(Title)) w.Write("<h4>" + ControlSupport.Html(Title) + "</h4>");
+			w.Write("<input type=\"hidden\" name=\"" + name + "$present\" value=\"1\" /><table id=\"" + name + "\" border=\"1\"><tr><th></th>");
+			List<GridColumn> shown = g.Columns.FindAll(c => !c.HideAlways && !(c is GridSubColumnBind));
+			foreach (GridColumn c in shown)
+			{
+				w.Write("<th>" + ControlSupport.Html(c.Title ?? c.ID) + "</th>");
+			}
+			w.Write("</tr>");
+			for (int i = 0; i < g.Table.Rows.Count; i++)
+			{
+				DataRow r = g.Table.Rows[i];
+				bool selected = false;
+				foreach (GridState.GridRow s in g.SelectedRows)
+				{
+					if (s.Index == i) selected = true;
+				}
+				w.Write("<tr><td><input type=\"checkbox\" name=\"" + name + "\" value=\"" + i + "\"" + (selected ? " checked=\"checked\"" : "") + " /></td>");
+				foreach (GridColumn c in shown)
+				{
+					string text = g.Table.Columns.Contains(c.Bind) ? ControlBinding.Format(r[c.Bind] is DBNull ? null : r[c.Bind]) : "";
+					w.Write("<td>");
+					if (!string.IsNullOrEmpty(c.Zoom))
+					{
+						ControlSupport.SubmitButton(w, c.Zoom, name + "|" + i, text, true);
+					}
+					else
+					{
+						w.Write(ControlSupport.Html(text));
+					}
+					w.Write("</td>");
+				}
+				w.Write("</tr>");
+			}
+			w.Write("</table>");
+			if (!string.IsNullOrEmpty(AddHandler) && g.CanAdd) ControlSupport.SubmitButton(w, AddHandler, name, "Add", Enabled);
+			if (!string.IsNullOrEmpty(EditHandler) && g.CanEdit) ControlSupport.SubmitButton(w, EditHandler, name, "Update", Enabled);
+			if (!string.IsNullOrEmpty(DeleteHandler) && g.CanDelete) ControlSupport.SubmitButton(w, DeleteHandler, name, "Delete", Enabled);
+			w.Write("</div>");
 		}
 	}
 }

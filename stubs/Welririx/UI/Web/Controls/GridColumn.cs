@@ -1,35 +1,22 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.GridColumn (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
+// Stand-in for the platform's Welririx.UI.Web.Controls.GridColumn: a column of a grid, bound to a property path of
+// each row ("Entity.Property"); with Zoom, each of its cells runs that applet method for its row.
+using System.Web.UI;
 
 namespace Welririx.UI.Web.Controls
 {
-	public class GridColumn
+	public class GridColumn : Control
 	{
 		public GridColumn()
 		{
 		}
-		public GridColumn(string p0, string p1, string p2)
+		public GridColumn(string id, string title, string bind)
 		{
+			this.ID = id;
+			this.Title = title;
+			this.Bind = bind;
 		}
+		public virtual string Bind { get; set; }
+		public virtual string Title { get; set; }
 		public virtual DataType DataType { get; set; }
 		public virtual bool HideAlways { get; set; }
 		public virtual bool UseHTMLEditor { get; set; }
@@ -37,7 +24,5 @@ namespace Welririx.UI.Web.Controls
 		public virtual string Zoom { get; set; }
 		public virtual string ZoomColumn { get; set; }
 		public virtual string ZoomDelegate { get; set; }
-		public virtual object ID { get; set; }
-		public virtual string Bind { get; set; }
 	}
 }

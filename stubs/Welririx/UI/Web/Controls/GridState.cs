@@ -1,97 +1,201 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.GridState (class): called members only.
+// Stand-in for the platform's Welririx.UI.Web.Controls.GridState: the state of a grid between requests: its
+// columns, its rows (a table whose columns are named by the grid columns' binds), and what the user selected,
+// added, changed or deleted.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Data;
 using System.Drawing;
 using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web.Controls
 {
 	public class GridState
 	{
-		public virtual GridState.GridRowCollection AddedRows { get; set; }
+		private readonly GridRowCollection selected = new GridRowCollection();
+		private readonly GridRowCollection added = new GridRowCollection();
+		private readonly GridRowCollection updated = new GridRowCollection();
+		private readonly ArrayList deleted = new ArrayList();
+		private readonly List<GridColumn> columns = new List<GridColumn>();
+
+		public GridState(string id)
+		{
+			this.ID = id;
+			this.Table = new DataTable();
+			this.CanEdit = true;
+		}
+
+		public virtual string ID { get; private set; }
+		public virtual List<GridColumn> Columns { get { return columns; } }
+		/// <summary>The rows; a column of the table is named by the bind (or ID) of a grid column.</summary>
+		public DataTable Table { get; private set; }
+		/// <summary>The bind of the column that holds each row's key.</summary>
+		public virtual string PrimaryColumn { get; set; }
 		public virtual bool CanAdd { get; set; }
 		public virtual bool CanDelete { get; set; }
 		public virtual bool CanEdit { get; set; }
-		public virtual System.Collections.Generic.List<GridColumn> Columns { get; set; }
-		public virtual ArrayList DeletedKeys { get; set; }
-		public virtual string ID { get; set; }
 		public virtual string LastZoomColumn { get; set; }
-		public virtual string PrimaryColumn { get; set; }
-		public virtual object SelectedKey { get; set; }
-		public virtual GridRowCollection SelectedRows { get; set; }
 		public virtual DataTable SubDataSource { get; set; }
-		public virtual GridState.GridRowCollection UpdatedRows { get; set; }
-		public virtual Result AcceptEdits()
+		public virtual GridRowCollection SelectedRows { get { return selected; } }
+		public virtual GridRowCollection AddedRows { get { return added; } }
+		public virtual GridRowCollection UpdatedRows { get { return updated; } }
+		public virtual ArrayList DeletedKeys { get { return deleted; } }
+		/// <summary>Row colours and styles set by the applet, by row key.</summary>
+		public Dictionary<string, Color> RowForeground = new Dictionary<string, Color>();
+
+		/// <summary>The key of the first selected row.</summary>
+		public virtual object SelectedKey
 		{
-			throw new NotImplementedException();
+			get { return selected.Count == 0 ? null : KeyOf(selected[0]); }
 		}
-		public virtual Result AddData(DataTable transactionsData)
+
+		public object KeyOf(GridRow row)
 		{
-			throw new NotImplementedException();
+			if (row == null) return null;
+			GridCell c = PrimaryColumn == null ? null : row.Cells[PrimaryColumn];
+			if (c == null) foreach (GridCell first in row.Cells) { c = first; break; }
+			return c == null ? null : c.Value;
 		}
-		public virtual void AddData(object dtResult)
+
+		public GridColumn Column(string bind)
 		{
-			throw new NotImplementedException();
+			foreach (GridColumn c in columns)
+			{
+				if (c.Bind == bind || c.ID == bind) return c;
+			}
+			return null;
+		}
+
+		/// <summary>The row at an index of the table, as the applet sees a row.</summary>
+		public GridRow Row(int index)
+		{
+			GridRow row = new GridRow(index);
+			DataRow r = Table.Rows[index];
+			foreach (DataColumn dc in Table.Columns)
+			{
+				GridColumn col = Column(dc.ColumnName) ?? new GridColumn(dc.ColumnName, dc.ColumnName, dc.ColumnName);
+				row.Cells.Add(new GridCell(col, r[dc] is DBNull ? null : r[dc]));
+			}
+			return row;
+		}
+
+		/// <summary>Selects the rows at these indexes.</summary>
+		public void Select(params int[] indexes)
+		{
+			selected.Clear();
+			foreach (int i in indexes)
+			{
+				if (i >= 0 && i < Table.Rows.Count) selected.Add(Row(i));
+			}
+		}
+
+		/// <summary>Marks the rows at these indexes deleted (their keys go to DeletedKeys).</summary>
+		public void Delete(params int[] indexes)
+		{
+			deleted.Clear();
+			foreach (int i in indexes)
+			{
+				if (i >= 0 && i < Table.Rows.Count) deleted.Add(KeyOf(Row(i)));
+			}
+		}
+
+		/// <summary>Replaces the rows with those of a table (its columns keep their names).</summary>
+		public virtual Result AddData(DataTable data)
+		{
+			Table = data == null ? new DataTable() : data.Copy();
+			selected.Clear();
+			return Result.Success;
+		}
+		public virtual void AddData(object data)
+		{
+			AddData(data as DataTable);
 		}
 		public virtual void ClearData()
 		{
-			throw new NotImplementedException();
+			Table.Rows.Clear();
+			selected.Clear();
 		}
 		public virtual Result ClearSelections()
 		{
-			throw new NotImplementedException();
+			selected.Clear();
+			return Result.Success;
 		}
-		public virtual Result Refresh(bool p0)
+		/// <summary>Forgets what the user selected, added, changed and deleted.</summary>
+		public virtual Result Refresh(bool reload)
+		{
+			selected.Clear();
+			added.Clear();
+			updated.Clear();
+			deleted.Clear();
+			return Result.Success;
+		}
+		public virtual Result AcceptEdits()
+		{
+			return Refresh(false);
+		}
+		public virtual void SetCellValue(string key, object value, int column)
 		{
 			throw new NotImplementedException();
 		}
-		public virtual void SetCellForeground(string p0, string p1, Color p2)
+		public virtual void SetCellForeground(string key, string column, Color color)
 		{
 			throw new NotImplementedException();
 		}
-		public virtual void SetCellValue(string p0, object p1, int ctk)
+		public virtual void SetRowForeground(DataRow row, Color color)
 		{
 			throw new NotImplementedException();
 		}
-		public virtual void SetRowForeground(DataRow row, Color p1)
-		{
-			throw new NotImplementedException();
-		}
+
 		public class GridCell
 		{
-			public virtual GridColumn Column { get; set; }
+			public GridCell(GridColumn column, object value)
+			{
+				this.Column = column;
+				this.Value = value;
+			}
+			public virtual GridColumn Column { get; private set; }
 			public virtual object Value { get; set; }
 		}
+
 		public class GridRow
 		{
-			public virtual GridCellCollection Cells { get; set; }
+			private readonly GridCellCollection cells = new GridCellCollection();
+
+			public GridRow(int index)
+			{
+				this.Index = index;
+			}
+			/// <summary>The row's index in the grid's table; -1 for a row the user added.</summary>
+			public int Index { get; private set; }
+			public virtual GridCellCollection Cells { get { return cells; } }
 		}
+
 		public class GridRowCollection : CollectionBase
 		{
 			public virtual GridRow this[int index] { get { return (GridRow)List[index]; } }
+			public void Add(GridRow row)
+			{
+				List.Add(row);
+			}
 		}
-		public class GridCellCollection
+
+		public class GridCellCollection : IEnumerable
 		{
-			public virtual GridState.GridCell this[string i0] { get { throw new NotImplementedException(); } }
+			private readonly List<GridCell> cells = new List<GridCell>();
+
+			/// <summary>The cell of the column with this bind (or ID); null when there is none.</summary>
+			public virtual GridCell this[string bind]
+			{
+				get { return cells.Find(c => c.Column.Bind == bind) ?? cells.Find(c => c.Column.ID == bind); }
+			}
+			public int Count { get { return cells.Count; } }
+			public void Add(GridCell cell)
+			{
+				cells.Add(cell);
+			}
 			public virtual IEnumerator GetEnumerator()
 			{
-				throw new NotImplementedException();
+				return cells.GetEnumerator();
 			}
 		}
 	}

@@ -1,34 +1,17 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.GridSubColumnBind (class): called members only.
+// Stand-in for the platform's Welririx.UI.Web.Controls.GridSubColumnBind: the columns of a grid's sub-rows.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web.Controls
 {
 	public class GridSubColumnBind : GridColumn
 	{
+		private readonly List<GridColumn> columns = new List<GridColumn>();
+
 		public GridSubColumnBind()
 		{
 		}
-		public virtual System.Collections.Generic.List<GridColumn> Columns { get; set; }
-		public virtual bool HideAlways { get; set; }
+		public virtual List<GridColumn> Columns { get { return columns; } }
 		public virtual string PrimaryColumn { get; set; }
 		public virtual void AddStyleColumn()
 		{

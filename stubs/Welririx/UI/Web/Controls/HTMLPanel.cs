@@ -1,29 +1,17 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.HTMLPanel (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
+// Stand-in for the platform's Welririx.UI.Web.Controls.HTMLPanel: a block of HTML that the applet sets.
+using System.Web.UI;
+using System.Web.UI.WebControls;
 
 namespace Welririx.UI.Web.Controls
 {
-	public class HTMLPanel
+	public class HTMLPanel : WebControl
 	{
+		public override string ClientID { get { return ControlSupport.DecoratedName(this); } }
 		public virtual string Inner { get; set; }
+
+		protected override void Render(HtmlTextWriter w)
+		{
+			if (Visible) w.Write("<div id=\"" + ClientID + "\">" + Inner + "</div>");
+		}
 	}
 }

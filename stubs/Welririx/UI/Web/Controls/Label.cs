@@ -1,31 +1,23 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.Label (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
+// Stand-in for the platform's Welririx.UI.Web.Controls.Label: a text, or the value of its bind.
+using System.Web.UI;
+using System.Web.UI.WebControls;
 
 namespace Welririx.UI.Web.Controls
 {
-	public class Label : System.Web.UI.WebControls.WebControl
+	public class Label : WebControl
 	{
+		public override string ClientID { get { return ControlSupport.DecoratedName(this); } }
+		public virtual string Bind { get; set; }
 		public virtual string InfoViewer { get; set; }
 		public virtual string Text { get; set; }
 		public virtual int ZoomAccessId { get; set; }
+
+		protected override void Render(HtmlTextWriter w)
+		{
+			if (!Visible) return;
+			object v = ControlSupport.Value(this);
+			string text = Text ?? (v == null ? "" : ControlBinding.Format(v));
+			w.Write("<span id=\"" + ClientID + "\">" + ControlSupport.Html(text) + "</span>");
+		}
 	}
 }

@@ -1,28 +1,19 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.MenuCommand (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
+// Stand-in for the platform's Welririx.UI.Web.Controls.MenuCommand: an action menu entry, a submit button that
+// runs the applet method its Handler names.
+using System.Web.UI;
+using System.Web.UI.WebControls;
 
 namespace Welririx.UI.Web.Controls
 {
-	public class MenuCommand
+	public class MenuCommand : WebControl
 	{
+		public override string ClientID { get { return ControlSupport.DecoratedName(this); } }
+		public virtual string Text { get; set; }
+		public virtual string Handler { get; set; }
+
+		protected override void Render(HtmlTextWriter w)
+		{
+			if (Visible) ControlSupport.SubmitButton(w, Handler, ClientID, Text ?? ID, Enabled);
+		}
 	}
 }

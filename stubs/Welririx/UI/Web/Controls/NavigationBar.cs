@@ -1,28 +1,20 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.NavigationBar (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
+// Stand-in for the platform's Welririx.UI.Web.Controls.NavigationBar: a row of buttons and menu commands.
+using System.Web.UI;
+using System.Web.UI.WebControls;
 
 namespace Welririx.UI.Web.Controls
 {
-	public class NavigationBar : System.Web.UI.WebControls.WebControl
+	[ParseChildren(false), PersistChildren(true)]
+	public class NavigationBar : WebControl
 	{
+		public override string ClientID { get { return ControlSupport.DecoratedName(this); } }
+
+		protected override void Render(HtmlTextWriter w)
+		{
+			if (!Visible) return;
+			w.Write("<div class=\"navbar\" id=\"" + ClientID + "\">");
+			RenderChildren(w);
+			w.Write("</div>");
+		}
 	}
 }

@@ -1,36 +1,163 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.Page (class): called members only.
+// Stand-in for the platform's Welririx.UI.Web.Controls.Page: a thin adapter between ASP.NET and the applet host.
+// It finds its applet by the instance id in the URL (or starts the one its Applet names), passes a post's values
+// and the clicked handler to the host, and either renders the applet's view or sends the browser to the view the
+// applet shows next. Without a web request it is only the applet's list of client commands.
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
+using System.Web.UI;
 using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web.Controls
 {
 	public class Page : System.Web.UI.Page
 	{
+		private VisualApplet hosted;
+		private bool resolved;
+
+		/// <summary>The class name of the applet the page starts when no instance id is given.</summary>
 		public virtual string Applet { get; set; }
-		public virtual CommandCollection Commands { get; set; }
 		public virtual string HeaderTitle { get; set; }
-		public virtual string ViewPage { get; set; }
-		public virtual Result AddCommand(Command p0)
+
+		/// <summary>The applet this page shows.</summary>
+		public VisualApplet HostedApplet
 		{
-			throw new NotImplementedException();
+			get
+			{
+				if (!resolved && hosted == null && Context != null)
+				{
+					resolved = true;
+					int id;
+					if (int.TryParse(Request.QueryString["id"], out id)) hosted = AppletHost.Get(id);
+					if (hosted == null && !string.IsNullOrEmpty(Applet)) hosted = AppletHost.Start(Applet);
+					if (hosted != null) hosted.VContext.Page = this;
+				}
+				return hosted;
+			}
+			set { hosted = value; }
+		}
+
+		public virtual string ViewPage { get { return HostedApplet == null ? null : HostedApplet.ViewPage; } }
+		public virtual CommandCollection Commands { get { return new CommandCollection(HostedApplet.Commands); } }
+
+		public virtual Result AddCommand(Command command)
+		{
+			if (HostedApplet != null) HostedApplet.Commands.Add(command);
+			return Result.Success;
+		}
+
+		/// <summary>The URL that shows an applet's view.</summary>
+		public static string UrlOf(VisualApplet a)
+		{
+			if (a == null || a.ViewPage == null) return "~/Default.aspx";
+			string page = a.ViewPage.EndsWith(".ascx", StringComparison.OrdinalIgnoreCase) ? AppletHost.HostPage : a.ViewPage;
+			return "~" + page + "?id=" + a.AppletID;
+		}
+
+		protected override void OnInit(EventArgs e)
+		{
+			EnableViewState = false;
+			base.OnInit(e);
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			VisualApplet a = HostedApplet;
+			if (a == null)
+			{
+				Response.Redirect("~/Default.aspx");
+				return;
+			}
+			string shown = a.ViewPage;
+			int swaps = a.Swaps.Count;
+			VisualApplet next;
+			if (Request.HttpMethod == "POST")
+			{
+				string[] ev = (Request.Form["__event"] ?? "").Split('|');
+				Hashtable values = new Hashtable();
+				foreach (string key in Request.Form.AllKeys)
+				{
+					if (key == null || key.StartsWith("__")) continue;
+					if (key.EndsWith("$present"))
+					{
+						string name = key.Substring(0, key.Length - "$present".Length);
+						if (Request.Form[name] == null) values[name] = "";
+						continue;
+					}
+					values[key] = Request.Form[key];
+				}
+				if (ev.Length > 2) values[ev[1]] = ev[2];
+				AppletHost.Active = a;
+				next = AppletHost.Post(a, values, ev[0], ev.Length > 1 ? ev[1] : null);
+			}
+			else
+			{
+				AppletHost.Active = a;
+				next = AppletHost.Show();
+			}
+			if (next != a || next.ViewPage != shown || a.Swaps.Count != swaps || !IsViewOf(a))
+			{
+				Response.Redirect(UrlOf(next), false);
+				Context.ApplicationInstance.CompleteRequest();
+			}
+		}
+
+		private bool IsViewOf(VisualApplet a)
+		{
+			string path = Request.AppRelativeCurrentExecutionFilePath.TrimStart('~');
+			string view = a.ViewPage.EndsWith(".ascx", StringComparison.OrdinalIgnoreCase) ? AppletHost.HostPage : a.ViewPage;
+			return string.Equals(path, view, StringComparison.OrdinalIgnoreCase);
+		}
+
+		protected override void OnPreRender(EventArgs e)
+		{
+			base.OnPreRender(e);
+			VisualApplet a = HostedApplet;
+			if (a == null) return;
+			foreach (Command c in a.Commands)
+			{
+				c.Apply(this);
+			}
+		}
+
+		/// <summary>The Welririx control with this decorated name or ID.</summary>
+		public Control FindWelririxControl(string name)
+		{
+			return Find(this, name);
+		}
+
+		private static Control Find(Control parent, string name)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if (c.ID != null && (c.ID == name || c.ClientID == name)) return c;
+				Control found = Find(c, name);
+				if (found != null) return found;
+			}
+			return null;
+		}
+
+		protected override void Render(HtmlTextWriter w)
+		{
+			VisualApplet a = HostedApplet;
+			w.Write("<!DOCTYPE html><html><head><meta charset=\"utf-8\"/><title>" + ControlSupport.Html(HeaderTitle ?? "Trade License") + "</title></head><body>");
+			w.Write("<p><a href=\"" + ResolveUrl("~/Default.aspx") + "\">Home</a></p><h2>" + ControlSupport.Html(HeaderTitle) + "</h2>");
+			if (a != null)
+			{
+				foreach (string m in a.Messages)
+				{
+					w.Write("<div class=\"message\">" + ControlSupport.Html(m) + "</div>");
+				}
+				w.Write("<form method=\"post\" action=\"" + ResolveUrl(UrlOf(a)) + "\">");
+			}
+			RenderChildren(w);
+			if (a != null)
+			{
+				w.Write("</form>");
+				a.Messages.Clear();
+				a.Commands.Clear();
+			}
+			w.Write("</body></html>");
 		}
 	}
 }

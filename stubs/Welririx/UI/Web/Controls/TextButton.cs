@@ -1,30 +1,28 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.TextButton (class): called members only.
+// Stand-in for the platform's Welririx.UI.Web.Controls.TextButton: a text that runs a handler when it has one.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
+using System.Web.UI;
+using System.Web.UI.WebControls;
 
 namespace Welririx.UI.Web.Controls
 {
-	public class TextButton : System.Web.UI.WebControls.WebControl
+	public class TextButton : WebControl
 	{
+		public override string ClientID { get { return ControlSupport.DecoratedName(this); } }
 		public virtual string Text { get; set; }
+		public virtual string Handler { get; set; }
 		public event EventHandler Click;
+
+		protected override void Render(HtmlTextWriter w)
+		{
+			if (!Visible) return;
+			if (string.IsNullOrEmpty(Handler))
+			{
+				w.Write("<span id=\"" + ClientID + "\"" + (Font.Underline ? " style=\"text-decoration:underline\"" : "") + ">" + ControlSupport.Html(Text) + "</span>");
+			}
+			else
+			{
+				ControlSupport.SubmitButton(w, Handler, ClientID, Text ?? ID, Enabled);
+			}
+		}
 	}
 }

@@ -1,29 +1,34 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.TextTemplate (class): called members only.
-using System;
-using System.Collections;
+// Stand-in for the platform's Welririx.UI.Web.Controls.TextTemplate: a line of labels.
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
+using System.Web.UI;
+using System.Web.UI.WebControls;
 
 namespace Welririx.UI.Web.Controls
 {
-	public class TextTemplate : System.Web.UI.WebControls.WebControl
+	[ParseChildren(false), PersistChildren(true)]
+	public class TextTemplate : WebControl
 	{
-		public virtual System.Collections.Generic.List<Label> Labels { get; set; }
+		public override string ClientID { get { return ControlSupport.DecoratedName(this); } }
+
+		public virtual List<Label> Labels
+		{
+			get
+			{
+				List<Label> labels = new List<Label>();
+				foreach (Control c in Controls)
+				{
+					if (c is Label) labels.Add((Label)c);
+				}
+				return labels;
+			}
+		}
+
+		protected override void Render(HtmlTextWriter w)
+		{
+			if (!Visible) return;
+			w.Write("<div id=\"" + ClientID + "\">");
+			RenderChildren(w);
+			w.Write("</div>");
+		}
 	}
 }

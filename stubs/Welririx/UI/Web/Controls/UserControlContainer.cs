@@ -1,35 +1,62 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.UserControlContainer (class): called members only.
+// Stand-in for the platform's Welririx.UI.Web.Controls.UserControlContainer: shows a user control: the one the
+// applet swapped into it, else its RemoteSource; a child applet attached to it shows its own view here.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
+using System.Web.UI;
+using System.Web.UI.WebControls;
 using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web.Controls
 {
-	public class UserControlContainer : System.Web.UI.WebControls.WebControl
+	public class UserControlContainer : WebControl
 	{
+		public override string ClientID { get { return ControlSupport.DecoratedName(this); } }
 		public virtual object AppletId { get; set; }
 		public virtual string AppletMoniker { get; set; }
 		public virtual string RemoteSource { get; set; }
+		/// <summary>The child applet whose view this container shows, if any.</summary>
+		public VisualApplet ChildApplet { get; private set; }
+
+		protected override void OnInit(EventArgs e)
+		{
+			base.OnInit(e);
+			Page page = Page as Page;
+			VisualApplet a = page == null ? null : page.HostedApplet;
+			if (a == null) return;
+			for (Control p = Parent; p != null; p = p.Parent)
+			{
+				UserControlContainer u = p as UserControlContainer;
+				if (u != null && u.ChildApplet != null)
+				{
+					a = u.ChildApplet;
+					break;
+				}
+			}
+			string name = ClientID;
+			string source = null;
+			foreach (VisualDelegate d in a.ChildDelegates)
+			{
+				if (d.Container != null && a.GetDecoratedName(d.Container) == name)
+				{
+					ChildApplet = AppletHost.Get(d.AppletID);
+					source = ChildApplet == null ? null : ChildApplet.ViewPage;
+				}
+			}
+			if (source == null && ID == AppletHost.HostContainer && Parent == page) source = a.ViewPage;
+			if (source == null && !a.Swaps.TryGetValue(name, out source)) source = RemoteSource;
+			if (!string.IsNullOrEmpty(source)) Controls.Add(Page.LoadControl("~" + source));
+		}
+
 		public virtual void PreLoad(VisualContext vContext)
 		{
 			throw new NotImplementedException();
+		}
+
+		protected override void Render(HtmlTextWriter w)
+		{
+			if (!Visible) return;
+			w.Write("<div id=\"" + ClientID + "\">");
+			RenderChildren(w);
+			w.Write("</div>");
 		}
 	}
 }

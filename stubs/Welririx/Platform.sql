@@ -1,0 +1,1 @@
+-- Stand-in for the platform's own tables (users and their rights); the module's schema comes from its own file.

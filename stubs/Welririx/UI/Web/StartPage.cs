@@ -1,0 +1,31 @@
+// Stand-in for the platform's start page: Default.aspx?start=ClassName[&arg=...] starts an applet by its class name
+// with the InitView overload that fits the arguments (whole numbers are passed as int, "true"/"false" as bool),
+// then the browser goes to the applet's view.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace Welririx.UI.Web
+{
+	public class StartPage : System.Web.UI.Page
+	{
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			string start = Request.QueryString["start"];
+			if (string.IsNullOrEmpty(start)) return;
+			List<object> args = new List<object>();
+			foreach (string s in Request.QueryString.GetValues("arg") ?? new string[0])
+			{
+				int n;
+				bool b;
+				if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) args.Add(n);
+				else if (bool.TryParse(s, out b)) args.Add(b);
+				else args.Add(s);
+			}
+			VisualApplet a = AppletHost.Start(start, args.ToArray());
+			Response.Redirect(Welririx.UI.Web.Controls.Page.UrlOf(AppletHost.Active ?? a), false);
+			Context.ApplicationInstance.CompleteRequest();
+		}
+	}
+}
