@@ -1,36 +1,20 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
 using Welririx.Core;
-using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.CDR.TradeLicense
 {
+	/// <summary>
+	/// A licence category, offered for the licence types it is linked to.
+	/// </summary>
 	public interface ILicenseCategory : IComponentCode
 	{
-		string Code { get; set; }
-		string Description { set; }
-		string DPDescription { set; }
-		DateTime EffectiveDate { set; }
-		DateTime ExpireDate { set; }
+		string Description { get; set; }
+		string DPDescription { get; set; }
+		DateTime EffectiveDate { get; set; }
+		DateTime ExpireDate { get; set; }
 		Result Add(int licenseTypeKey);
 		Result Delete();
-		Result LoadByKey();
 		Result Update(int licenseTypeKey);
 	}
 }

@@ -1,37 +1,20 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
 using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.CDR.TradeLicense
 {
+	/// <summary>
+	/// A milestone of a licence type: its code, the status it gives a licence, and whether it is the type's
+	/// first or completed milestone. Load and LoadByID read it by type and code.
+	/// </summary>
 	public interface ILicenseProcessState : BusinessLogic.ILicenseProcessStateBase
 	{
 		string Code { get; set; }
-		ILicenseType LicenseType { get; set; }
-		int ProcessStateKey { get; set; }
-		ITradeStatusCode TradeStatus { get; }
-		Result Load();
-		Result LoadByID();
-		Result LoadByKey();
-		bool IsInitialProcessState { get; }
+		string Comments { get; }
 		bool IsCompletedProcessState { get; }
-		object Comments { get; }
+		bool IsInitialProcessState { get; }
+		ILicenseType LicenseType { get; set; }
+		new int ProcessStateKey { get; set; }
+		ITradeStatusCode TradeStatus { get; }
+		Result LoadByID();
 	}
 }

@@ -1,43 +1,28 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
 using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
+using Welririx.Core;
+using Welririx.Core.Business;
 
 namespace Welririx.CDR.TradeLicense
 {
+	/// <summary>
+	/// A licence type: its code, description, dates, standard operating procedure, milestones, detail types
+	/// and categories.
+	/// </summary>
 	public interface ILicenseType : BusinessLogic.ILicenseTypeBase
 	{
+		string Description { get; }
+		DateTime EffectiveDate { get; }
 		DateTime ExpireDate { get; }
+		bool HasSupervisorOverride { get; }
 		bool IsLoaded { get; }
 		ILicenseCategoryCollection LicenseCategories { get; }
-		string LicenseType { get; set; }
-		int LicenseTypeKey { get; set; }
+		ILicenseDetailTypeCollection LicenseDetailTypes { get; }
 		IComponentCollection PeriodicInspectionScheduleSetups { get; }
 		bool ProcessCollectionsRecursively { set; }
-		void Clear();
-		void Load();
-		Result LoadByID();
-		Result LoadByKey();
 		CDRRespAccountHolder RespAccountHolder { set; }
-		ILicenseDetailTypeCollection LicenseDetailTypes { get; }
-		bool HasSupervisorOverride { get; }
-		object Description { get; }
 		string StandardOperatingProcedure { get; }
+		Result Clear();
+		Result LoadByID();
 	}
 }

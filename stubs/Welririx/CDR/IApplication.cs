@@ -1,32 +1,16 @@
-// Stand-in for the platform's Welririx.CDR.IApplication (interface): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
+// Stand-in for the platform's Welririx.CDR.IApplication: the CDR application behind a licence, which holds its
+// billing account, fees, payments and attachments.
 using System.Data;
-using System.Drawing;
 using Welririx.Core;
-using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.CDR
 {
 	public interface IApplication : IComponent
 	{
+		int ApplicationKey { get; set; }
+		int Account { get; }
 		IComponentCollection Fees { get; }
-		Result CheckBeforeChangingBillingAccount();
-		Result LoadFeeTransactionsBilling(ref DataTable transactionsData);
 		IComponentCollection ApplicationAttachments { get; }
 		IComponentCollection FeePayments { get; }
 		IComponentCollection Payments { get; }
@@ -34,7 +18,7 @@ namespace Welririx.CDR
 		decimal TotalDeposits { get; }
 		decimal TotalOverpayments { get; }
 		decimal TotalUnpaidFees { get; }
-		int Account { get; }
-		int ApplicationKey { get; set; }
+		Result CheckBeforeChangingBillingAccount();
+		Result LoadFeeTransactionsBilling(ref DataTable transactionsData);
 	}
 }

@@ -1,24 +1,6 @@
-// Stand-in for the platform's Welririx.CDR.ICommonApplicant (interface): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
+// Stand-in for the platform's Welririx.CDR.ICommonApplicant: an applicant of a CDR application.
 using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
 using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.CDR
 {
@@ -28,7 +10,8 @@ namespace Welririx.CDR
 		IContact Contact { get; }
 		bool IsPrimary { get; set; }
 		bool IsRespAccountHolder { get; set; }
-		int PrimaryKey { get; set; }
-		bool CompareApplicant(ICommonApplicant p0);
+		/// <summary>The applicant's key.</summary>
+		new int PrimaryKey { get; set; }
+		bool CompareApplicant(ICommonApplicant other);
 	}
 }

@@ -1,24 +1,7 @@
-// Stand-in for the platform's Welririx.CDR.ICommonApplication (interface): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
+// Stand-in for the platform's Welririx.CDR.ICommonApplication: an application of any CDR product, with its
+// applicants (contact links) and its type.
 using Welririx.Core;
-using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.CDR
 {
@@ -27,8 +10,6 @@ namespace Welririx.CDR
 		IApplication Application { get; }
 		ICommonApplicationType CommonApplicationType { get; }
 		ICommonApplicantCollection ContactLinks { get; }
-		object PrimaryKey { set; }
 		Result GetPrimaryApplicant(ref ICommonApplicant oPrimary);
-		Result LoadByKey();
 	}
 }

@@ -5,7 +5,7 @@ namespace Welririx.Core
 {
 	public class NullDefault
 	{
-		public static object DateTimeDefault { get { return DateTime.MinValue; } }
+		public static DateTime DateTimeDefault { get { return DateTime.MinValue; } }
 		public static string StringDefault { get { return ""; } }
 	}
 }

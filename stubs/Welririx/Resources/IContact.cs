@@ -1,24 +1,5 @@
-// Stand-in for the platform's Welririx.Resources.IContact (interface): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
+// Stand-in for the platform's Welririx.Resources.IContact: a person or company in the contact directory.
 using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.Resources
 {
@@ -26,7 +7,5 @@ namespace Welririx.Resources
 	{
 		int ContactKey { get; set; }
 		IIdentity Identity { get; }
-		void CopyFrom(IContact contact);
-		void LoadByKey();
 	}
 }

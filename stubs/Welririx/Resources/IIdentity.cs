@@ -1,31 +1,13 @@
-// Stand-in for the platform's Welririx.Resources.IIdentity (interface): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
+// Stand-in for the platform's Welririx.Resources.IIdentity: the name and contractor number of a contact.
 using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.Resources
 {
 	public interface IIdentity : IComponent
 	{
-		string ContractorId { set; }
-		object IdentityKey { get; }
-		string LastName { set; }
+		int IdentityKey { get; }
+		string LastName { get; set; }
+		string FirstName { get; set; }
+		string ContractorId { get; set; }
 	}
 }

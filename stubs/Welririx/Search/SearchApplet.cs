@@ -1,78 +1,177 @@
-// Stand-in for the platform's Welririx.Search.SearchApplet (class): called members only.
+// Stand-in for the platform's Welririx.Search.SearchApplet: the base of search and look-up applets. The bound
+// search fields of its view (edit boxes, drop-downs, check boxes and ranges) become filters on the entity that
+// its result grid binds; the grid lists the matching rows with its columns' binds and keys.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Data;
-using System.Drawing;
 using Welririx.Core;
-using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.Search
 {
-	public class SearchApplet : Welririx.UI.Web.VisualApplet
+	public class SearchApplet : VisualApplet
 	{
+		private const string FixedWheresKey = "SearchApplet.Wheres";
+		private const string Package = "CDR.TradeLicense";
+
 		public SearchApplet()
 		{
 		}
+
 		public virtual string DefaultTitle { get; set; }
-		public virtual void CallParentDelegate(string p0, object p1)
+
+		public virtual Result InitView(bool modal, string pageUrl)
 		{
-			throw new NotImplementedException();
+			return SetViewPage(pageUrl);
 		}
+		public virtual Result InitView(bool modal, bool showCriteria, object pageUrl)
+		{
+			return SetViewPage((string)pageUrl);
+		}
+		/// <summary>A search whose every query also applies the given filters.</summary>
+		public virtual Result InitView(bool modal, bool showCriteria, string pageUrl, DBOperativeCollection wheres)
+		{
+			SaveStateValue(FixedWheresKey, wheres);
+			return SetViewPage(pageUrl);
+		}
+		public virtual Result InitView(bool modal, string pageUrl, DBOperativeCollection wheres)
+		{
+			return InitView(modal, true, pageUrl, wheres);
+		}
+
+		/// <summary>The grid that lists the results: the first one that binds an entity.</summary>
+		protected ControlDef ResultGrid
+		{
+			get
+			{
+				foreach (ControlDef c in ViewControls)
+				{
+					if (c.Type == "Grid" && !string.IsNullOrEmpty(c.Bind) && c.Bind.IndexOf('.') < 0) return c;
+				}
+				return null;
+			}
+		}
+
+		/// <summary>The filters of the search fields that have a value.</summary>
+		protected virtual DBOperativeCollection Criteria()
+		{
+			DBOperativeCollection ops = new DBOperativeCollection();
+			foreach (ControlDef c in ViewControls)
+			{
+				if (string.IsNullOrEmpty(c.Bind) || c.Type == "Grid" || c.Type == "GridColumn") continue;
+				object v = VContext.ControlValues[c.DecoratedName];
+				string op = c.Attr("Operator");
+				if (c.Type == "SearchRange")
+				{
+					SearchRange r = v as SearchRange;
+					if (r == null) continue;
+					DateTime d;
+					if (DateTime.TryParse(r.From, out d)) ops.Add(new IDOperativeByCommonID(Package, c.Bind, ComparisonOperator.GreaterThanOrEqual, d));
+					if (DateTime.TryParse(r.To, out d)) ops.Add(new IDOperativeByCommonID(Package, c.Bind, ComparisonOperator.LessThanOrEqual, d.AddDays(1).AddSeconds(-1)));
+				}
+				else if (c.Type == "CheckBox")
+				{
+					if (v is bool && (bool)v) ops.Add(new IDOperativeByCommonID(Package, c.Bind, ComparisonOperator.Equal, true));
+				}
+				else if (v != null && v.ToString().Trim().Length > 0)
+				{
+					ComparisonOperator cmp = op != null ? (ComparisonOperator)Enum.Parse(typeof(ComparisonOperator), op)
+						: c.Type == "DropDownBox" ? ComparisonOperator.Equal : ComparisonOperator.Contains;
+					ops.Add(new IDOperativeByCommonID(Package, c.Bind, cmp, v.ToString().Trim()));
+				}
+			}
+			return ops;
+		}
+
+		/// <summary>Runs the search with the search fields' filters.</summary>
+		public virtual Result PerformSearch()
+		{
+			return PerformSearchAddingWhereOps(new DBOperativeCollection());
+		}
+
+		/// <summary>Runs the search with the search fields' filters and the given ones.</summary>
+		public virtual Result PerformSearchAddingWhereOps(DBOperativeCollection extra)
+		{
+			DBOperativeCollection wheres = Criteria();
+			if (extra != null)
+			{
+				foreach (DBOperative op in extra) wheres.Add(op);
+			}
+			return PerformSearch(wheres, false);
+		}
+
+		/// <summary>Queries the result grid's entity with the filters (and those given to InitView) and lists the rows.</summary>
+		protected virtual Result PerformSearch(DBOperativeCollection wheres, bool substitute)
+		{
+			ControlDef grid = ResultGrid;
+			if (grid == null) return Result.NoDataFound;
+			ComponentMeta root = ComponentMeta.ForTable(grid.Bind);
+			if (root == null) return new Result(-1, ResultSeverity.Error, "No entity " + grid.Bind);
+			DBOperativeCollection all = new DBOperativeCollection();
+			foreach (DBOperative op in wheres) all.Add(op);
+			DBOperativeCollection fixedWheres = GetStateValue(FixedWheresKey) as DBOperativeCollection;
+			if (fixedWheres != null)
+			{
+				foreach (DBOperative op in fixedWheres) all.Add(op);
+			}
+			GridState g = ControlBinding.NewGridState(grid);
+			ComponentQuery q = new ComponentQuery(root);
+			string where = q.Where(all);
+			List<string> cols = new List<string>();
+			List<string> names = new List<string>();
+			foreach (GridColumn c in g.Columns)
+			{
+				if (c.Bind == null || !c.Bind.StartsWith(root.Table + ".")) continue;
+				cols.Add(q.Column(c.Bind.Substring(root.Table.Length + 1)));
+				names.Add(c.Bind);
+			}
+			if (cols.Count == 0) return Result.NoDataFound;
+			DataTable rows = DataStore.Query(q.Select(where, "DISTINCT " + string.Join(", ", cols.ToArray())), q.Args);
+			DataTablePager page = new DataTablePager();
+			foreach (string n in names) page.Columns.Add(n, typeof(object));
+			foreach (DataRow r in rows.Rows)
+			{
+				page.Rows.Add(r.ItemArray);
+			}
+			Result res = LoadGridData(page, g);
+			VContext.ControlValues[grid.DecoratedName] = g;
+			return res;
+		}
+
+		/// <summary>Puts the rows into the grid.</summary>
+		protected virtual Result LoadGridData(DataTablePager table, GridState gridState)
+		{
+			return gridState.AddData(table);
+		}
+
+		/// <summary>Empties the search fields and the result grid (except the controls OnClearingControlValue keeps).</summary>
+		public virtual Result ForcedClearForm()
+		{
+			foreach (ControlDef c in ViewControls)
+			{
+				if (c.ID == null || OnClearingControlValue(c.DecoratedName, VContext.ControlValues[c.DecoratedName])) continue;
+				object v = ControlBinding.DefaultValue(c);
+				if (v != null) VContext.ControlValues[c.DecoratedName] = v;
+			}
+			return Result.Success;
+		}
+
+		/// <summary>Whether a control keeps its value when the form is cleared.</summary>
+		protected virtual bool OnClearingControlValue(string sControlID, object objCurrentValue)
+		{
+			return false;
+		}
+
 		public virtual Result CleanUp()
 		{
 			throw new NotImplementedException();
 		}
-		public virtual Result ForcedClearForm()
-		{
-			throw new NotImplementedException();
-		}
-		public virtual Result InitView(bool modal, bool p1, object p2)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual Result InitView(bool modal, bool p1, string pageUrl, DBOperativeCollection p3)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual Result InitView(bool p0, string p1)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual Result InitView(bool p0, string p1, DBOperativeCollection dboCollection)
-		{
-			throw new NotImplementedException();
-		}
-		protected virtual Result LoadGridData(DataTablePager table, GridState gridState)
-		{
-			throw new NotImplementedException();
-		}
-		protected virtual bool OnClearingControlValue(string sControlID, object objCurrentValue)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual Result PerformSearch()
-		{
-			throw new NotImplementedException();
-		}
-		protected virtual Result PerformSearch(DBOperativeCollection wheres, bool substitute)
-		{
-			throw new NotImplementedException();
-		}
-		public virtual Result PerformSearchAddingWhereOps(DBOperativeCollection doc)
+		public virtual void CallParentDelegate(string p0, object p1)
 		{
 			throw new NotImplementedException();
 		}

@@ -1,31 +1,10 @@
-// Stand-in for the platform's Welririx.CDR.BusinessLogic.ILicenseContact (interface): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
-
+// Stand-in for the platform's Welririx.CDR.BusinessLogic.ILicenseContact: a licence contact as the CDR business
+// logic reads it.
 namespace Welririx.CDR.BusinessLogic
 {
 	public interface ILicenseContact : ICommonApplicant
 	{
 		int ApplicantKey { get; set; }
-		IContact Contact { get; }
-		bool IsLicensee { set; }
+		bool IsLicensee { get; set; }
 	}
 }

@@ -87,7 +87,7 @@ namespace Welririx.Core.Business
 		{
 			if (!HasKey) return Result.NoDataFound;
 			ComponentQuery q = new ComponentQuery(Meta);
-			string where = "t0.\"" + Meta.Key.Name + "\" = " + q.Parameter(this.PrimaryKey);
+			string where = "t0.\"" + ComponentMeta.Col(Meta.Key) + "\" = " + q.Parameter(this.PrimaryKey);
 			return FillFirst(DataStore.Query(q.Select(where), q.Args));
 		}
 
@@ -102,7 +102,8 @@ namespace Welririx.Core.Business
 			{
 				object v = Meta.Property(name).GetValue(this, null);
 				if (v is IComponent) v = ((IComponent)v).PrimaryKey;
-				conds.Add(v is string ? "UPPER(RTRIM(t0.\"" + name + "\")) = UPPER(RTRIM(" + q.Parameter(v) + "))" : "t0.\"" + name + "\" = " + q.Parameter(v));
+				string col = ComponentMeta.Col(Meta.Property(name));
+				conds.Add(v is string ? "UPPER(RTRIM(t0.\"" + col + "\")) = UPPER(RTRIM(" + q.Parameter(v) + "))" : "t0.\"" + col + "\" = " + q.Parameter(v));
 			}
 			return FillFirst(DataStore.Query(q.Select(string.Join(" AND ", conds.ToArray())), q.Args));
 		}
@@ -138,13 +139,13 @@ namespace Welririx.Core.Business
 		{
 			foreach (PropertyInfo p in Meta.Scalars)
 			{
-				p.SetValue(this, ComponentMeta.FromDb(row[p.Name], p.PropertyType), null);
+				p.SetValue(this, ComponentMeta.FromDb(row[ComponentMeta.Col(p)], p.PropertyType), null);
 			}
 			foreach (PropertyInfo p in Meta.References)
 			{
 				IComponent r = p.GetValue(this, null) as IComponent ?? (IComponent)ServerApplication.NewInstance(p.PropertyType);
 				ComponentMeta rm = ComponentMeta.For(r.GetType());
-				object key = row[p.Name];
+				object key = row[ComponentMeta.Col(p)];
 				r.PrimaryKey = key is DBNull ? rm.EmptyKey() : key;
 				Component rc = r as Component;
 				if (rc != null)
@@ -167,7 +168,7 @@ namespace Welririx.Core.Business
 			}
 			foreach (PropertyInfo p in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
 			{
-				ComponentCollection c = p.CanRead && ComponentMeta.IsCollection(p.PropertyType) && p.GetIndexParameters().Length == 0
+				ComponentCollection c = p.CanRead && p.CanWrite && ComponentMeta.IsCollection(p.PropertyType) && p.GetIndexParameters().Length == 0
 					? p.GetValue(this, null) as ComponentCollection : null;
 				if (c != null)
 				{
@@ -184,13 +185,13 @@ namespace Welririx.Core.Business
 			Dictionary<string, object> values = new Dictionary<string, object>();
 			foreach (PropertyInfo p in Meta.Scalars)
 			{
-				values[p.Name] = p.GetValue(this, null);
+				values[ComponentMeta.Col(p)] = p.GetValue(this, null);
 			}
 			foreach (PropertyInfo p in Meta.References)
 			{
 				IComponent r = p.GetValue(this, null) as IComponent;
 				object key = r == null ? null : r.PrimaryKey;
-				values[p.Name] = ComponentMeta.IsRealKey(key) ? key : null;
+				values[ComponentMeta.Col(p)] = ComponentMeta.IsRealKey(key) ? key : null;
 			}
 			return values;
 		}
@@ -200,7 +201,7 @@ namespace Welririx.Core.Business
 		{
 			if (Meta.Key.PropertyType != typeof(string) && !HasKey)
 			{
-				object max = DataStore.Scalar("SELECT MAX(\"" + Meta.Key.Name + "\") FROM \"" + Meta.Table + "\"");
+				object max = DataStore.Scalar("SELECT MAX(\"" + ComponentMeta.Col(Meta.Key) + "\") FROM \"" + Meta.Table + "\"");
 				long next = Math.Max(2, max == null ? 2 : Convert.ToInt64(max, CultureInfo.InvariantCulture) + 1);
 				this.PrimaryKey = next;
 			}
@@ -227,12 +228,12 @@ namespace Welririx.Core.Business
 			List<object> args = new List<object>();
 			foreach (KeyValuePair<string, object> kv in ColumnValues())
 			{
-				if (kv.Key == Meta.Key.Name) continue;
+				if (kv.Key == ComponentMeta.Col(Meta.Key)) continue;
 				sets.Add("\"" + kv.Key + "\" = @p" + args.Count);
 				args.Add(kv.Value);
 			}
 			args.Add(this.PrimaryKey);
-			int n = DataStore.Execute("UPDATE \"" + Meta.Table + "\" SET " + string.Join(", ", sets.ToArray()) + " WHERE \"" + Meta.Key.Name + "\" = @p" + (args.Count - 1), args.ToArray());
+			int n = DataStore.Execute("UPDATE \"" + Meta.Table + "\" SET " + string.Join(", ", sets.ToArray()) + " WHERE \"" + ComponentMeta.Col(Meta.Key) + "\" = @p" + (args.Count - 1), args.ToArray());
 			return n == 0 ? Result.NoDataFound : Result.Success;
 		}
 
@@ -240,7 +241,7 @@ namespace Welririx.Core.Business
 		protected virtual Result DeleteRow()
 		{
 			if (!HasKey) return Result.NoDataFound;
-			int n = DataStore.Execute("DELETE FROM \"" + Meta.Table + "\" WHERE \"" + Meta.Key.Name + "\" = @p0", this.PrimaryKey);
+			int n = DataStore.Execute("DELETE FROM \"" + Meta.Table + "\" WHERE \"" + ComponentMeta.Col(Meta.Key) + "\" = @p0", this.PrimaryKey);
 			return n == 0 ? Result.NoDataFound : Result.Success;
 		}
 

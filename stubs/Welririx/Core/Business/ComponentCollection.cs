@@ -141,7 +141,7 @@ namespace Welririx.Core.Business
 				PropertyInfo owner = OwnerReference(item, Owner.GetType());
 				if (owner != null)
 				{
-					conds.Add("t0.\"" + owner.Name + "\" = " + q.Parameter(Owner.PrimaryKey));
+					conds.Add("t0.\"" + ComponentMeta.Col(owner) + "\" = " + q.Parameter(Owner.PrimaryKey));
 				}
 			}
 			foreach (PropertyInfo p in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
@@ -150,7 +150,7 @@ namespace Welririx.Core.Business
 				PropertyInfo col = item.Property(p.Name);
 				object v = p.GetValue(this, null);
 				if (col == null || !item.IsMapped(col) || v == null || Equals(v, ComponentMeta.FromDb(null, p.PropertyType))) continue;
-				conds.Add("t0.\"" + col.Name + "\" = " + q.Parameter(v));
+				conds.Add("t0.\"" + ComponentMeta.Col(col) + "\" = " + q.Parameter(v));
 			}
 		}
 
@@ -192,7 +192,7 @@ namespace Welririx.Core.Business
 			}
 			PropertyInfo link = OwnerReference(root, item.Type);
 			Clear();
-			foreach (DataRow r in DataStore.Query(q.Select(where, "DISTINCT t0.\"" + link.Name + "\""), q.Args).Rows)
+			foreach (DataRow r in DataStore.Query(q.Select(where, "DISTINCT t0.\"" + ComponentMeta.Col(link) + "\""), q.Args).Rows)
 			{
 				IComponent c = (IComponent)ServerApplication.NewInstance(ItemType);
 				c.PrimaryKey = r[0];
@@ -222,7 +222,7 @@ namespace Welririx.Core.Business
 		/// <summary>The ORDER BY of a load; by key.</summary>
 		protected virtual string OrderBy
 		{
-			get { return " ORDER BY t0.\"" + ItemMeta.Key.Name + "\""; }
+			get { return " ORDER BY t0.\"" + ComponentMeta.Col(ItemMeta.Key) + "\""; }
 		}
 
 		/// <summary>Replaces the items with the components of the rows.</summary>
@@ -244,7 +244,7 @@ namespace Welririx.Core.Business
 		{
 			ComponentQuery q = new ComponentQuery(ItemMeta);
 			string where = q.Where(searchOp);
-			count = Convert.ToInt32(DataStore.Scalar(q.Select(where, "COUNT(DISTINCT t0.\"" + ItemMeta.Key.Name + "\")"), q.Args));
+			count = Convert.ToInt32(DataStore.Scalar(q.Select(where, "COUNT(DISTINCT t0.\"" + ComponentMeta.Col(ItemMeta.Key) + "\")"), q.Args));
 			return Result.Success;
 		}
 

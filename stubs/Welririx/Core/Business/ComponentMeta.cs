@@ -61,11 +61,11 @@ namespace Welririx.Core.Business
 			this.References = new List<PropertyInfo>();
 			foreach (PropertyInfo p in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
 			{
-				if (!p.CanRead || !p.CanWrite || p.GetIndexParameters().Length > 0 || !cols.Contains(p.Name))
+				if (!p.CanRead || !p.CanWrite || p.GetIndexParameters().Length > 0 || !cols.Contains(Col(p)))
 				{
 					continue;
 				}
-				if (p.Name == keyName)
+				if (Col(p) == keyName)
 				{
 					this.Key = p;
 				}
@@ -80,13 +80,26 @@ namespace Welririx.Core.Business
 			}
 			if (this.Key == null)
 			{
-				this.Key = type.GetProperty(keyName);
+				this.Key = Property(keyName);
 			}
 		}
 
+		/// <summary>The property of a column (or, failing that, of a property name).</summary>
 		public PropertyInfo Property(string name)
 		{
+			foreach (PropertyInfo p in this.Type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+			{
+				ComponentColumnAttribute a = (ComponentColumnAttribute)Attribute.GetCustomAttribute(p, typeof(ComponentColumnAttribute));
+				if (a != null && string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase)) return p;
+			}
 			return this.Type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+		}
+
+		/// <summary>The column of a property: its name, unless a ComponentColumn attribute names another.</summary>
+		public static string Col(PropertyInfo p)
+		{
+			ComponentColumnAttribute a = (ComponentColumnAttribute)Attribute.GetCustomAttribute(p, typeof(ComponentColumnAttribute));
+			return a != null ? a.Name : p.Name;
 		}
 
 		public bool IsMapped(PropertyInfo p)

@@ -14,12 +14,21 @@ namespace Welririx.Core.Business
 	{
 		private readonly List<string> joins = new List<string>();
 		private readonly Dictionary<string, string> aliases = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-		private readonly List<object> args = new List<object>();
+		private readonly List<object> args;
+		private readonly string alias;
 
 		public ComponentQuery(ComponentMeta root)
+			: this(root, "t", new List<object>())
+		{
+		}
+
+		/// <summary>A query whose table aliases start with the given letter, sharing the parameters of another.</summary>
+		private ComponentQuery(ComponentMeta root, string alias, List<object> args)
 		{
 			this.Root = root;
-			aliases[""] = "t0";
+			this.alias = alias;
+			this.args = args;
+			aliases[""] = alias + "0";
 		}
 
 		public ComponentMeta Root { get; private set; }
@@ -41,9 +50,16 @@ namespace Welririx.Core.Business
 		/// <summary>The SQL column for a path of properties below the root, joining reference tables as needed.</summary>
 		public string Column(string path)
 		{
+			PropertyInfo p;
+			return Column(path, out p);
+		}
+
+		/// <summary>The SQL column for a path, and the property it ends at.</summary>
+		public string Column(string path, out PropertyInfo last)
+		{
 			string[] parts = path.Split('.');
 			ComponentMeta meta = this.Root;
-			string alias = "t0";
+			string current = alias + "0";
 			string prefix = "";
 			for (int i = 0; i < parts.Length; i++)
 			{
@@ -52,25 +68,26 @@ namespace Welririx.Core.Business
 				{
 					throw new ArgumentException("No field " + parts[i] + " in " + meta.Table + " (" + path + ")");
 				}
+				last = p;
 				if (i == parts.Length - 1 || !ComponentMeta.IsReference(p.PropertyType))
 				{
-					return alias + ".\"" + p.Name + "\"";
+					return current + ".\"" + ComponentMeta.Col(p) + "\"";
 				}
 				ComponentMeta target = ComponentMeta.ForInterface(p.PropertyType);
 				// The key of a referenced row is the column that holds the reference.
-				if (i == parts.Length - 2 && target.Key != null && string.Equals(target.Key.Name, parts[i + 1], StringComparison.OrdinalIgnoreCase))
+				if (i == parts.Length - 2 && target.Key != null && string.Equals(ComponentMeta.Col(target.Key), parts[i + 1], StringComparison.OrdinalIgnoreCase))
 				{
-					return alias + ".\"" + p.Name + "\"";
+					return current + ".\"" + ComponentMeta.Col(p) + "\"";
 				}
 				prefix += p.Name + ".";
 				string next;
 				if (!aliases.TryGetValue(prefix, out next))
 				{
-					next = "t" + aliases.Count;
+					next = alias + aliases.Count;
 					aliases[prefix] = next;
-					joins.Add(" LEFT JOIN \"" + target.Table + "\" " + next + " ON " + next + ".\"" + target.Key.Name + "\" = " + alias + ".\"" + p.Name + "\"");
+					joins.Add(" LEFT JOIN \"" + target.Table + "\" " + next + " ON " + next + ".\"" + ComponentMeta.Col(target.Key) + "\" = " + current + ".\"" + ComponentMeta.Col(p) + "\"");
 				}
-				alias = next;
+				current = next;
 				meta = target;
 			}
 			throw new ArgumentException(path);
@@ -132,7 +149,9 @@ namespace Welririx.Core.Business
 			string path = id.Substring(dot + 1);
 			string collection = CollectionCondition(path, op);
 			if (collection != null) return collection;
-			return Compare(Column(path), op.Operator.ToString(), op.Value);
+			PropertyInfo prop;
+			string col = Column(path, out prop);
+			return Compare(col, op.Operator.ToString(), Typed(op.Value, prop.PropertyType));
 		}
 
 		/// <summary>A condition on a field of a collection's items ("TradeLicense.LicenseContacts.ContactType").</summary>
@@ -144,9 +163,19 @@ namespace Welririx.Core.Business
 			if (p == null || !ComponentMeta.IsCollection(p.PropertyType)) return null;
 			ComponentMeta item = ComponentCollection.ItemMetaOf(p.PropertyType);
 			PropertyInfo owner = ComponentCollection.OwnerReference(item, this.Root.Type);
-			string column = "s.\"" + item.Property(path.Substring(dot + 1)).Name + "\"";
-			return "EXISTS (SELECT 1 FROM \"" + item.Table + "\" s WHERE s.\"" + owner.Name + "\" = t0.\"" + this.Root.Key.Name + "\" AND "
-				+ Compare(column, op.Operator.ToString(), op.Value) + ")";
+			ComponentQuery sub = new ComponentQuery(item, alias + "s", args);
+			PropertyInfo prop;
+			string col = sub.Column(path.Substring(dot + 1), out prop);
+			string cond = sub.Compare(col, op.Operator.ToString(), Typed(op.Value, prop.PropertyType));
+			return "EXISTS (" + sub.Select(sub.aliases[""] + ".\"" + ComponentMeta.Col(owner) + "\" = " + alias + "0.\"" + ComponentMeta.Col(this.Root.Key) + "\" AND " + cond, "1") + ")";
+		}
+
+		/// <summary>An enum's name as its stored number.</summary>
+		private static object Typed(object value, Type t)
+		{
+			string s = value as string;
+			if (s != null && t.IsEnum && Enum.IsDefined(t, s)) return Enum.Parse(t, s);
+			return value;
 		}
 
 		private string Compare(string col, string op, object value)
@@ -201,7 +230,7 @@ namespace Welririx.Core.Business
 		/// <summary>SELECT t0.* with the joins the WHERE needs.</summary>
 		public string Select(string where, string columns = "t0.*")
 		{
-			return "SELECT " + columns + " FROM \"" + this.Root.Table + "\" t0" + string.Join("", joins.ToArray())
+			return "SELECT " + columns + " FROM \"" + this.Root.Table + "\" " + alias + "0" + string.Join("", joins.ToArray())
 				+ (string.IsNullOrEmpty(where) ? "" : " WHERE " + where);
 		}
 	}

@@ -36,7 +36,7 @@ namespace Welririx.Core.Data
 					return;
 				}
 				columns.Clear();
-				if (!File.Exists(path))
+				if (!File.Exists(path) || new FileInfo(path).Length == 0)
 				{
 					Directory.CreateDirectory(Path.GetDirectoryName(path));
 					using (SqliteConnection c = new SqliteConnection(ConnectionString(path)))

@@ -29,6 +29,8 @@ namespace Welririx.UI.Web
 					return Typed(c, c.Attr("Value") ?? "");
 				case "Grid":
 					return NewGridState(c);
+				case "SearchRange":
+					return SearchRange.Of(c.ID, "", "");
 				default:
 					return null;
 			}
@@ -42,7 +44,10 @@ namespace Welririx.UI.Web
 			{
 				if (col.Type == "GridColumn")
 				{
-					g.Columns.Add(new GridColumn(col.ID, col.Attr("Title") ?? col.ID, col.Bind ?? col.ID));
+					GridColumn gc = new GridColumn(col.ID, col.Attr("Title") ?? col.ID, col.Bind ?? col.ID);
+					gc.HideAlways = col.Attr("HideAlways") == "true";
+					gc.Zoom = col.Attr("Zoom");
+					g.Columns.Add(gc);
 				}
 			}
 			foreach (GridColumn col in g.Columns)
@@ -73,6 +78,11 @@ namespace Welririx.UI.Web
 				if (raw is bool) return raw;
 				string s = Convert.ToString(raw);
 				return s == "on" || s == "true" || s == "True";
+			}
+			if (c.Type == "SearchRange")
+			{
+				string[] bounds = raw as string[];
+				return raw is SearchRange || bounds == null ? raw : SearchRange.Of(c.ID, bounds[0], bounds[1]);
 			}
 			if (c.Type == "Grid")
 			{
@@ -152,11 +162,25 @@ namespace Welririx.UI.Web
 			foreach (string part in path.Split('.'))
 			{
 				if (o == null) return NoValue;
-				PropertyInfo p = o.GetType().GetProperty(part, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+				PropertyInfo p = FindProperty(o.GetType(), part);
 				if (p == null || p.GetIndexParameters().Length > 0) return NoValue;
 				o = p.GetValue(o, null);
 			}
 			return o;
+		}
+
+		/// <summary>A property by name: the class's, one mapped to a column of that name, or an interface's.</summary>
+		public static PropertyInfo FindProperty(Type t, string name)
+		{
+			PropertyInfo p = typeof(Component).IsAssignableFrom(t) ? ComponentMeta.For(t).Property(name)
+				: t.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+			if (p != null) return p;
+			foreach (Type i in t.GetInterfaces())
+			{
+				p = i.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+				if (p != null) return p;
+			}
+			return null;
 		}
 
 		/// <summary>Sets the property a bind names, converting the value to its type.</summary>
@@ -166,7 +190,7 @@ namespace Welririx.UI.Web
 			if (dot < 0) return;
 			object owner = Resolve(applet.CompList, bind.Substring(0, dot));
 			if (owner == NoValue || owner == null) return;
-			PropertyInfo p = owner.GetType().GetProperty(bind.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+			PropertyInfo p = FindProperty(owner.GetType(), bind.Substring(dot + 1));
 			if (p == null) return;
 			if (ComponentMeta.IsReference(p.PropertyType))
 			{

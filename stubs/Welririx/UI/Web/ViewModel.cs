@@ -130,6 +130,8 @@ namespace Welririx.UI.Web
 					{
 						Add(all, Parse(source), c.DecoratedName + "_", swaps);
 					}
+					Add(all, d.Children, c.DecoratedName + "_", swaps);
+					continue;
 				}
 				Add(all, d.Children, prefix, swaps);
 			}

@@ -34,7 +34,7 @@ namespace Welririx.UI.Web
 		/// <summary>The page shown; a page object of the applet's own when no web page shows it.</summary>
 		public virtual Page Page
 		{
-			get { return page ?? (page = new Page()); }
+			get { return page ?? (page = new Page { HostedApplet = applet }); }
 			set { page = value; }
 		}
 		public virtual Hashtable Session { get { return AppletHost.Session; } }

@@ -1,29 +1,16 @@
-// Stand-in for the platform's Welririx.Core.Data.Paging.DataTablePager (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
+// Stand-in for the platform's Welririx.Core.Data.Paging.DataTablePager: one page of a search's rows.
 using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.Core.Data.Paging
 {
-	public class DataTablePager
+	public class DataTablePager : DataTable
 	{
-		public virtual System.Data.DataRowCollection Rows { get; set; }
+		public DataTablePager()
+		{
+		}
+		public DataTablePager(DataTable rows)
+		{
+			Merge(rows);
+		}
 	}
 }

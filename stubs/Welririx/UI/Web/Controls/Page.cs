@@ -78,6 +78,13 @@ namespace Welririx.UI.Web.Controls
 				foreach (string key in Request.Form.AllKeys)
 				{
 					if (key == null || key.StartsWith("__")) continue;
+					if (key.EndsWith("$from"))
+					{
+						string name = key.Substring(0, key.Length - "$from".Length);
+						values[name] = new[] { Request.Form[key], Request.Form[name + "$to"] };
+						continue;
+					}
+					if (key.EndsWith("$to")) continue;
 					if (key.EndsWith("$present"))
 					{
 						string name = key.Substring(0, key.Length - "$present".Length);
@@ -123,7 +130,12 @@ namespace Welririx.UI.Web.Controls
 		/// <summary>The Welririx control with this decorated name or ID.</summary>
 		public Control FindWelririxControl(string name)
 		{
-			return Find(this, name);
+			Control c = Find(this, name);
+			if (c == null && name != null && name.StartsWith(ViewModel.Prefix))
+			{
+				c = Find(this, name.Substring(name.LastIndexOf('_') + 1));
+			}
+			return c;
 		}
 
 		private static Control Find(Control parent, string name)

@@ -7,8 +7,10 @@ using Welririx.Core;
 
 namespace Welririx.UI.Web.Controls
 {
+	[ParseChildren(false), PersistChildren(true)]
 	public class UserControlContainer : WebControl
 	{
+		/// <summary>A container with inline controls (a naming container such as SearchEdit) loads nothing.</summary>
 		public override string ClientID { get { return ControlSupport.DecoratedName(this); } }
 		public virtual object AppletId { get; set; }
 		public virtual string AppletMoniker { get; set; }
@@ -43,7 +45,11 @@ namespace Welririx.UI.Web.Controls
 			}
 			if (source == null && ID == AppletHost.HostContainer && Parent == page) source = a.ViewPage;
 			if (source == null && !a.Swaps.TryGetValue(name, out source)) source = RemoteSource;
-			if (!string.IsNullOrEmpty(source)) Controls.Add(Page.LoadControl("~" + source));
+			if (!string.IsNullOrEmpty(source) && (Controls.Count == 0 || ChildApplet != null || a.Swaps.ContainsKey(name)))
+			{
+				Controls.Clear();
+				Controls.Add(Page.LoadControl("~" + source));
+			}
 		}
 
 		public virtual void PreLoad(VisualContext vContext)

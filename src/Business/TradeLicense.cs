@@ -1,0 +1,137 @@
+using System;
+using System.Collections;
+using System.Data;
+using Welririx.CDR;
+using Welririx.Core;
+using Welririx.Core.Business;
+using Welririx.Resources;
+
+namespace Welririx.CDR.TradeLicense
+{
+	/// <summary>
+	/// A trade licence. Its alternate key is the licence number.
+	/// </summary>
+	public class TradeLicense : Component, ITradeLicense
+	{
+		public int TradeLicenseKey { get; set; }
+		public string LicenseNumber { get; set; }
+		public ILicenseType LicenseType { get; set; }
+		public ITradeStatusCode TradeStatus { get; set; }
+		public ILicenseProcessState ProcessState { get; set; }
+		public ILicenseCategory LicenseCategory { get; set; }
+		public Priority Priority { get; set; }
+		public IContact Licensee { get; set; }
+		public IApplication Application { get; set; }
+		/// <summary>The description of work.</summary>
+		public string Comments { get; set; }
+		public DateTime LicenseIssuedDateTime { get; set; }
+		public DateTime ExpireDateTime { get; set; }
+		public bool IsInactive { get; set; }
+
+		public ILicenseContactCollection LicenseContacts { get; set; }
+		public ILicenseDetailCollection Details { get; set; }
+		public IConditionCollection Conditions { get; set; }
+		public IParentChildRelationshipCollection ParentRelationships { get; set; }
+		public IParentChildRelationshipCollection ChildRelationships { get; set; }
+		public IPeriodicInspectionScheduleCollection PeriodicInspections { get; set; }
+		public IComponentCollection LicenseEmployees { get; set; }
+		public IComponentCollection Log { get; set; }
+		public IComponentCollection StatusLog { get; set; }
+		public IComponentCollection Reviews { get; set; }
+		public IComponentCollection Inspections { get; set; }
+
+		IComponentCode ITradeLicense.Priority { get { return Priority; } }
+		IComponentCode BusinessLogic.ITradeLicense.LicenseCategory { get { return LicenseCategory; } }
+		BusinessLogic.ILicenseTypeBase BusinessLogic.ITradeLicense.LicenseType { get { return LicenseType; } }
+		BusinessLogic.ILicenseProcessStateBase BusinessLogic.ITradeLicense.ProcessState { get { return ProcessState; } }
+		string BusinessLogic.ITradeLicense.LicenseNumber { get { return LicenseNumber; } }
+		/// <summary>The licence type, as the common CDR logic sees the type of an application.</summary>
+		public ICommonApplicationType CommonApplicationType { get { return LicenseType as ICommonApplicationType; } }
+		public ICommonApplicantCollection ContactLinks { get { throw new NotImplementedException(); } }
+
+		protected override string[] AlternateKey
+		{
+			get { return new[] { "LicenseNumber" }; }
+		}
+
+		public Result CopyFrom(ITradeLicense copyApp)
+		{
+			throw new NotImplementedException();
+		}
+		public Result GetPrimaryApplicant(ref ICommonApplicant oPrimary)
+		{
+			throw new NotImplementedException();
+		}
+		Result BusinessLogic.ICommonApplication.GetPrimaryApplicant(out BusinessLogic.ICommonApplicant otherApplicant)
+		{
+			ICommonApplicant primary = null;
+			Result r = GetPrimaryApplicant(ref primary);
+			otherApplicant = primary as BusinessLogic.ICommonApplicant;
+			return r;
+		}
+		public Result AddCondition(ICondition cond)
+		{
+			throw new NotImplementedException();
+		}
+		public Result AddStartLicenseDetails()
+		{
+			throw new NotImplementedException();
+		}
+		public Result AddTradeLicense()
+		{
+			throw new NotImplementedException();
+		}
+		public void CheckLicenseStatus(bool bShowAll, ref DataTable dtMasterStatus)
+		{
+			throw new NotImplementedException();
+		}
+		public Result ClearAgencyChildren()
+		{
+			throw new NotImplementedException();
+		}
+		public Result DeleteCondition(ICondition condition)
+		{
+			throw new NotImplementedException();
+		}
+		public Result DeleteTradeLicense()
+		{
+			throw new NotImplementedException();
+		}
+		public Result GetNextProcessState(out ILicenseProcessState nextProcState)
+		{
+			throw new NotImplementedException();
+		}
+		public bool IsCurrentMilestoneValid()
+		{
+			throw new NotImplementedException();
+		}
+		public Result ProcessNextState()
+		{
+			throw new NotImplementedException();
+		}
+		public Result ProcessNextState(ISupervisorApproval supovr)
+		{
+			throw new NotImplementedException();
+		}
+		public Result ProcessBillingAccountTransfer(BusinessLogic.ISupervisorApproval spr, BillingAccountChangeTransferType changeAccountTransferType)
+		{
+			throw new NotImplementedException();
+		}
+		public Result UpdateCondition(ICondition cond)
+		{
+			throw new NotImplementedException();
+		}
+		public Result UpdateProcessState(IStatusLog oStatLog)
+		{
+			throw new NotImplementedException();
+		}
+		public Result UpdateStatusMilestoneForMultipleApplications(ArrayList oFilterLicenses, IStatusLog oStatLog, bool p2)
+		{
+			throw new NotImplementedException();
+		}
+		public Result VoidPayment(IFeePayment fp)
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
