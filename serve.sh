@@ -8,7 +8,7 @@ SITE=$(pwd)/src
 RUN=$(pwd)/.run
 export MONO_IOMAP=all
 if [ ! -f src/bin/Welririx.CDR.TradeLicense.dll ] || [ -n "$(find src stubs -name '*.cs' -newer src/bin/Welririx.CDR.TradeLicense.dll -print -quit)" ]; then
-    dotnet build src/Welririx.CDR.TradeLicense.csproj -nologo -v q
+    flock "${TMPDIR:-/tmp}/tradelicense-build.lock" dotnet build src/Welririx.CDR.TradeLicense.csproj -nologo -v q
 fi
 mkdir -p "$RUN"
 cat > "$RUN/nginx.conf" <<CONF

@@ -3,6 +3,9 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# One build or test run at a time in this working tree (several sessions may share it).
+exec 9>"${TMPDIR:-/tmp}/tradelicense-build.lock"
+flock 9
 dotnet build TradeLicense.sln -nologo -v q
 TESTS=tests/Welririx.CDR.TradeLicense.Tests/bin/Debug/net48/Welririx.CDR.TradeLicense.Tests.dll
 RUNNER=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe

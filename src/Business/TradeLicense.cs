@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Data;
 using Welririx.CDR;
 using Welririx.Core;
 using Welririx.Core.Business;
@@ -11,7 +9,7 @@ namespace Welririx.CDR.TradeLicense
 	/// <summary>
 	/// A trade licence. Its alternate key is the licence number.
 	/// </summary>
-	public class TradeLicense : Component, ITradeLicense
+	public partial class TradeLicense : Component, ITradeLicense
 	{
 		public int TradeLicenseKey { get; set; }
 		public string LicenseNumber { get; set; }
@@ -47,91 +45,10 @@ namespace Welririx.CDR.TradeLicense
 		string BusinessLogic.ITradeLicense.LicenseNumber { get { return LicenseNumber; } }
 		/// <summary>The licence type, as the common CDR logic sees the type of an application.</summary>
 		public ICommonApplicationType CommonApplicationType { get { return LicenseType as ICommonApplicationType; } }
-		public ICommonApplicantCollection ContactLinks { get { throw new NotImplementedException(); } }
 
 		protected override string[] AlternateKey
 		{
 			get { return new[] { "LicenseNumber" }; }
-		}
-
-		public Result CopyFrom(ITradeLicense copyApp)
-		{
-			throw new NotImplementedException();
-		}
-		public Result GetPrimaryApplicant(ref ICommonApplicant oPrimary)
-		{
-			throw new NotImplementedException();
-		}
-		Result BusinessLogic.ICommonApplication.GetPrimaryApplicant(out BusinessLogic.ICommonApplicant otherApplicant)
-		{
-			ICommonApplicant primary = null;
-			Result r = GetPrimaryApplicant(ref primary);
-			otherApplicant = primary as BusinessLogic.ICommonApplicant;
-			return r;
-		}
-		public Result AddCondition(ICondition cond)
-		{
-			throw new NotImplementedException();
-		}
-		public Result AddStartLicenseDetails()
-		{
-			throw new NotImplementedException();
-		}
-		public Result AddTradeLicense()
-		{
-			throw new NotImplementedException();
-		}
-		public void CheckLicenseStatus(bool bShowAll, ref DataTable dtMasterStatus)
-		{
-			throw new NotImplementedException();
-		}
-		public Result ClearAgencyChildren()
-		{
-			throw new NotImplementedException();
-		}
-		public Result DeleteCondition(ICondition condition)
-		{
-			throw new NotImplementedException();
-		}
-		public Result DeleteTradeLicense()
-		{
-			throw new NotImplementedException();
-		}
-		public Result GetNextProcessState(out ILicenseProcessState nextProcState)
-		{
-			throw new NotImplementedException();
-		}
-		public bool IsCurrentMilestoneValid()
-		{
-			throw new NotImplementedException();
-		}
-		public Result ProcessNextState()
-		{
-			throw new NotImplementedException();
-		}
-		public Result ProcessNextState(ISupervisorApproval supovr)
-		{
-			throw new NotImplementedException();
-		}
-		public Result ProcessBillingAccountTransfer(BusinessLogic.ISupervisorApproval spr, BillingAccountChangeTransferType changeAccountTransferType)
-		{
-			throw new NotImplementedException();
-		}
-		public Result UpdateCondition(ICondition cond)
-		{
-			throw new NotImplementedException();
-		}
-		public Result UpdateProcessState(IStatusLog oStatLog)
-		{
-			throw new NotImplementedException();
-		}
-		public Result UpdateStatusMilestoneForMultipleApplications(ArrayList oFilterLicenses, IStatusLog oStatLog, bool p2)
-		{
-			throw new NotImplementedException();
-		}
-		public Result VoidPayment(IFeePayment fp)
-		{
-			throw new NotImplementedException();
 		}
 	}
 }

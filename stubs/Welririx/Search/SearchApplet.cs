@@ -130,6 +130,17 @@ namespace Welririx.Search
 				cols.Add(q.Column(c.Bind.Substring(root.Table.Length + 1)));
 				names.Add(c.Bind);
 			}
+			// Each value also stands under its column's name in capitals ("LICENSETYPE"), as the rows of a view.
+			int bound = cols.Count;
+			for (int i = 0; i < bound; i++)
+			{
+				string col = cols[i].Substring(cols[i].IndexOf('.') + 1).Trim('"').ToUpperInvariant();
+				if (!names.Contains(col))
+				{
+					cols.Add(cols[i]);
+					names.Add(col);
+				}
+			}
 			if (cols.Count == 0) return Result.NoDataFound;
 			DataTable rows = DataStore.Query(q.Select(where, "DISTINCT " + string.Join(", ", cols.ToArray())), q.Args);
 			DataTablePager page = new DataTablePager();
@@ -167,13 +178,40 @@ namespace Welririx.Search
 			return false;
 		}
 
+		/// <summary>Runs when the applet ends.</summary>
 		public virtual Result CleanUp()
 		{
-			throw new NotImplementedException();
+			return Result.Success;
 		}
-		public virtual void CallParentDelegate(string p0, object p1)
+
+		protected override void Closing()
 		{
-			throw new NotImplementedException();
+			CleanUp();
+		}
+
+		/// <summary>Runs a method of the parent applet with one value.</summary>
+		public virtual void CallParentDelegate(string method, object value)
+		{
+			if (ParentApplet != null) AppletHost.Invoke(ParentApplet, method, new object[] { value });
+		}
+
+		/// <summary>A look-up's Select: closes and hands the result grid's state, with the rows the user checked,
+		/// to the parent's delegate.</summary>
+		public virtual Result OnSelect()
+		{
+			ControlDef grid = ResultGrid;
+			GridState g = grid == null ? null : VContext.ControlValues[grid.DecoratedName] as GridState;
+			if (g == null || g.SelectedRows.Count == 0)
+			{
+				return OpenMessageBox("Select an entry in the list first.");
+			}
+			return CloseView(true, new object[] { g });
+		}
+
+		/// <summary>A look-up's Cancel: closes without handing anything back.</summary>
+		public virtual Result OnCancel()
+		{
+			return CloseView(false);
 		}
 		public virtual Result SystemPopupSearch(string p0, string p1, EventDelegate p2)
 		{

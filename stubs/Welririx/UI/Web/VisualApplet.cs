@@ -352,6 +352,7 @@ namespace Welririx.UI.Web
 				AppletHost.Active = this;
 				return Result.Success;
 			}
+			Closing();
 			CleanUpStateSettings();
 			AppletHost.End(this);
 			if (callParent && parentCallback != null)
@@ -360,6 +361,11 @@ namespace Welririx.UI.Web
 			}
 			return Result.Success;
 		}
+		/// <summary>Runs as the applet ends, before its state is cleaned up.</summary>
+		protected virtual void Closing()
+		{
+		}
+
 		/// <summary>Closes as Close does, then runs a method of this applet (or, once it has ended, of its parent).</summary>
 		protected Result CloseAndRun(string method)
 		{
