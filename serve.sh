@@ -5,7 +5,7 @@ cd "$(dirname "$0")"
 PORT=${PORT:-8080}
 FCGI_PORT=${FCGI_PORT:-9001}
 SITE=$(pwd)/src
-RUN=$(pwd)/.run
+RUN=${RUN:-$(pwd)/.run}
 export MONO_IOMAP=all
 if [ ! -f src/bin/Welririx.CDR.TradeLicense.dll ] || [ -n "$(find src stubs -name '*.cs' -newer src/bin/Welririx.CDR.TradeLicense.dll -print -quit)" ]; then
     flock "${TMPDIR:-/tmp}/tradelicense-build.lock" dotnet build src/Welririx.CDR.TradeLicense.csproj -nologo -v q
