@@ -9,7 +9,7 @@ namespace Welririx.CDR.TradeLicense
 	using Welririx.UI.Web.Controls;
 
 	/// <summary>
-	/// Relationship editor page backed by TradeApplicationViewerApplet.
+	/// Relationship editor page backed by TradeLicenseViewerApplet.
 	/// </summary>
 	public class TradeApplViewerRelationShipEditor : Welririx.UI.Web.Controls.Page
 	{
@@ -29,7 +29,7 @@ namespace Welririx.CDR.TradeLicense
 			//
 			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
 			//
-			base.Applet = "Welririx.CDR.TradeLicense.TradeApplicationViewerApplet";
+			base.Applet = "Welririx.CDR.TradeLicense.TradeLicenseViewerApplet";
 
 			InitializeComponent();
 			base.OnInit(e);
@@ -41,7 +41,7 @@ namespace Welririx.CDR.TradeLicense
 		/// </summary>
 		private void InitializeComponent()
 		{    
-            base.Applet = "Welririx.CDR.TradeLicense.TradeApplicationViewerApplet";
+            base.Applet = "Welririx.CDR.TradeLicense.TradeLicenseViewerApplet";
             this.Load += new System.EventHandler(this.Page_Load);
         }
 		#endregion

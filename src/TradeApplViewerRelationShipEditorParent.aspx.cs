@@ -32,7 +32,7 @@ namespace Welririx.CDR.TradeLicense
 			//
 			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
 			//
-			base.Applet = "Welririx.CDR.TradeLicense.TradeApplicationViewerApplet";
+			base.Applet = "Welririx.CDR.TradeLicense.TradeLicenseViewerApplet";
 			
 			InitializeComponent();
 			base.OnInit(e);
@@ -44,7 +44,7 @@ namespace Welririx.CDR.TradeLicense
 		/// </summary>
 		private void InitializeComponent()
 		{    
-			base.Applet = "Welririx.CDR.TradeLicense.TradeApplicationViewerApplet";
+			base.Applet = "Welririx.CDR.TradeLicense.TradeLicenseViewerApplet";
 			this.Load += new System.EventHandler(this.Page_Load);
         }
 		#endregion

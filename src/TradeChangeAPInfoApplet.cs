@@ -519,7 +519,7 @@ namespace Welririx.CDR.TradeLicense
                 this.CompList.GetByID(m_APTRADE);
 
             moniker = "Welririx.Resources.ContactControlApplet";
-            bind = "TradeLicense.Licensee.ContactKey";
+            bind = "LicenseContact.Contact.ContactKey";
 
             if (licenseLogic != null && this.ChildDelegates.Count > 0)
             {
@@ -600,10 +600,10 @@ namespace Welririx.CDR.TradeLicense
 
                 // An empty category is not checked against the filter codes. An invalid one blocks
                 // saving but still lets page validation show its messages.
-                if (app.LicenseCategory.Code.Trim() != "")
+                if (license.LicenseCategory.Code.Trim() != "")
                 {
                     if (!CDRUtils.ValidateFilterCode(CDRProductFamily.TradeLicense, CDRFilterCodeGroupType.TradeLicense,
-                        app.LicenseType.LicenseType, app.LicenseCategory.Code, this.CurrentUser))
+                        license.LicenseType.LicenseType, license.LicenseCategory.Code, this.CurrentUser))
                     {
                         string invalidCategory = "Invalid License Category";
                         result += this.SetValidationMessage(this.GetDecoratedName("ebCategory"), invalidCategory);

@@ -365,7 +365,7 @@ namespace Welririx.CDR.TradeLicense
 				{							
                     // Opens the condition applet in add mode (action 1). LoadCondition refreshes
                     // the grid when that applet closes.
-                    result = CallChildApplet("Welririx.CDR.TradeLicense.TradeConditionApplet", new EventDelegate(LoadCondition), new object[] { m_nActionAdd, tradeLicense.TradeLicenseKey, Welririx.CDR.TradeLicense.Condition.Factory.Name });
+                    result = CallChildApplet("Welririx.CDR.TradeLicense.TradeConditionApplet", new EventDelegate(LoadCondition), new object[] { m_nActionAdd, tradeLicense.TradeLicenseKey, "Add" });
 				}
 
 			}
@@ -410,7 +410,7 @@ namespace Welririx.CDR.TradeLicense
 				{							
                     // The condition key is passed where add mode passes action 1. The callback on
                     // close is the same.
-                    result = CallChildApplet("Welririx.CDR.TradeLicense.TradeConditionApplet", new EventDelegate(LoadCondition), new object[] { key, tradeLicense.TradeLicenseKey, Welririx.CDR.TradeLicense.Condition.Factory.Name });
+                    result = CallChildApplet("Welririx.CDR.TradeLicense.TradeConditionApplet", new EventDelegate(LoadCondition), new object[] { key, tradeLicense.TradeLicenseKey, "Update" });
 				}
 			}
 			catch (Exception exception)

@@ -76,7 +76,7 @@ namespace Welririx.CDR.TradeLicense
 			if(oAppPAG!=null)
 			{
 				sApplicantAppletName="Welririx.Resources.ContactControlApplet";				
-				sApplicantControlName="uccApplicantSwap";
+				sApplicantControlName="uccLicenseContactSwap";
 				sBind="Applicant.Contact.ContactKey";				
 
 				// The contact control is bound to Applicant.Contact.ContactKey, and its primary
@@ -161,7 +161,7 @@ namespace Welririx.CDR.TradeLicense
 		/// Called when the Save button is pressed. Before closing the Modal Control
 		/// the Trade Applicant will be validated.
 		/// </summary>
-		public Result OnTradeApplicantEditSave()
+		public Result OnTradeLicenseContactEditSave()
 		{
 			Result result = Result.Success;
 

@@ -27,7 +27,7 @@ namespace Welririx.CDR.TradeLicense
 		private const string m_CTRLID_NavBarID		= "NBApplicationInformationViewer";
 		private const string m_CTRLID_Previous		= "btnViewPrev";
 		private const string m_CTRLID_Next			= "btnViewNext";
-		private const string m_COMPID_LICENSE_Search 		= "TradeLicense";
+		private const string m_COMPID_LICENSE_Search 		= "SearchLicense";
 		private const string m_COMPID_LICENSE_View			= "ViewTradeLicense";
 		private const string m_COMPID_LICENSE_SearchColl		= "TradeLicenseCollection";
 		private const string m_COMPID_LICENSE_ParentChild	= "ParentChildRelationship";

@@ -4234,7 +4234,7 @@ namespace Welririx.CDR.TradeLicense
                     if (nLastPaymentKey < FeePayment.PaymentKey)
                     {
                         nLastPaymentKey = FeePayment.PaymentKey;
-                        if (FeePayment.PaymentStatus == PaymentStatus.Void)
+                        if (FeePayment.PaymentStatus == PaymentStatus.Awaiting)
                         {
                             bVoid = true;
                         }

@@ -26,7 +26,8 @@ namespace Welririx.CDR.TradeLicense
 		object ICommonApplicationType.AccountType { get { return AccountType; } }
 		public ILicenseCategoryCollection LicenseCategories { get; set; }
 		public ILicenseDetailTypeCollection LicenseDetailTypes { get; set; }
-		public IComponentCollection PeriodicInspectionScheduleSetups { get; set; }
+		public PeriodicInspectionScheduleSetupCollection PeriodicInspectionScheduleSetups { get; set; }
+		IComponentCollection ILicenseType.PeriodicInspectionScheduleSetups { get { return PeriodicInspectionScheduleSetups; } }
 
 		protected override string[] AlternateKey
 		{

@@ -32,13 +32,14 @@ namespace Welririx.CDR.TradeLicense
 		public IParentChildRelationshipCollection ParentRelationships { get; set; }
 		public IParentChildRelationshipCollection ChildRelationships { get; set; }
 		public IPeriodicInspectionScheduleCollection PeriodicInspections { get; set; }
-		public IComponentCollection LicenseEmployees { get; set; }
-		public IComponentCollection Log { get; set; }
-		public IComponentCollection StatusLog { get; set; }
-		public IComponentCollection Reviews { get; set; }
-		public IComponentCollection Inspections { get; set; }
+		public LicenseEmployeeCollection LicenseEmployees { get; set; }
+		public LogCollection Log { get; set; }
+		public StatusLogCollection StatusLog { get; set; }
 
 		IComponentCode ITradeLicense.Priority { get { return Priority; } }
+		IComponentCollection ITradeLicense.LicenseEmployees { get { return LicenseEmployees; } }
+		IComponentCollection ITradeLicense.Log { get { return Log; } }
+		IComponentCollection ITradeLicense.StatusLog { get { return StatusLog; } }
 		IComponentCode BusinessLogic.ITradeLicense.LicenseCategory { get { return LicenseCategory; } }
 		BusinessLogic.ILicenseTypeBase BusinessLogic.ITradeLicense.LicenseType { get { return LicenseType; } }
 		BusinessLogic.ILicenseProcessStateBase BusinessLogic.ITradeLicense.ProcessState { get { return ProcessState; } }

@@ -54,10 +54,11 @@ namespace Welririx.CDR.TradeLicense.Tests
 			return AppletHost.Post(applet, values, handler, null);
 		}
 
-		/// <summary>A licence row with its number, type key, status and milestone key.</summary>
+		/// <summary>A licence row with its number, type key, status and milestone key (keys start at 2: 1 means none).</summary>
 		protected static int AddLicenseRow(string number, int type, string status, int milestone)
 		{
-			DataStore.Execute("INSERT INTO TradeLicense (LicenseNumber, LicenseType, TradeStatus, ProcessState) VALUES (@p0, @p1, @p2, @p3)", number, type, status, milestone);
+			DataStore.Execute("INSERT INTO TradeLicense (TradeLicenseKey, LicenseNumber, LicenseType, TradeStatus, ProcessState) "
+				+ "SELECT MAX(2, IFNULL(MAX(TradeLicenseKey), 0) + 1), @p0, @p1, @p2, @p3 FROM TradeLicense", number, type, status, milestone);
 			return Convert.ToInt32(DataStore.Scalar("SELECT TradeLicenseKey FROM TradeLicense WHERE LicenseNumber = @p0", number));
 		}
 

@@ -1,4 +1,4 @@
-// Stand-in for the platform's Welririx.CDR.CDRConstraintControlEnum (enum): called members only.
+// Stand-in for the platform's Welririx.CDR.CDRConstraintControlEnum (enum): called members only. The values are stored in tables, so each is fixed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,17 +24,17 @@ namespace Welririx.CDR
 {
 	public enum CDRConstraintControlEnum
 	{
-		AddRemoveApplicants,
-		ApplicationViewer_Applicants,
-		EnterComments,
-		LicenseCategory,
-		Priority,
-		TradeLicense_Comments,
-		TradeLicense_License_Category,
-		TradeLicense_Priority,
-		ValidateApplicant,
-		ValidateLicenseType,
-		ValidatePriority,
-		WorkDescription
+		AddRemoveApplicants = 0,
+		ApplicationViewer_Applicants = 1,
+		EnterComments = 2,
+		LicenseCategory = 3,
+		Priority = 4,
+		TradeLicense_Comments = 5,
+		TradeLicense_License_Category = 6,
+		TradeLicense_Priority = 7,
+		ValidateApplicant = 8,
+		ValidateLicenseType = 9,
+		ValidatePriority = 10,
+		WorkDescription = 11
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the platform's Welririx.CDR.CDRConstraintsEnum (enum): called members only.
+// Stand-in for the platform's Welririx.CDR.CDRConstraintsEnum (enum): called members only. The values are stored in tables, so each is fixed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,17 +24,17 @@ namespace Welririx.CDR
 {
 	public enum CDRConstraintsEnum
 	{
-		Change,
-		Disabled,
-		Display,
-		Hide,
-		Mandatory,
-		NoAction,
-		None,
-		NotAllowed,
-		Readonly,
-		ReadOnly,
-		Required,
-		Show
+		Change = 0,
+		Disabled = 1,
+		Display = 2,
+		Hide = 3,
+		Mandatory = 4,
+		NoAction = 5,
+		None = 6,
+		NotAllowed = 7,
+		Readonly = 8,
+		ReadOnly = 9,
+		Required = 10,
+		Show = 11
 	}
 }

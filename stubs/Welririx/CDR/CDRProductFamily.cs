@@ -1,4 +1,4 @@
-// Stand-in for the platform's Welririx.CDR.CDRProductFamily (enum): called members only.
+// Stand-in for the platform's Welririx.CDR.CDRProductFamily (enum): called members only. The values are stored in tables, so each is fixed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,13 +24,13 @@ namespace Welririx.CDR
 {
 	public enum CDRProductFamily
 	{
-		CDR_BP,
-		CDR_CE,
-		CDR_LIC,
-		CDR_PLAN,
-		CDR_PROJ,
-		CDR_TLIC,
-		CDR_USE,
-		TradeLicense
+		CDR_BP = 0,
+		CDR_CE = 1,
+		CDR_LIC = 2,
+		CDR_PLAN = 3,
+		CDR_PROJ = 4,
+		CDR_TLIC = 5,
+		CDR_USE = 6,
+		TradeLicense = 7
 	}
 }

@@ -22,46 +22,78 @@ using Welririx.Core.BatchProcessing;
 
 namespace Welririx.CDR
 {
+	/// <summary>The base of the applets that start a CDR application: the applicants grid and the primary applicant,
+	/// tabs, the responsible account holder (a billing matter) and the way home.</summary>
 	public class CDRStartApplicationAppletBase : Welririx.UI.Web.VisualApplet
 	{
+		/// <summary>The ID of the applicants grid.</summary>
 		public virtual string ApplicantsGrid { get; set; }
+		/// <summary>The CompList ID of the application.</summary>
 		public virtual string MainComponent { get; set; }
+		/// <summary>The CompList ID of the primary applicant.</summary>
 		public virtual string PrimaryApplicantId { get; set; }
-		public virtual Result DeleteApplicant(IComponentCollection licenseContacts, string p1)
+
+		/// <summary>Takes the applicants whose grid rows were deleted out of the application's applicants.</summary>
+		public virtual Result DeleteApplicant(IComponentCollection licenseContacts, string grid)
 		{
-			throw new NotImplementedException();
+			Result res = Result.Success;
+			GridState state = GetControlValContaining<GridState>(grid);
+			ICommonApplicantCollection applicants = licenseContacts as ICommonApplicantCollection;
+			if (state != null && applicants != null)
+			{
+				foreach (object key in state.DeletedKeys)
+				{
+					applicants.RemoveByKey(Convert.ToInt32(key));
+				}
+				res = state.Refresh(true);
+			}
+			return res;
 		}
 		protected virtual Result HasResponsibleAccountHolderChanged(ref bool hasRespAccountHolderChanged)
 		{
 			throw new NotImplementedException();
 		}
-		public virtual Result ResetAccountHolder(ICommonApplication licApplication, string cOMPID_PRIMARY)
+		/// <summary>Puts a new, empty primary applicant of the application in the place of the one in CompList.</summary>
+		public virtual Result ResetAccountHolder(ICommonApplication application, string primaryId)
 		{
-			throw new NotImplementedException();
+			ICommonApplicant old = CompList.GetById<ICommonApplicant>(primaryId);
+			if (old == null) return Result.NoDataFound;
+			ICommonApplicant primary = (ICommonApplicant)ServerApplication.NewInstance(old.GetType());
+			primary.IsPrimary = true;
+			primary.CommonApplication = application;
+			CompList.RemoveByID(primaryId);
+			CompList.Add(primary, primaryId);
+			return Result.Success;
 		}
+		/// <summary>Ends the applet; the start page (or the applet that started it) shows next.</summary>
 		public virtual void ReturnToHomePage()
 		{
-			throw new NotImplementedException();
+			AppletHost.End(this);
 		}
-		public virtual void SetControlAttribute(string ctlId, string p1, bool p2)
+		/// <summary>Sets an attribute of a control (Required, Enabled, Visible).</summary>
+		public virtual void SetControlAttribute(string ctlId, string attribute, bool value)
 		{
-			throw new NotImplementedException();
+			Page.AddCommand(new CmdSetControlAttribute(ctlId, attribute, value));
 		}
-		public virtual Result SetCurrentTab(string p0, string nextTab)
+		/// <summary>Makes a tab of a tab pane the current one.</summary>
+		public virtual Result SetCurrentTab(string tabPane, string tab)
 		{
-			throw new NotImplementedException();
+			return Page.AddCommand(new CmdSetCurrentTab(GetDecoratedName(tabPane), tab));
 		}
+		/// <summary>The responsible account holder check box is a billing matter: without CDR Billing it is hidden.</summary>
 		public virtual Result SetRespAccountHolderCheckBoxProperties(ICommonApplicationType commonApplicationType, ICommonApplicant oApplicant, string respAccountHolderCBCtrlId, bool hasTypeChanged)
 		{
-			throw new NotImplementedException();
+			if (HasCDRBillingLicense) throw new NotImplementedException();
+			return ShowControl(respAccountHolderCBCtrlId, false);
 		}
-		public virtual void SetViewPage(string p0, bool p1)
+		public virtual void SetViewPage(string pageUrl, bool p1)
 		{
-			throw new NotImplementedException();
+			SetViewPage(pageUrl);
 		}
-		public virtual void SetViewTabTitle(string p0)
+		/// <summary>The title of the page shown.</summary>
+		public virtual void SetViewTabTitle(string title)
 		{
-			throw new NotImplementedException();
+			Page.HeaderTitle = title;
 		}
 	}
 }

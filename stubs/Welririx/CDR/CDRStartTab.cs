@@ -1,4 +1,4 @@
-// Stand-in for the platform's Welririx.CDR.CDRStartTab (enum): called members only.
+// Stand-in for the platform's Welririx.CDR.CDRStartTab (enum): called members only. The values are stored in tables, so each is fixed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,9 +24,9 @@ namespace Welririx.CDR
 {
 	public enum CDRStartTab
 	{
-		Applicants,
-		Details,
-		JobDescription,
-		Sites
+		Applicants = 0,
+		Details = 1,
+		JobDescription = 2,
+		Sites = 3
 	}
 }

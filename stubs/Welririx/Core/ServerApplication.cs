@@ -180,9 +180,10 @@ namespace Welririx.Core
 		{
 			throw new NotImplementedException();
 		}
+		/// <summary>The schema loader of a data provider (this installation has one store).</summary>
 		public static SchemaLoader GetSchemaLoader(object p0)
 		{
-			throw new NotImplementedException();
+			return new SchemaLoader();
 		}
 
 		/// <summary>Runs the agency (customer) extensions registered for a component event. This installation

@@ -13,6 +13,19 @@ namespace Welririx.Resources
 		public string Email { get; set; }
 		public string Address { get; set; }
 
+		/// <summary>Stores a new contact with its identity.</summary>
+		public Result Add()
+		{
+			Identity identity = (Identity)Identity;
+			Result res = identity.Add();
+			if (res.IsSuccess)
+			{
+				ContactKey = 1;
+				res = Insert();
+			}
+			return res;
+		}
+
 		public override string ToString()
 		{
 			Identity i = Identity as Identity;

@@ -1,4 +1,5 @@
 // Stand-in for the platform's contact identities (Welririx.Resources.Identity): names and contractor number.
+using Welririx.Core;
 using Welririx.Core.Business;
 
 namespace Welririx.Resources
@@ -10,6 +11,13 @@ namespace Welririx.Resources
 		public string FirstName { get; set; }
 		public string CompanyName { get; set; }
 		public string ContractorId { get; set; }
+
+		/// <summary>Stores a new identity.</summary>
+		internal Result Add()
+		{
+			IdentityKey = 1;
+			return Insert();
+		}
 
 		public string FullName
 		{

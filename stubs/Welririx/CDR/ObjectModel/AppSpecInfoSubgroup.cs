@@ -1,29 +1,9 @@
-// Stand-in for the platform's Welririx.CDR.ObjectModel.AppSpecInfoSubgroup (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
-
+// Stand-in for the platform's Welririx.CDR.ObjectModel.AppSpecInfoSubgroup: the table of the application-specific
+// information subgroups (named fields and values kept for an application).
 namespace Welririx.CDR.ObjectModel
 {
 	public class AppSpecInfoSubgroup
 	{
-		public static string TABLE_NAME { get; set; }
+		public const string TABLE_NAME = "AppSpecInfoSubgroup";
 	}
 }

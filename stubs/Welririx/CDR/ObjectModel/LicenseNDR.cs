@@ -1,29 +1,9 @@
-// Stand-in for the platform's Welririx.CDR.ObjectModel.LicenseNDR (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
-
+// Stand-in for the platform's Welririx.CDR.ObjectModel.LicenseNDR: the table of licences published to the licence
+// register.
 namespace Welririx.CDR.ObjectModel
 {
 	public class LicenseNDR
 	{
-		public static string LICENSE_NDR_TABLE { get; set; }
+		public const string LICENSE_NDR_TABLE = "LicenseNDR";
 	}
 }

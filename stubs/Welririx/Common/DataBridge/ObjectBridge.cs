@@ -1,32 +1,35 @@
-// Stand-in for the platform's Welririx.Common.DataBridge.ObjectBridge (class): called members only.
+// Stand-in for the platform's Welririx.Common.DataBridge.ObjectBridge: a bridge bound by name to one table or view
+// of the database, whose rows its callers read through it.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
 using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.Common.DataBridge
 {
 	public class ObjectBridge
 	{
-		public virtual void Create(string mGView, bool pFast)
+		/// <summary>The table or view the bridge is bound to; null before Create.</summary>
+		public string Source { get; private set; }
+
+		/// <summary>Binds the bridge to the table or view of this name; fails when the database holds none. The fast
+		/// flag is the caller's hint; the stand-in reads the same way either way.</summary>
+		public virtual void Create(string name, bool fast)
 		{
-			throw new NotImplementedException();
+			if (DataStore.Columns(name).Count == 0)
+			{
+				throw new ArgumentException("The database holds no table or view " + name + ".");
+			}
+			Source = name;
+		}
+
+		/// <summary>The rows of the bound table or view.</summary>
+		public virtual DataTable Select()
+		{
+			if (Source == null)
+			{
+				throw new InvalidOperationException("The bridge is bound to nothing.");
+			}
+			return DataStore.Query("SELECT * FROM \"" + Source + "\"");
 		}
 	}
 }

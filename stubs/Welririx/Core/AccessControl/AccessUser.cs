@@ -104,41 +104,65 @@ namespace Welririx.Core.AccessControl
 
 		public object UserInfo { get { return this; } }
 
-		public int GetAccessId(string p0, out Result resAccessLic)
+		/// <summary>The number of the access item with this path; 0 and a failure when there is none.</summary>
+		public int GetAccessId(string path, out Result result)
 		{
-			throw new NotImplementedException();
+			object id = DataStore.Scalar("SELECT AccessId FROM AccessItem WHERE Path = @p0", path ?? "");
+			result = id == null ? new Result(-1, ResultSeverity.Error, "No access item " + path) : Result.Success;
+			return id == null ? 0 : Convert.ToInt32(id);
 		}
+		/// <summary>The segments of the right path of an access item.</summary>
 		public Result GetAccessPath(int p0, out IList<string> lstBaseAccessForLicenseDetail)
 		{
-			throw new NotImplementedException();
+			string path = null;
+			Result res = GetAccPath(p0, ref path);
+			lstBaseAccessForLicenseDetail = res.IsSuccess ? new List<string>(path.Split('/')) : new List<string>();
+			return res;
 		}
+		/// <summary>The right path of an access item.</summary>
 		public Result GetAccPath(int id, ref string path)
 		{
-			throw new NotImplementedException();
+			object found = DataStore.Scalar("SELECT Path FROM AccessItem WHERE AccessId = @p0", id);
+			if (found == null) return new Result(-1, ResultSeverity.Error, "No access item " + id);
+			path = (string)found;
+			return Result.Success;
 		}
+		/// <summary>The user's data provider: the database file.</summary>
 		public object GetProvider()
 		{
-			throw new NotImplementedException();
+			return ServerApplication.Setting("DatabasePath");
 		}
+		/// <summary>Whether the user holds the right whose path has these segments (a string array or list), or the
+		/// right of an access item (by number).</summary>
 		public bool HasAccess(object p0)
 		{
-			throw new NotImplementedException();
+			if (p0 is int)
+			{
+				object path = DataStore.Scalar("SELECT Path FROM AccessItem WHERE AccessId = @p0", p0);
+				return path != null && HaveAccRight((string)path);
+			}
+			IEnumerable<string> segments = p0 as IEnumerable<string>;
+			return segments != null && HaveAccRight(string.Join("/", segments));
 		}
+		/// <summary>Whether the user holds the right whose path has these segments.</summary>
 		public bool HasAccess(string p0, string p1, string p2, string licType, string p4, string p5, string p6, string p7)
 		{
-			throw new NotImplementedException();
+			return HaveAccRight(string.Join("/", new[] { p0, p1, p2, licType, p4, p5, p6, p7 }));
 		}
+		/// <summary>Whether the user holds the right whose path has these segments.</summary>
 		public bool HasAccess(string p0, string p1, string p2, string p3, string p4, string p5, string code)
 		{
-			throw new NotImplementedException();
+			return HaveAccRight(string.Join("/", new[] { p0, p1, p2, p3, p4, p5, code }));
 		}
+		/// <summary>Whether the user holds the right whose path has these segments.</summary>
 		public bool HasAccess(string p0, string p1, string p2, string p3, string p4, string p5, string p6, string p7, string licStat)
 		{
-			throw new NotImplementedException();
+			return HaveAccRight(string.Join("/", new[] { p0, p1, p2, p3, p4, p5, p6, p7, licStat }));
 		}
+		/// <summary>Whether the user holds the right whose path has these segments.</summary>
 		public bool HasAccess(string p0, string p1, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string code)
 		{
-			throw new NotImplementedException();
+			return HaveAccRight(string.Join("/", new[] { p0, p1, p2, p3, p4, p5, p6, p7, p8, code }));
 		}
 	}
 }

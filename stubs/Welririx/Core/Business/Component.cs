@@ -237,6 +237,16 @@ namespace Welririx.Core.Business
 			return n == 0 ? Result.NoDataFound : Result.Success;
 		}
 
+		/// <summary>Stores a new row or removes the row, for the platform's own grids (see InfoViewerApplet).</summary>
+		internal Result InsertRow()
+		{
+			return Insert();
+		}
+		internal Result DeleteStoredRow()
+		{
+			return DeleteRow();
+		}
+
 		/// <summary>Removes the row with this key.</summary>
 		protected virtual Result DeleteRow()
 		{
@@ -323,6 +333,10 @@ namespace Welririx.Core.Business
 			items[child.MonikerName] = child;
 		}
 		public int Count { get { return items.Count; } }
+		public void Clear()
+		{
+			items.Clear();
+		}
 		public IEnumerator GetEnumerator()
 		{
 			return items.GetEnumerator();

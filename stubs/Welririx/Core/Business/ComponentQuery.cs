@@ -105,9 +105,9 @@ namespace Welririx.Core.Business
 				IDOpNestCollection nest = op as IDOpNestCollection;
 				if (nest != null)
 				{
-					string inner = WhereJoined(nest.Operatives, IsOr(nest.Inner) ? " OR " : " AND ");
+					string inner = WhereJoined(nest.Operatives, InnerOr(nest) ? " OR " : " AND ");
 					if (inner.Length > 0) cond = "(" + inner + ")";
-					if (IsOr(nest.Outer)) join = " OR ";
+					if (IsOr(nest.Inner) && IsOr(nest.Outer)) join = " OR ";
 				}
 				else
 				{
@@ -126,10 +126,22 @@ namespace Welririx.Core.Business
 			foreach (DBOperative op in ops)
 			{
 				IDOpNestCollection nest = op as IDOpNestCollection;
-				string c = nest != null ? "(" + WhereJoined(nest.Operatives, IsOr(nest.Inner) ? " OR " : " AND ") + ")" : Condition(op as IDOperativeByCommonID);
+				string c = nest != null ? "(" + WhereJoined(nest.Operatives, InnerOr(nest) ? " OR " : " AND ") + ")" : Condition(op as IDOperativeByCommonID);
 				if (c != null && c != "()") parts.Add(c);
 			}
 			return string.Join(with, parts.ToArray());
+		}
+
+		/// <summary>A group's conditions are alternatives (an empty date or a date in range, ...) unless both of its
+		/// concatenators say And; the callers name the two in either order.</summary>
+		private static bool InnerOr(IDOpNestCollection nest)
+		{
+			return !(IsAnd(nest.Inner) && IsAnd(nest.Outer));
+		}
+
+		private static bool IsAnd(Concatinator c)
+		{
+			return c == Concatinator.And || c == Concatinator.AND;
 		}
 
 		private static bool IsOr(Concatinator c)

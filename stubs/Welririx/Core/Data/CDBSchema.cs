@@ -1,28 +1,13 @@
-// Stand-in for the platform's Welririx.Core.Data.CDBSchema (class): called members only.
-using System;
-using System.Collections;
+// Stand-in for the platform's Welririx.Core.Data.CDBSchema: the entities a search joins, by common ID (the store
+// joins a filter's references by their common IDs).
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.Core.Data
 {
 	public class CDBSchema
 	{
+		private readonly List<string> commonIds = new List<string>();
+
+		public List<string> CommonIDs { get { return commonIds; } }
 	}
 }

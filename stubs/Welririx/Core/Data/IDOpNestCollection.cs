@@ -1,4 +1,6 @@
-// Stand-in for the platform's Welririx.Core.Data.IDOpNestCollection: a bracketed group of conditions.
+// Stand-in for the platform's Welririx.Core.Data.IDOpNestCollection: a bracketed group of conditions. Its callers
+// name its two concatenators in either order; the group's conditions are ORed unless both are And, and the group
+// is ANDed to the conditions before it unless both are Or (see ComponentQuery).
 namespace Welririx.Core.Data
 {
 	public class IDOpNestCollection : DBOperative

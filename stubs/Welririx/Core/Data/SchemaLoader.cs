@@ -1,36 +1,23 @@
-// Stand-in for the platform's Welririx.Core.Data.SchemaLoader (class): called members only.
-using System;
-using System.Collections;
+// Stand-in for the platform's Welririx.Core.Data.SchemaLoader: builds the schema a search joins, by common IDs.
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
 using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.Core.Data
 {
 	public class SchemaLoader
 	{
-		public virtual Result AddToSchemaByCommonID(string p0, string p1, ref CDBSchema applicantSchema)
+		/// <summary>Adds an entity (a common ID, "Entity.Reference") to a schema.</summary>
+		public virtual Result AddToSchemaByCommonID(string package, string commonId, ref CDBSchema schema)
 		{
-			throw new NotImplementedException();
+			if (schema == null) schema = new CDBSchema();
+			schema.CommonIDs.Add(package + ":" + commonId);
+			return Result.Success;
 		}
-		public virtual Result GenerateSchemaByCommonID(string p0, string p1, ref CDBSchema applicantSchema)
+		/// <summary>A new schema of an entity (a common ID).</summary>
+		public virtual Result GenerateSchemaByCommonID(string package, string commonId, ref CDBSchema schema)
 		{
-			throw new NotImplementedException();
+			schema = new CDBSchema();
+			return AddToSchemaByCommonID(package, commonId, ref schema);
 		}
 	}
 }

@@ -9,6 +9,8 @@ using System.Web;
 using System.Web.SessionState;
 using Welririx.Core;
 using Welririx.Core.AccessControl;
+using Welririx.Core.Business;
+using Welririx.UI.Web.Controls;
 
 namespace Welririx.UI.Web
 {
@@ -109,14 +111,23 @@ namespace Welririx.UI.Web
 			return Applets.TryGetValue(id, out a) ? a : null;
 		}
 
-		/// <summary>Creates an applet by class name and calls the InitView overload that fits the arguments.</summary>
+		/// <summary>Creates an applet by class name (its SetDefaultValues runs) and calls the InitView overload that
+		/// fits the arguments.</summary>
 		public static VisualApplet Start(string moniker, params object[] args)
 		{
 			Result r;
 			return Start(moniker, null, null, null, args, out r);
 		}
 
-		internal static VisualApplet Start(string moniker, VisualApplet parent, EventDelegate callback, string bind, object[] args, out Result result)
+		/// <summary>Creates an applet by class name as a host (another module, a browser panel, the batch scheduler)
+		/// does: calls the start method the host names (InitViewEx, DMTabTradeAppContractor...) with the arguments.</summary>
+		public static VisualApplet StartHosted(string moniker, string method, params object[] args)
+		{
+			Result r;
+			return Start(moniker, null, null, null, args, out r, method);
+		}
+
+		internal static VisualApplet Start(string moniker, VisualApplet parent, EventDelegate callback, string bind, object[] args, out Result result, string method = "InitView")
 		{
 			Type t = ServerApplication.FindType(moniker);
 			if (t == null || !typeof(VisualApplet).IsAssignableFrom(t))
@@ -133,9 +144,18 @@ namespace Welririx.UI.Web
 			if (parent != null)
 			{
 				parent.ChildDelegates.Add(a.Delegate);
+				// A child started from a control's event knows that control and the text in it (a look-up reads it).
+				string source = parent.VContext.SourceID;
+				if (source != null && parent.VContext.ControlValues[source] is string)
+				{
+					a.VContext.SourceID = source;
+					a.VContext.ControlValues[source] = parent.VContext.ControlValues[source];
+				}
 			}
 			Active = a;
-			result = Invoke(a, "InitView", args ?? new object[0]);
+			a.CreateDefaults();
+			result = Invoke(a, method, args ?? new object[0]);
+			a.SaveState();
 			return a;
 		}
 
@@ -155,7 +175,10 @@ namespace Welririx.UI.Web
 			VisualApplet active = Active;
 			if (active == null || active == a || !Applets.ContainsKey(active.AppletID))
 			{
-				Active = a.ParentApplet != null && Applets.ContainsKey(a.ParentApplet.AppletID) ? a.ParentApplet : null;
+				// The nearest applet above it that is still open is shown.
+				VisualApplet up = a.ParentApplet;
+				while (up != null && !Applets.ContainsKey(up.AppletID)) up = up.ParentApplet;
+				Active = up;
 			}
 		}
 
@@ -169,7 +192,11 @@ namespace Welririx.UI.Web
 			{
 				if (m.Name != method || m.IsGenericMethodDefinition) continue;
 				object[] fitted = Fit(m.GetParameters(), args);
-				if (fitted != null && (best == null || m.GetParameters().Length == args.Length && best.GetParameters().Length != args.Length))
+				// The fitting overload of the most parameters given; of the same, the one the most derived class declares
+				// (a method that hides a base one of the same signature), then the one with the fewest object parameters.
+				if (fitted != null && (best == null || m.GetParameters().Length == args.Length && best.GetParameters().Length != args.Length
+					|| m.GetParameters().Length == best.GetParameters().Length && m.DeclaringType.IsSubclassOf(best.DeclaringType)
+					|| m.GetParameters().Length == best.GetParameters().Length && m.DeclaringType == best.DeclaringType && ObjectParameters(m) < ObjectParameters(best)))
 				{
 					best = m;
 					callArgs = fitted;
@@ -188,6 +215,11 @@ namespace Welririx.UI.Web
 			{
 				throw new ApplicationException(method + ": " + e.InnerException.Message, e.InnerException);
 			}
+		}
+
+		private static int ObjectParameters(MethodInfo m)
+		{
+			return Array.FindAll(m.GetParameters(), p => p.ParameterType == typeof(object)).Length;
 		}
 
 		private static object[] Fit(ParameterInfo[] ps, object[] args)
@@ -214,8 +246,8 @@ namespace Welririx.UI.Web
 			return fitted;
 		}
 
-		/// <summary>Shows the active applet's view: on a view's first showing its InitialLoad and SetDefaultValues
-		/// run, then the bound controls take the values of the components.</summary>
+		/// <summary>Shows the active applet's view: on a view's first showing its InitialLoad runs, then the bound
+		/// controls take the values of the components.</summary>
 		public static VisualApplet Show()
 		{
 			VisualApplet a = Active;
@@ -224,17 +256,26 @@ namespace Welririx.UI.Web
 		}
 
 		/// <summary>A post from the active applet's view: the posted control values (by decorated name) go into
-		/// VContext.ControlValues and the bound components, then the named handler runs. Answers the applet shown
-		/// next.</summary>
-		public static VisualApplet Post(VisualApplet a, IDictionary values, string handler, string source)
+		/// VContext.ControlValues and the bound components (and into the child applets shown in its containers), then
+		/// the named handler runs. Answers the applet shown next (prepared for showing unless show is false: a page
+		/// that is about to send the browser elsewhere prepares it on the next request).</summary>
+		public static VisualApplet Post(VisualApplet a, IDictionary values, string handler, string source, bool show = true)
 		{
 			a.Receive(values, source);
+			foreach (VisualDelegate d in a.ChildDelegates.ToArray())
+			{
+				VisualApplet child = d.Container == null ? null : Get(d.AppletID);
+				if (child != null) child.Receive(values, source);
+			}
 			if (!string.IsNullOrEmpty(handler))
 			{
 				Result r;
 				try
 				{
-					r = a.RunHandler(handler);
+					// A control of a child applet's view raises the child's handler.
+					VisualApplet target = a.ContainedApplets.Find(c => c.ViewControls.Exists(d => d.DecoratedName == source)) ?? a;
+					r = target.RunHandler(handler, source);
+					target.SaveState();
 				}
 				catch (ApplicationException e)
 				{
@@ -243,7 +284,82 @@ namespace Welririx.UI.Web
 				}
 				a.LastResult = r;
 			}
-			return Show();
+			return show ? Show() : Active;
+		}
+
+		/// <summary>What a zoom starts its applet with: the key, or the row's component when the grid lists a collection
+		/// and the applet starts with that kind of component (InitView(ILicenseContact)).</summary>
+		private static object ZoomArgument(VisualApplet a, ControlDef grid, Type zoomed, object key)
+		{
+			IEnumerable items = grid == null ? null : ControlBinding.Resolve(a.CompList, grid.Bind) as IEnumerable;
+			if (items == null || key == null) return key;
+			foreach (object item in items)
+			{
+				IComponent c = item as IComponent;
+				if (c == null || Convert.ToString(c.PrimaryKey) != Convert.ToString(key)) continue;
+				foreach (MethodInfo m in zoomed.GetMethods())
+				{
+					ParameterInfo[] ps = m.GetParameters();
+					if (m.Name == "InitView" && ps.Length == 1 && ps[0].ParameterType != typeof(object) && ps[0].ParameterType.IsInstanceOfType(item)) return item;
+				}
+			}
+			return key;
+		}
+
+		/// <summary>Runs a handler raised by a control. A handler that takes an argument gets the control's value: a
+		/// grid's GridState (or, for a handler that takes no GridState, the key of its selected row), a tab page's id,
+		/// a button's Argument; a handler that takes none gets none. A grid's DeleteHandler first marks its checked rows
+		/// deleted. A handler that names an applet class starts that applet as a child (a zoom).</summary>
+		internal static Result InvokeHandler(VisualApplet a, string handler, string source)
+		{
+			object value = source == null ? null : a.VContext.ControlValues[source];
+			GridState grid = value as GridState;
+			ControlDef def = grid == null ? null : a.FindControlDef(source);
+			if (grid != null && def != null && def.Attr("DeleteHandler") == handler)
+			{
+				List<int> rows = new List<int>();
+				foreach (GridState.GridRow row in grid.SelectedRows) rows.Add(row.Index);
+				grid.Delete(rows.ToArray());
+			}
+			if (Array.TrueForAll(a.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance), m => m.Name != handler))
+			{
+				// A control that handles its own buttons (a static OnEvent of its class).
+				ControlDef raiser = source == null ? null : a.FindControlDef(source);
+				Type control = raiser == null ? null : typeof(Page).Assembly.GetType("Welririx.UI.Web.Controls." + raiser.Type);
+				MethodInfo own = control == null ? null : control.GetMethod("OnEvent", BindingFlags.Public | BindingFlags.Static);
+				if (own != null)
+				{
+					return (Result)own.Invoke(null, new object[] { a, raiser, handler });
+				}
+				// A zoom: the handler names an applet, which starts as a child with the key of the grid's selected row
+				// (or the control's value); the grid column's ZoomDelegate gets what it closes with.
+				Type zoomed = ServerApplication.FindType(handler);
+				if (zoomed != null && typeof(VisualApplet).IsAssignableFrom(zoomed))
+				{
+					ControlDef column = def == null ? null : def.Children.Find(c => c.Attr("Zoom") == handler);
+					string callback = column == null ? null : column.Attr("ZoomDelegate");
+					EventDelegate cb = string.IsNullOrEmpty(callback) ? null : (EventDelegate)Delegate.CreateDelegate(typeof(EventDelegate), a, callback);
+					return a.CallChildApplet(handler, cb, ZoomArgument(a, def, zoomed, grid != null ? grid.SelectedKey : value));
+				}
+			}
+			foreach (MethodInfo m in a.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+			{
+				ParameterInfo[] ps = m.GetParameters();
+				if (m.Name != handler || m.IsGenericMethodDefinition || ps.Length != 1) continue;
+				Type pt = ps[0].ParameterType;
+				object arg = grid != null && pt != typeof(GridState) ? grid.SelectedKey : value;
+				if (arg == null || pt != typeof(object[]) && !pt.IsInstanceOfType(arg)) continue;
+				try
+				{
+					object r = m.Invoke(a, pt == typeof(object[]) ? new object[] { new object[] { arg } } : new object[] { arg });
+					return r as Result ?? Result.Success;
+				}
+				catch (TargetInvocationException e)
+				{
+					throw new ApplicationException(handler + ": " + e.InnerException.Message, e.InnerException);
+				}
+			}
+			return Invoke(a, handler, new object[0]);
 		}
 	}
 }

@@ -1,35 +1,43 @@
-// Stand-in for the platform's Welririx.UI.Web.CmdFillTab (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
+// Stand-in for the platform's Welririx.UI.Web.CmdFillTab: fills a tab (a container) of the page with a user control.
 using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
 	public class CmdFillTab : Welririx.UI.Web.Command
 	{
-		public CmdFillTab(string p0, string p1, string p2, bool p3, string p4)
+		private readonly string source;
+		private readonly string tabId;
+		private readonly string url;
+		private bool filled;
+
+		public CmdFillTab(string source, string tabId, string url, bool p3, string p4)
 		{
+			this.source = source;
+			this.tabId = tabId;
+			this.url = url;
 		}
+
+		/// <summary>Fills the tab now, so that the user control's controls can be found (FindControl) before the page
+		/// shows: the applet that queued the command shows the control in the tab or, while it shows nothing yet (a
+		/// host's tab started alone), as its view.</summary>
 		public virtual Result PreloadChildControls()
 		{
-			throw new NotImplementedException();
+			if (Owner == null) return Result.NoDataFound;
+			Result r = Fill();
+			if (r.IsSuccess) Owner.Page.Preload(Owner);
+			return r;
+		}
+
+		private Result Fill()
+		{
+			filled = true;
+			return Owner.ViewPage == null ? Owner.SetViewPage(url) : Owner.FillTab(source, tabId, url);
+		}
+
+		public override void Apply(Page page)
+		{
+			if (!filled && Owner != null) Fill();
 		}
 	}
 }

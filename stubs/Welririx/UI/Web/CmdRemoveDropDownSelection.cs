@@ -1,31 +1,28 @@
-// Stand-in for the platform's Welririx.UI.Web.CmdRemoveDropDownSelection (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
+// Stand-in for the platform's Welririx.UI.Web.CmdRemoveDropDownSelection: takes a choice (by value) out of a
+// drop-down box.
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
 	public class CmdRemoveDropDownSelection : Welririx.UI.Web.Command
 	{
-		public CmdRemoveDropDownSelection(string p0, string p1)
+		public CmdRemoveDropDownSelection(string dropDown, string value)
 		{
+			this.DropDown = dropDown;
+			this.Value = value;
+		}
+		public string DropDown { get; private set; }
+		public string Value { get; private set; }
+
+		public override void Apply(Page page)
+		{
+			DropDownBox box = page.FindWelririxControl(DropDown) as DropDownBox;
+			if (box == null) return;
+			foreach (System.Web.UI.Control c in box.Controls)
+			{
+				DropDownItem item = c as DropDownItem;
+				if (item != null && (item.Value ?? item.Text) == Value) item.Visible = false;
+			}
 		}
 	}
 }

@@ -1,31 +1,19 @@
-// Stand-in for the platform's Welririx.UI.Web.CmdRenderScript (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
+// Stand-in for the platform's Welririx.UI.Web.CmdRenderScript: a script the page runs when it has loaded.
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
 	public class CmdRenderScript : Welririx.UI.Web.Command
 	{
-		public CmdRenderScript(string p0)
+		public CmdRenderScript(string script)
 		{
+			this.Script = script;
+		}
+		public string Script { get; private set; }
+
+		public override void Apply(Page page)
+		{
+			page.ClientScript.RegisterStartupScript(typeof(CmdRenderScript), Script, Script, true);
 		}
 	}
 }

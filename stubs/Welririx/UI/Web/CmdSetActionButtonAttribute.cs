@@ -1,31 +1,25 @@
-// Stand-in for the platform's Welririx.UI.Web.CmdSetActionButtonAttribute (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
+// Stand-in for the platform's Welririx.UI.Web.CmdSetActionButtonAttribute: sets an attribute of an action button
+// ("enabled" to "true" or "false").
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
 	public class CmdSetActionButtonAttribute : Welririx.UI.Web.Command
 	{
-		public CmdSetActionButtonAttribute(string p0, bool p1, string p2, string p3)
+		public CmdSetActionButtonAttribute(string button, bool byId, string attribute, string value)
 		{
+			this.Button = button;
+			this.Attribute = attribute;
+			this.Value = value;
+		}
+		public string Button { get; private set; }
+		public string Attribute { get; private set; }
+		public string Value { get; private set; }
+
+		public override void Apply(Page page)
+		{
+			System.Web.UI.WebControls.WebControl c = page.FindWelririxControl(Button) as System.Web.UI.WebControls.WebControl;
+			if (c != null && Attribute == "enabled") c.Enabled = Value == "true";
 		}
 	}
 }

@@ -1,31 +1,25 @@
-// Stand-in for the platform's Welririx.UI.Web.CmdSetActionButtonCommandsVisibility (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
+// Stand-in for the platform's Welririx.UI.Web.CmdSetActionButtonCommandsVisibility: shows or hides a command of an
+// action button's menu.
 using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
 
 namespace Welririx.UI.Web
 {
 	public class CmdSetActionButtonCommandsVisibility : Welririx.UI.Web.Command
 	{
-		public CmdSetActionButtonCommandsVisibility(string p0, bool p1, string p2, bool bAccess)
+		public CmdSetActionButtonCommandsVisibility(string actionButton, bool byId, string command, bool bAccess)
 		{
+			this.ActionButton = actionButton;
+			this.MenuCommand = command;
+			this.Show = bAccess;
+		}
+		public string ActionButton { get; private set; }
+		public string MenuCommand { get; private set; }
+		public bool Show { get; private set; }
+
+		public override void Apply(Page page)
+		{
+			System.Web.UI.Control c = page.FindWelririxControl(MenuCommand);
+			if (c != null) c.Visible = Show;
 		}
 	}
 }

@@ -1,4 +1,5 @@
-// Stand-in for the platform's Welririx.UI.Web.CmdSetControlAttribute: shows, hides, enables or disables a control.
+// Stand-in for the platform's Welririx.UI.Web.CmdSetControlAttribute: shows, hides, enables, disables or collapses a
+// control, or sets a text attribute of it.
 using Control = System.Web.UI.Control;
 using System.Web.UI.WebControls;
 using Welririx.UI.Web.Controls;
@@ -13,9 +14,16 @@ namespace Welririx.UI.Web
 			this.Attribute = attribute;
 			this.Value = value;
 		}
+		/// <summary>Sets a text attribute: a link label's InfoViewer method, a tool tip, a height.</summary>
+		public CmdSetControlAttribute(string control, string attribute, string text)
+			: this(control, attribute, true)
+		{
+			this.Text = text;
+		}
 		public string Control { get; private set; }
 		public string Attribute { get; private set; }
 		public bool Value { get; private set; }
+		public string Text { get; private set; }
 
 		public override void Apply(Page page)
 		{
@@ -37,6 +45,18 @@ namespace Welririx.UI.Web
 					break;
 				case "required":
 					if (c is EditBox) ((EditBox)c).Required = Value;
+					break;
+				case "collapsed":
+					if (c is GroupBox) ((GroupBox)c).Collapsed = Value;
+					break;
+				case "infoviewer":
+					if (c is Controls.Label) ((Controls.Label)c).InfoViewer = Text;
+					break;
+				case "tooltip":
+					if (c is WebControl) ((WebControl)c).ToolTip = Text;
+					break;
+				case "height":
+					if (c is WebControl) ((WebControl)c).Height = Unit.Parse(Text);
 					break;
 			}
 		}

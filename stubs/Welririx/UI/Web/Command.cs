@@ -7,6 +7,9 @@ namespace Welririx.UI.Web
 {
 	public class Command
 	{
+		/// <summary>The applet that queued the command (Page.AddCommand).</summary>
+		public VisualApplet Owner { get; internal set; }
+
 		public virtual void Apply(Page page)
 		{
 			throw new NotImplementedException(GetType().Name);

@@ -1,4 +1,5 @@
-// Stand-in for the platform's Welririx.UI.Web.ContainedVisualApplet (class): called members only.
+// Stand-in for the platform's Welririx.UI.Web.ContainedVisualApplet: an applet that shows inside a container of a
+// host's page (another module's tab, the batch scheduler's task settings).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,9 +29,10 @@ namespace Welririx.UI.Web
 		{
 			throw new NotImplementedException();
 		}
+		/// <summary>The host shows the applet's page (PageUrl) in its container id; started alone, the host page's.</summary>
 		public virtual Result InitViewEx(object key, string id)
 		{
-			throw new NotImplementedException();
+			return InitView();
 		}
 		protected virtual Result LoadPrimaryComponent()
 		{

@@ -1,6 +1,6 @@
 // Stand-in for the platform's data binding: a control's Bind ("ComponentID.Property.Property") names a component
 // in the applet's CompList and a property path below it; a grid's Bind names a collection, its columns' binds
-// ("Entity.Property") a property path below each item.
+// ("Entity.Property", or a bare "Property") a property path below each item.
 using System;
 using System.Collections;
 using System.Data;
@@ -40,6 +40,8 @@ namespace Welririx.UI.Web
 		{
 			GridState g = new GridState(c.DecoratedName);
 			g.PrimaryColumn = c.Attr("PrimaryColumn");
+			g.CanAdd = c.Attr("CanAdd") == "true";
+			g.CanDelete = c.Attr("CanDelete") == "true";
 			foreach (ControlDef col in c.Children)
 			{
 				if (col.Type == "GridColumn")
@@ -47,6 +49,7 @@ namespace Welririx.UI.Web
 					GridColumn gc = new GridColumn(col.ID, col.Attr("Title") ?? col.ID, col.Bind ?? col.ID);
 					gc.HideAlways = col.Attr("HideAlways") == "true";
 					gc.Zoom = col.Attr("Zoom");
+					gc.PopupHandler = col.Attr("PopupHandler");
 					g.Columns.Add(gc);
 				}
 			}
@@ -99,6 +102,36 @@ namespace Welririx.UI.Web
 			return raw is string ? Typed(c, (string)raw) : raw;
 		}
 
+		/// <summary>The rows a grid's edit fields post (see Grid): a new row ("grid$new$column") with a value, and the rows
+		/// whose cells ("grid$row$column") changed; the other cells keep their values.</summary>
+		public static void PostedRows(GridState g, IDictionary values)
+		{
+			GridState.GridRow added = new GridState.GridRow(-1);
+			bool any = false;
+			foreach (GridColumn col in g.Columns)
+			{
+				string v = Convert.ToString(values[g.ID + "$new$" + col.ID]);
+				added.Cells.Add(new GridState.GridCell(col, v));
+				any |= v.Trim().Length > 0;
+			}
+			if (any) g.AddedRows.Add(added);
+			for (int i = 0; i < g.Table.Rows.Count; i++)
+			{
+				GridState.GridRow row = g.Row(i);
+				bool changed = false;
+				foreach (GridState.GridCell cell in row.Cells)
+				{
+					object v = values[g.ID + "$" + i + "$" + cell.Column.ID];
+					if (v != null && (string)v != Format(cell.Value))
+					{
+						cell.Value = v;
+						changed = true;
+					}
+				}
+				if (changed) g.UpdatedRows.Add(row);
+			}
+		}
+
 		/// <summary>The value of a bound control, read from the components; NoValue when the bind names nothing.</summary>
 		public static object Read(VisualApplet applet, ControlDef c)
 		{
@@ -118,7 +151,7 @@ namespace Welririx.UI.Web
 			if (v == null) return "";
 			if (v is DateTime) return (DateTime)v == DateTime.MinValue ? "" : ((DateTime)v).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
 			if (v is IComponentCode) return ((IComponentCode)v).Code;
-			if (v is IComponent) return Convert.ToString(((IComponent)v).PrimaryKey, CultureInfo.InvariantCulture);
+			if (v is IComponent) return ComponentMeta.IsRealKey(((IComponent)v).PrimaryKey) ? Convert.ToString(((IComponent)v).PrimaryKey, CultureInfo.InvariantCulture) : "";
 			return Convert.ToString(v, CultureInfo.InvariantCulture);
 		}
 
@@ -132,7 +165,7 @@ namespace Welririx.UI.Web
 				{
 					string bind = col.Bind;
 					int dot = bind.IndexOf('.');
-					object v = dot < 0 ? NoValue : Walk(item, bind.Substring(dot + 1));
+					object v = Walk(item, dot < 0 ? bind : bind.Substring(dot + 1));
 					r[col.Bind] = v == NoValue || v is IEnumerable && !(v is string) ? (object)DBNull.Value : v is IComponent ? Format(v) : v;
 				}
 				g.Table.Rows.Add(r);

@@ -1,6 +1,6 @@
 // Stand-in for the platform's start page: Default.aspx?start=ClassName[&arg=...] starts an applet by its class name
-// with the InitView overload that fits the arguments (whole numbers are passed as int, "true"/"false" as bool),
-// then the browser goes to the applet's view.
+// with the InitView overload that fits the arguments (whole numbers are passed as int, "true"/"false" as bool), or
+// with the start method a host calls (&init=InitViewEx), then the browser goes to the applet's view.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,7 +23,9 @@ namespace Welririx.UI.Web
 				else if (bool.TryParse(s, out b)) args.Add(b);
 				else args.Add(s);
 			}
-			VisualApplet a = AppletHost.Start(start, args.ToArray());
+			// A hosted start names the method its host calls (init=InitViewEx); the others start with InitView.
+			string init = Request.QueryString["init"];
+			VisualApplet a = string.IsNullOrEmpty(init) ? AppletHost.Start(start, args.ToArray()) : AppletHost.StartHosted(start, init, args.ToArray());
 			Response.Redirect(Welririx.UI.Web.Controls.Page.UrlOf(AppletHost.Active ?? a), false);
 			Context.ApplicationInstance.CompleteRequest();
 		}

@@ -100,13 +100,29 @@ namespace Welririx.UI.Web
 		{
 			List<ControlDef> all = new List<ControlDef>();
 			if (string.IsNullOrEmpty(viewPage)) return all;
-			if (viewPage.EndsWith(".ascx", StringComparison.OrdinalIgnoreCase))
+			string root = viewPage.EndsWith(".ascx", StringComparison.OrdinalIgnoreCase) ? (container ?? Prefix + AppletHost.HostContainer) + "_" : Prefix;
+			Add(all, Parse(viewPage), root, swaps);
+			// A control swapped into a tab page that the applet added (none in the markup) sits beside the tab page:
+			// in the container that holds the tab pane.
+			if (swaps == null) return all;
+			bool added = true;
+			while (added)
 			{
-				Add(all, Parse(viewPage), (container ?? Prefix + AppletHost.HostContainer) + "_", swaps);
-			}
-			else
-			{
-				Add(all, Parse(viewPage), Prefix, swaps);
+				added = false;
+				foreach (KeyValuePair<string, string> kv in swaps)
+				{
+					string prefix = kv.Key.Substring(0, kv.Key.LastIndexOf('_') + 1);
+					if (all.Exists(c => c.DecoratedName == kv.Key || c.Attr("$filled") == kv.Key)) continue;
+					if (prefix != root && !all.Exists(c => c.Type == "UserControlContainer" && c.DecoratedName + "_" == prefix)) continue;
+					int before = all.Count;
+					Add(all, Parse(kv.Value), prefix, swaps);
+					if (all.Count > before)
+					{
+						all[before].Attributes["$filled"] = kv.Key;
+						added = true;
+						break;
+					}
+				}
 			}
 			return all;
 		}
@@ -132,6 +148,12 @@ namespace Welririx.UI.Web
 					}
 					Add(all, d.Children, c.DecoratedName + "_", swaps);
 					continue;
+				}
+				string filled;
+				if (c.Type == "TabPage" && swaps != null && swaps.TryGetValue(c.DecoratedName, out filled))
+				{
+					// A tab page holds the control swapped into it beside its own controls.
+					Add(all, Parse(filled), prefix, swaps);
 				}
 				Add(all, d.Children, prefix, swaps);
 			}

@@ -148,8 +148,14 @@ namespace Welririx.UI.Web
 		public virtual Result SwapView(string container, string source)
 		{
 			string name = GetDecoratedName(container);
+			// The container gets a fresh control: what was swapped into the controls it held goes.
+			foreach (string inner in new List<string>(swaps.Keys))
+			{
+				if (inner.StartsWith(name + "_")) swaps.Remove(inner);
+			}
 			swaps[name] = source;
 			controls = null;
+			ShowSwap(name);
 			if (!swapsToLoad.Contains(name)) swapsToLoad.Add(name);
 			return Result.Success;
 		}
@@ -157,6 +163,20 @@ namespace Welririx.UI.Web
 		public virtual Result FillTab(string source, string tabId, string page)
 		{
 			return SwapView(tabId, page);
+		}
+
+		/// <summary>Runs as the applet is created, before its InitView: its default state and components.</summary>
+		internal void CreateDefaults()
+		{
+			Result r = SetDefaultValues();
+			if (r.HasFailed && r.Description.Length > 0) messages.Add(r.Description);
+			SaveStateSettings(false);
+		}
+
+		/// <summary>Keeps the applet's state settings (SaveStateSettings) after a step: its start, a handler.</summary>
+		internal void SaveState()
+		{
+			SaveStateSettings(false);
 		}
 
 		/// <summary>Runs the steps of a view's first showing, then gives the bound controls their values.</summary>
@@ -167,30 +187,115 @@ namespace Welririx.UI.Web
 				viewIsNew = false;
 				swapsToLoad.Clear();
 				Seed();
+				StartContainedApplets();
 				Result r = InitialLoad();
 				r += LoadSwaps();
-				r += SetDefaultValues();
 				if (r.HasFailed && r.Description.Length > 0) messages.Add(r.Description);
 			}
 			else
 			{
 				LoadSwaps();
 			}
+			StartContainedApplets();
 			BindToControls();
+			foreach (VisualApplet child in ContainedApplets)
+			{
+				child.PrepareView();
+			}
+		}
+
+		/// <summary>The child applets whose views show in containers of this applet's view.</summary>
+		internal List<VisualApplet> ContainedApplets
+		{
+			get
+			{
+				List<VisualApplet> shown = new List<VisualApplet>();
+				foreach (VisualDelegate d in children.ToArray())
+				{
+					VisualApplet child = d.Container == null ? null : AppletHost.Get(d.AppletID);
+					if (child != null && child.ViewPage != null) shown.Add(child);
+				}
+				return shown;
+			}
 		}
 
 		private Result LoadSwaps()
 		{
 			Result r = Result.Success;
+			List<string> notShown = new List<string>();
 			while (swapsToLoad.Count > 0)
 			{
 				string name = swapsToLoad[0];
 				swapsToLoad.RemoveAt(0);
+				// A web page loads a swapped control as it starts: one swapped in during this request shows (and
+				// loads) on the next.
+				if (!IsShown(name))
+				{
+					notShown.Add(name);
+					continue;
+				}
 				Seed();
 				string id = name.Substring(name.LastIndexOf('_') + 1);
 				r += InitialLoad(id);
 			}
+			swapsToLoad.AddRange(notShown);
 			return r;
+		}
+
+		/// <summary>The web page being shown, if any.</summary>
+		private static Page LivePage
+		{
+			get { return System.Web.HttpContext.Current == null ? null : System.Web.HttpContext.Current.Handler as Page; }
+		}
+
+		/// <summary>Whether the control swapped into a container is in the page being shown (always so without a
+		/// web page; never when the page has no such container).</summary>
+		private bool IsShown(string name)
+		{
+			Page live = LivePage;
+			if (live == null) return true;
+			System.Web.UI.Control c = live.FindWelririxControl(name);
+			string source;
+			swaps.TryGetValue(name, out source);
+			if (c is UserControlContainer) return ((UserControlContainer)c).LoadedSource == source;
+			if (c is TabPage) return ((TabPage)c).LoadedSource == source;
+			return false;
+		}
+
+		/// <summary>Loads a swapped control into its container on the page being shown, if the page has it.</summary>
+		private void ShowSwap(string name)
+		{
+			Page live = LivePage;
+			System.Web.UI.Control c = live == null ? null : live.FindWelririxControl(name);
+			if (c is UserControlContainer) ((UserControlContainer)c).Show(swaps[name]);
+			if (c is TabPage) ((TabPage)c).LoadContent();
+		}
+
+		/// <summary>Whether each swapped control whose container is on the page being shown is loaded there.</summary>
+		internal bool SwapsShown()
+		{
+			Page live = LivePage;
+			foreach (string name in swaps.Keys)
+			{
+				if (live != null && live.FindWelririxControl(name) != null && !IsShown(name)) return false;
+			}
+			return true;
+		}
+
+		/// <summary>Starts the child applet each container of the view names (AppletMoniker), once.</summary>
+		private void StartContainedApplets()
+		{
+			foreach (ControlDef c in ViewControls)
+			{
+				string moniker = c.Type == "UserControlContainer" ? c.Attr("AppletMoniker") : null;
+				if (string.IsNullOrEmpty(moniker)) continue;
+				bool started = false;
+				foreach (VisualDelegate d in children)
+				{
+					if (d.Container != null && GetDecoratedName(d.Container) == c.DecoratedName) started = true;
+				}
+				if (!started) AddChildAppletEx(null, moniker, c.DecoratedName, c.Bind, new object[0]);
+			}
 		}
 
 		/// <summary>The controls of the current view, from its markup.</summary>
@@ -209,6 +314,10 @@ namespace Welririx.UI.Web
 			foreach (ControlDef c in ViewControls)
 			{
 				if (c.ID == name) return c;
+			}
+			foreach (ControlDef c in ViewControls)
+			{
+				if (string.Equals(c.ID, name, StringComparison.OrdinalIgnoreCase)) return c;
 			}
 			return null;
 		}
@@ -244,6 +353,7 @@ namespace Welririx.UI.Web
 			{
 				if (c.ID == null || !values.Contains(c.DecoratedName)) continue;
 				object v = ControlBinding.Posted(this, c, values[c.DecoratedName]);
+				if (v is GridState && !(values[c.DecoratedName] is GridState)) ControlBinding.PostedRows((GridState)v, values);
 				VContext.ControlValues[c.DecoratedName] = v;
 				if (!string.IsNullOrEmpty(c.Bind) && !(v is GridState) && c.Attr("ReadOnly") != "true")
 				{
@@ -253,15 +363,18 @@ namespace Welririx.UI.Web
 			foreach (DictionaryEntry e in values)
 			{
 				string key = (string)e.Key;
-				if (FindControlDef(key) == null) VContext.ControlValues[key] = e.Value;
+				ControlDef grid = key.IndexOf('$') > 0 ? FindControlDef(key.Substring(0, key.IndexOf('$'))) : null;
+				// A grid's edit fields went into its AddedRows and UpdatedRows: the next showing starts them afresh.
+				if (grid != null && grid.Type == "Grid") VContext.ControlValues.Remove(key);
+				else if (FindControlDef(key) == null) VContext.ControlValues[key] = e.Value;
 			}
 		}
 
-		internal Result RunHandler(string handler)
+		internal Result RunHandler(string handler, string source)
 		{
 			messages.Clear();
 			validation.Clear();
-			return AppletHost.Invoke(this, handler, new object[0]);
+			return AppletHost.InvokeHandler(this, handler, source);
 		}
 
 		#endregion
@@ -273,6 +386,13 @@ namespace Welririx.UI.Web
 			Result r;
 			AppletHost.Start(moniker, this, callback, null, args, out r);
 			return r;
+		}
+		/// <summary>A zoom link: starts, as a child, the applet that the state value "ZoomMoniker" names with the key
+		/// "ZoomKey".</summary>
+		public virtual Result OnZoom()
+		{
+			string moniker = GetStateValue("ZoomMoniker") as string;
+			return string.IsNullOrEmpty(moniker) ? Result.NoDataFound : CallChildApplet(moniker, null, GetStateValue("ZoomKey"));
 		}
 		/// <summary>Calls a method of a child applet.</summary>
 		public virtual Result CallChildApplet(VisualDelegate childDelegate, string methodName, params object[] args)
@@ -291,12 +411,16 @@ namespace Welririx.UI.Web
 			{
 				child.Delegate.Container = container;
 				AppletHost.Active = this;
+				// On the page being shown, the container shows the child's view at once.
+				UserControlContainer ucc = LivePage == null ? null : LivePage.FindWelririxControl(GetDecoratedName(container)) as UserControlContainer;
+				if (ucc != null && child.ViewPage != null) ucc.ShowChild(child);
 			}
 			return r;
 		}
-		public virtual Result AddChildAppletEx(object p0, string controlName, string p2, string contacttype, bool p4, bool p5)
+		/// <summary>Starts a child applet in a container, with two flags for its InitView.</summary>
+		public virtual Result AddChildAppletEx(object key, string moniker, string container, string bind, bool p4, bool p5)
 		{
-			throw new NotImplementedException();
+			return AddChildAppletEx(key, moniker, container, bind, new object[] { p4, p5 });
 		}
 		public virtual VisualDelegate FindChild(string moniker)
 		{
@@ -326,13 +450,19 @@ namespace Welririx.UI.Web
 			p.SetValue(a, value, null);
 			return Result.Success;
 		}
+		/// <summary>Validates the child applets; a bound child that validates gives its PrimaryKey to the property
+		/// its bind names.</summary>
 		public virtual Result ValidateChildApplets()
 		{
 			Result r = Result.Success;
-			foreach (VisualDelegate d in children)
+			foreach (VisualDelegate d in children.ToArray())
 			{
 				VisualApplet a = AppletHost.Get(d.AppletID);
-				if (a != null) r += a.OnValidate();
+				if (a == null) continue;
+				Result v = a.OnValidate();
+				object key = v.IsSuccess && !string.IsNullOrEmpty(d.Bind) ? GetDelegateProperty(d, "PrimaryKey") : null;
+				if (key != null) SetComponentProperty(d.Bind, key);
+				r += v;
 			}
 			return r;
 		}
@@ -372,7 +502,9 @@ namespace Welririx.UI.Web
 			bool ended = views.Count == 0;
 			Result r = Close(false, null);
 			if (string.IsNullOrEmpty(method)) return r;
-			object target = ended ? (object)ParentApplet : this;
+			// The method is this applet's when it has one of that name (even once its only page has closed), else the parent's.
+			object target = GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance) != null ? this
+				: ended ? (object)ParentApplet : null;
 			if (target == null || target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance) == null) return r;
 			return r + AppletHost.Invoke(target, method, new object[0]);
 		}
@@ -420,9 +552,11 @@ namespace Welririx.UI.Web
 		{
 			return Close(true, returnValues as object[] ?? new object[] { returnValues });
 		}
-		public virtual Result CloseModalView(bool callParent, bool refresh)
+		/// <summary>Closes as CloseView does; the parent's delegate gets the flag (false once the dialog has done its
+		/// work, true when it was cancelled).</summary>
+		public virtual Result CloseModalView(bool callParent, bool flag)
 		{
-			return Close(callParent, null);
+			return Close(callParent, new object[] { flag });
 		}
 
 		#endregion
@@ -451,9 +585,21 @@ namespace Welririx.UI.Web
 		{
 			return OpenMessageBox(text);
 		}
+		/// <summary>Asks a question (shown with the messages of the next page); the answer goes to the callback.</summary>
 		public virtual void OpenMessageBox(string prompt, CmdShowMessageBox.MessageBoxType type, EventDelegate callback, CmdShowMessageBox.MessageBoxButton buttons)
 		{
-			throw new NotImplementedException();
+			messages.Add(prompt);
+			Question = new MessageBoxQuestion(callback, buttons);
+		}
+		/// <summary>The question waiting for an answer, if any.</summary>
+		public MessageBoxQuestion Question { get; private set; }
+		/// <summary>Answers the question: "Ok" (Yes or OK) or "Cancel" (No or Cancel) goes to its callback.</summary>
+		public virtual Result OnMessageBoxAnswer(string answer)
+		{
+			MessageBoxQuestion q = Question;
+			Question = null;
+			if (q == null || q.Callback == null) return Result.Success;
+			return q.Callback(new object[] { answer });
 		}
 		public virtual void OpenErrorBox(Exception exception)
 		{
@@ -462,7 +608,7 @@ namespace Welririx.UI.Web
 		/// <summary>Shows a message beside a control.</summary>
 		public virtual Result SetValidationMessage(string control, string message)
 		{
-			validation[control] = message;
+			validation[GetDecoratedName(control)] = message;
 			return Page.AddCommand(new CmdSetValidationMsg(control, message));
 		}
 
@@ -535,9 +681,16 @@ namespace Welririx.UI.Web
 			object o = GetControlValueContaining(part);
 			return o is T ? (T)o : default(T);
 		}
+		/// <summary>Sets a control's value; a bound control's component takes it too, as from a post.</summary>
 		public virtual Result SetControlValue(string name, object value)
 		{
-			VContext.ControlValues[GetDecoratedName(name)] = value;
+			string decorated = GetDecoratedName(name);
+			VContext.ControlValues[decorated] = value;
+			ControlDef c = FindControlDef(decorated);
+			if (c != null && !string.IsNullOrEmpty(c.Bind) && !(value is GridState) && c.Attr("ReadOnly") != "true")
+			{
+				SetComponentProperty(c.Bind, value);
+			}
 			return Result.Success;
 		}
 		public virtual void SetControlValueContaining(string part, string value)
@@ -577,6 +730,9 @@ namespace Welririx.UI.Web
 			{
 				if (c.Attr("Required") != "true") continue;
 				object v = VContext.ControlValues[c.DecoratedName];
+				// A bound control shows its component's value (a handler may have set it since the post).
+				object bound = string.IsNullOrEmpty(c.Bind) ? ControlBinding.NoValue : ControlBinding.Read(this, c);
+				if (bound != ControlBinding.NoValue) v = bound;
 				if (v == null || v.ToString().Trim().Length == 0)
 				{
 					ok = false;
@@ -616,13 +772,33 @@ namespace Welririx.UI.Web
 		{
 			throw new NotImplementedException();
 		}
+		/// <summary>The responsible account holder column of an applicants grid is a billing matter: without CDR
+		/// Billing it is hidden.</summary>
 		public virtual Result ShowHideRespAccountHolderGridColumn(GridState state, ICommonApplicationType p1, string p2, string respAcctHolderGridColumnId)
 		{
-			throw new NotImplementedException();
+			if (HasCDRBillingLicense) throw new NotImplementedException();
+			GridColumn column = state == null ? null : state.Column(respAcctHolderGridColumnId);
+			if (column != null) column.HideAlways = true;
+			return Result.Success;
 		}
 		public virtual Result ShowHideRespAccountHolderGridColumn(string gridApplicants, ICommonApplicationType p1, string p2, string respAcctHolderGridColumnId)
 		{
-			throw new NotImplementedException();
+			return ShowHideRespAccountHolderGridColumn(GetControlValContaining<GridState>(gridApplicants), p1, p2, respAcctHolderGridColumnId);
 		}
+	}
+}
+
+namespace Welririx.UI.Web
+{
+	/// <summary>A question of an applet waiting for its answer: the callback and the buttons.</summary>
+	public class MessageBoxQuestion
+	{
+		public MessageBoxQuestion(EventDelegate callback, CmdShowMessageBox.MessageBoxButton buttons)
+		{
+			this.Callback = callback;
+			this.Buttons = buttons;
+		}
+		public EventDelegate Callback { get; private set; }
+		public CmdShowMessageBox.MessageBoxButton Buttons { get; private set; }
 	}
 }

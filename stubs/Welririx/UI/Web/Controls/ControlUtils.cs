@@ -1,32 +1,13 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.ControlUtils (class): called members only.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
-using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
-using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
+// Stand-in for the platform's Welririx.UI.Web.Controls.ControlUtils: script helpers.
 
 namespace Welririx.UI.Web.Controls
 {
 	public class ControlUtils
 	{
-		public static string GetFindControlScript(string p0, string idParent)
+		/// <summary>A script that finds the element of a control by its client id and keeps it in a variable.</summary>
+		public static string GetFindControlScript(string variable, string clientId)
 		{
-			throw new NotImplementedException();
+			return "var " + variable + " = document.getElementById('" + clientId.Replace("'", "") + "');";
 		}
 	}
 }

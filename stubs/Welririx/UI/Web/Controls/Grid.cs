@@ -1,6 +1,7 @@
 // Stand-in for the platform's Welririx.UI.Web.Controls.Grid: a table of rows, a check box a row; buttons for the
-// handlers the markup names (AddHandler, EditHandler, DeleteHandler) act on the checked rows. Its state between
-// requests is a GridState in the applet's control values.
+// handlers the markup names (AddHandler, EditHandler, DeleteHandler) act on the checked rows; a grid with an
+// EditHandler is edited in place (its posted cells become the GridState's AddedRows and UpdatedRows). Its state
+// between requests is a GridState in the applet's control values.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -42,9 +43,10 @@ namespace Welririx.UI.Web.Controls
 				return g;
 			}
 		}
-		public virtual bool CanAdd { get { return State.CanAdd; } set { State.CanAdd = value; } }
-		public virtual bool CanDelete { get { return State.CanDelete; } set { State.CanDelete = value; } }
-		public virtual bool CanEdit { get { return State.CanEdit; } set { State.CanEdit = value; } }
+		/// <summary>Set from markup (read there, see ControlBinding.NewGridState, before the grid has an applet) or by the applet.</summary>
+		public virtual bool CanAdd { get { return State.CanAdd; } set { if (State != null) State.CanAdd = value; } }
+		public virtual bool CanDelete { get { return State.CanDelete; } set { if (State != null) State.CanDelete = value; } }
+		public virtual bool CanEdit { get { return State.CanEdit; } set { if (State != null) State.CanEdit = value; } }
 		public virtual List<GridColumn> Columns { get { return State.Columns; } }
 		public virtual DataTable SubDataSource { get { return State.SubDataSource; } set { State.SubDataSource = value; } }
 
@@ -82,10 +84,13 @@ namespace Welririx.UI.Web.Controls
 			if (!Visible) return;
 			GridState g = State;
 			string name = ClientID;
+			VisualApplet a = ControlSupport.AppletOf(this);
 			w.Write("<div class=\"grid\" id=\"" + name + "_Outer\">");
 			if (!string.IsNullOrEmpty(Title)) w.Write("<h4>" + ControlSupport.Html(Title) + "</h4>");
 			w.Write("<input type=\"hidden\" name=\"" + name + "$present\" value=\"1\" /><table id=\"" + name + "\" border=\"1\"><tr><th></th>");
 			List<GridColumn> shown = g.Columns.FindAll(c => !c.HideAlways && !(c is GridSubColumnBind));
+			// A grid with an EditHandler is edited in place: its cells are edit fields, with a row for a new entry.
+			bool editable = !string.IsNullOrEmpty(EditHandler) && g.CanEdit && Enabled;
 			foreach (GridColumn c in shown)
 			{
 				w.Write("<th>" + ControlSupport.Html(c.Title ?? c.ID) + "</th>");
@@ -108,6 +113,10 @@ namespace Welririx.UI.Web.Controls
 					{
 						ControlSupport.SubmitButton(w, c.Zoom, name + "|" + i, text, true);
 					}
+					else if (editable)
+					{
+						w.Write("<input type=\"text\" name=\"" + name + "$" + i + "$" + c.ID + "\" value=\"" + ControlSupport.Html(text) + "\" />");
+					}
 					else
 					{
 						w.Write(ControlSupport.Html(text));
@@ -116,7 +125,31 @@ namespace Welririx.UI.Web.Controls
 				}
 				w.Write("</tr>");
 			}
+			if (editable && !string.IsNullOrEmpty(AddHandler) && g.CanAdd)
+			{
+				w.Write("<tr><td>new</td>");
+				foreach (GridColumn c in shown)
+				{
+					// A look-up (the column's PopupHandler) fills the field of the new row.
+					string field = name + "$new$" + c.ID;
+					object picked = a == null ? null : a.VContext.ControlValues[field];
+					w.Write("<td><input type=\"text\" name=\"" + field + "\" value=\"" + ControlSupport.Html(ControlBinding.Format(picked)) + "\" />");
+					if (!string.IsNullOrEmpty(c.PopupHandler)) ControlSupport.SubmitButton(w, c.PopupHandler, field, "...", true);
+					w.Write("</td>");
+				}
+				w.Write("</tr>");
+			}
 			w.Write("</table>");
+			// Messages about a cell ("grid!column"), each once.
+			List<string> shownMessages = new List<string>();
+			foreach (KeyValuePair<string, string> m in a == null ? new Dictionary<string, string>() : a.ValidationMessages)
+			{
+				if ((m.Key.StartsWith(ID + "!") || m.Key.StartsWith(name + "!")) && !shownMessages.Contains(m.Value))
+				{
+					shownMessages.Add(m.Value);
+					w.Write(" <span class=\"validation\">" + ControlSupport.Html(m.Value) + "</span>");
+				}
+			}
 			if (!string.IsNullOrEmpty(AddHandler) && g.CanAdd) ControlSupport.SubmitButton(w, AddHandler, name, "Add", Enabled);
 			if (!string.IsNullOrEmpty(EditHandler) && g.CanEdit) ControlSupport.SubmitButton(w, EditHandler, name, "Update", Enabled);
 			if (!string.IsNullOrEmpty(DeleteHandler) && g.CanDelete) ControlSupport.SubmitButton(w, DeleteHandler, name, "Delete", Enabled);

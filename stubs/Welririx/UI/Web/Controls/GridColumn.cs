@@ -24,5 +24,7 @@ namespace Welririx.UI.Web.Controls
 		public virtual string Zoom { get; set; }
 		public virtual string ZoomColumn { get; set; }
 		public virtual string ZoomDelegate { get; set; }
+		/// <summary>The applet method of the look-up button of the column's field in a grid edited in place.</summary>
+		public virtual string PopupHandler { get; set; }
 	}
 }

@@ -17,6 +17,8 @@ namespace Welririx.UI.Web.Controls
 		private readonly GridRowCollection updated = new GridRowCollection();
 		private readonly ArrayList deleted = new ArrayList();
 		private readonly List<GridColumn> columns = new List<GridColumn>();
+		private readonly Dictionary<string, Color> cellForeground = new Dictionary<string, Color>();
+		private readonly Dictionary<DataRow, Color> rowForeground = new Dictionary<DataRow, Color>();
 
 		public GridState(string id)
 		{
@@ -104,6 +106,8 @@ namespace Welririx.UI.Web.Controls
 		{
 			Table = data == null ? new DataTable() : data.Copy();
 			selected.Clear();
+			cellForeground.Clear();
+			rowForeground.Clear();
 			return Result.Success;
 		}
 		public virtual void AddData(object data)
@@ -137,13 +141,35 @@ namespace Welririx.UI.Web.Controls
 		{
 			throw new NotImplementedException();
 		}
+		/// <summary>Colours the text of a cell: the row with this key (the PrimaryColumn's value), the column with this ID.</summary>
 		public virtual void SetCellForeground(string key, string column, Color color)
 		{
-			throw new NotImplementedException();
+			cellForeground[key + "|" + column] = color;
 		}
+		/// <summary>Colours the text of a row (of the table or of SubDataSource).</summary>
 		public virtual void SetRowForeground(DataRow row, Color color)
 		{
-			throw new NotImplementedException();
+			rowForeground[row] = color;
+		}
+		/// <summary>The colour set for a cell, else for its row; null when none is.</summary>
+		public Color? Foreground(DataRow row, GridColumn column)
+		{
+			Color c;
+			string key = PrimaryColumn != null && row.Table.Columns.Contains(PrimaryColumn) ? Convert.ToString(row[PrimaryColumn]) : null;
+			if (key != null && cellForeground.TryGetValue(key + "|" + column.ID, out c)) return c;
+			if (rowForeground.TryGetValue(row, out c)) return c;
+			return null;
+		}
+		/// <summary>The rows of SubDataSource that belong to a row: those with its value in the PrimaryColumn.</summary>
+		public List<DataRow> SubRows(DataRow row)
+		{
+			List<DataRow> rows = new List<DataRow>();
+			if (SubDataSource == null || PrimaryColumn == null || !row.Table.Columns.Contains(PrimaryColumn) || !SubDataSource.Columns.Contains(PrimaryColumn)) return rows;
+			foreach (DataRow sub in SubDataSource.Rows)
+			{
+				if (Equals(Convert.ToString(sub[PrimaryColumn]), Convert.ToString(row[PrimaryColumn]))) rows.Add(sub);
+			}
+			return rows;
 		}
 
 		public class GridCell

@@ -1,4 +1,5 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.Label: a text, or the value of its bind.
+// Stand-in for the platform's Welririx.UI.Web.Controls.Label: a text, or the value of its bind; with InfoViewer a
+// link that runs that applet method.
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
@@ -17,6 +18,12 @@ namespace Welririx.UI.Web.Controls
 			if (!Visible) return;
 			object v = ControlSupport.Value(this);
 			string text = Text ?? (v == null ? "" : ControlBinding.Format(v));
+			if (!string.IsNullOrEmpty(InfoViewer) && Enabled)
+			{
+				// A link label: its InfoViewer names the applet method it runs.
+				ControlSupport.SubmitButton(w, InfoViewer, ClientID, text, true);
+				return;
+			}
 			w.Write("<span id=\"" + ClientID + "\">" + ControlSupport.Html(text) + "</span>");
 		}
 	}

@@ -4,6 +4,7 @@
 // applet shows next. Without a web request it is only the applet's list of client commands.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Web.UI;
 using Welririx.Core;
 
@@ -13,6 +14,10 @@ namespace Welririx.UI.Web.Controls
 	{
 		private VisualApplet hosted;
 		private bool resolved;
+		private bool redirecting;
+
+		/// <summary>Whether the page sends the browser to another one instead of rendering.</summary>
+		internal bool Redirecting { get { return redirecting; } }
 
 		/// <summary>The class name of the applet the page starts when no instance id is given.</summary>
 		public virtual string Applet { get; set; }
@@ -41,7 +46,11 @@ namespace Welririx.UI.Web.Controls
 
 		public virtual Result AddCommand(Command command)
 		{
-			if (HostedApplet != null) HostedApplet.Commands.Add(command);
+			if (HostedApplet != null)
+			{
+				command.Owner = HostedApplet;
+				HostedApplet.Commands.Add(command);
+			}
 			return Result.Success;
 		}
 
@@ -69,7 +78,6 @@ namespace Welririx.UI.Web.Controls
 				return;
 			}
 			string shown = a.ViewPage;
-			int swaps = a.Swaps.Count;
 			VisualApplet next;
 			if (Request.HttpMethod == "POST")
 			{
@@ -95,15 +103,22 @@ namespace Welririx.UI.Web.Controls
 				}
 				if (ev.Length > 2) values[ev[1]] = ev[2];
 				AppletHost.Active = a;
-				next = AppletHost.Post(a, values, ev[0], ev.Length > 1 ? ev[1] : null);
+				next = AppletHost.Post(a, values, ev[0], ev.Length > 1 ? ev[1] : null, false);
 			}
 			else
 			{
 				AppletHost.Active = a;
+				next = a;
+			}
+			// The view is prepared on the page that shows it, with the controls swapped into it loaded.
+			if (next == a && a.ViewPage == shown && a.SwapsShown() && IsViewOf(a))
+			{
 				next = AppletHost.Show();
 			}
-			if (next != a || next.ViewPage != shown || a.Swaps.Count != swaps || !IsViewOf(a))
+			if (next != a || a.ViewPage != shown || !a.SwapsShown() || !IsViewOf(a))
 			{
+				// The messages and commands wait for the page that the browser is sent to.
+				redirecting = true;
 				Response.Redirect(UrlOf(next), false);
 				Context.ApplicationInstance.CompleteRequest();
 			}
@@ -111,6 +126,7 @@ namespace Welririx.UI.Web.Controls
 
 		private bool IsViewOf(VisualApplet a)
 		{
+			if (a.ViewPage == null) return false;
 			string path = Request.AppRelativeCurrentExecutionFilePath.TrimStart('~');
 			string view = a.ViewPage.EndsWith(".ascx", StringComparison.OrdinalIgnoreCase) ? AppletHost.HostPage : a.ViewPage;
 			return string.Equals(path, view, StringComparison.OrdinalIgnoreCase);
@@ -120,11 +136,44 @@ namespace Welririx.UI.Web.Controls
 		{
 			base.OnPreRender(e);
 			VisualApplet a = HostedApplet;
-			if (a == null) return;
+			if (a == null || redirecting) return;
 			foreach (Command c in a.Commands)
 			{
 				c.Apply(this);
 			}
+		}
+
+		/// <summary>Puts the controls of the applet's view into this page when no web request shows it (the applet's
+		/// own page object), so that FindControl finds them before the view is shown. Each is a bare control of its
+		/// type with its ID, inside the containers its decorated name goes through; its value is the applet's.</summary>
+		internal void Preload(VisualApplet a)
+		{
+			System.Web.HttpContext ctx = System.Web.HttpContext.Current;
+			if (ctx != null && ctx.Handler == this) return;
+			Dictionary<string, Control> parents = new Dictionary<string, Control>();
+			parents[ViewModel.Prefix] = this;
+			foreach (ControlDef def in a.ViewControls)
+			{
+				Type t = typeof(Page).Assembly.GetType(typeof(Page).Namespace + "." + def.Type);
+				if (def.ID == null || t == null || !typeof(Control).IsAssignableFrom(t) || Find(this, def.DecoratedName) != null) continue;
+				Control c = (Control)Activator.CreateInstance(t);
+				c.ID = def.ID;
+				PreloadedParent(parents, def.Container).Controls.Add(c);
+				if (c is UserControlContainer) parents[def.DecoratedName + "_"] = c;
+			}
+		}
+
+		/// <summary>The container of a decorated-name prefix ("_ctl0_SearchEdit_"), made when missing.</summary>
+		private Control PreloadedParent(Dictionary<string, Control> parents, string prefix)
+		{
+			Control p;
+			if (parents.TryGetValue(prefix, out p)) return p;
+			string inner = prefix.Substring(0, prefix.Length - 1);
+			UserControlContainer u = new UserControlContainer();
+			u.ID = inner.Substring(inner.LastIndexOf('_') + 1);
+			PreloadedParent(parents, inner.Substring(0, inner.LastIndexOf('_') + 1)).Controls.Add(u);
+			parents[prefix] = u;
+			return u;
 		}
 
 		/// <summary>The Welririx control with this decorated name or ID.</summary>
@@ -151,6 +200,7 @@ namespace Welririx.UI.Web.Controls
 
 		protected override void Render(HtmlTextWriter w)
 		{
+			if (redirecting) return;
 			VisualApplet a = HostedApplet;
 			w.Write("<!DOCTYPE html><html><head><meta charset=\"utf-8\"/><title>" + ControlSupport.Html(HeaderTitle ?? "Trade License") + "</title></head><body>");
 			w.Write("<p><a href=\"" + ResolveUrl("~/Default.aspx") + "\">Home</a></p><h2>" + ControlSupport.Html(HeaderTitle) + "</h2>");
@@ -161,6 +211,13 @@ namespace Welririx.UI.Web.Controls
 					w.Write("<div class=\"message\">" + ControlSupport.Html(m) + "</div>");
 				}
 				w.Write("<form method=\"post\" action=\"" + ResolveUrl(UrlOf(a)) + "\">");
+				if (a.Question != null)
+				{
+					// A question's buttons answer it (OnMessageBoxAnswer): "Ok" for Yes or OK, "Cancel" for No or Cancel.
+					bool yesNo = a.Question.Buttons == CmdShowMessageBox.MessageBoxButton.YesNo;
+					ControlSupport.SubmitButton(w, "OnMessageBoxAnswer", "__answer|Ok", yesNo ? "Yes" : "OK", true);
+					ControlSupport.SubmitButton(w, "OnMessageBoxAnswer", "__answer|Cancel", yesNo ? "No" : "Cancel", true);
+				}
 			}
 			RenderChildren(w);
 			if (a != null)

@@ -1,4 +1,6 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.TabPage: one section of a TabPane.
+// Stand-in for the platform's Welririx.UI.Web.Controls.TabPage: one section of a TabPane. Its Method fills it (the
+// applet swaps a user control into it); the control sits beside the tab page's own controls.
+using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
@@ -7,6 +9,8 @@ namespace Welririx.UI.Web.Controls
 	[ParseChildren(false), PersistChildren(true)]
 	public class TabPage : WebControl
 	{
+		private Control content;
+
 		public TabPage()
 		{
 		}
@@ -22,12 +26,32 @@ namespace Welririx.UI.Web.Controls
 		public virtual string Moniker { get; set; }
 		public virtual string TabId { get; set; }
 		public virtual string Title { get; set; }
+		/// <summary>The user control shown in the tab page, if any.</summary>
+		public string LoadedSource { get; private set; }
+
+		protected override void OnInit(EventArgs e)
+		{
+			base.OnInit(e);
+			LoadContent();
+		}
+
+		/// <summary>Loads the user control the applet swapped into this tab page, if it is not the one shown.</summary>
+		internal void LoadContent()
+		{
+			VisualApplet a = ControlSupport.AppletOf(this);
+			string source;
+			if (a == null || Page == null || !a.Swaps.TryGetValue(ClientID, out source) || source == LoadedSource) return;
+			if (content != null) Controls.Remove(content);
+			content = Page.LoadControl("~" + source);
+			Controls.Add(content);
+			LoadedSource = source;
+		}
 
 		protected override void Render(HtmlTextWriter w)
 		{
 			if (!Visible) return;
 			w.Write("<section class=\"tabpage\" id=\"" + ClientID + "\"><h3>" + ControlSupport.Html(Title ?? ID) + "</h3>");
-			if (!string.IsNullOrEmpty(Method)) ControlSupport.SubmitButton(w, Method, ClientID, "Open " + (Title ?? ID), true);
+			if (!string.IsNullOrEmpty(Method)) ControlSupport.SubmitButton(w, Method, ClientID + "|" + ClientID, "Open " + (Title ?? ID), true);
 			RenderChildren(w);
 			w.Write("</section>");
 		}

@@ -1,4 +1,5 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.TextButton: a text that runs a handler when it has one.
+// Stand-in for the platform's Welririx.UI.Web.Controls.TextButton: a text that runs a handler when it has one (a
+// handler's button without a text is not shown).
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -14,7 +15,7 @@ namespace Welririx.UI.Web.Controls
 
 		protected override void Render(HtmlTextWriter w)
 		{
-			if (!Visible) return;
+			if (!Visible || !string.IsNullOrEmpty(Handler) && string.IsNullOrEmpty(Text)) return;
 			if (string.IsNullOrEmpty(Handler))
 			{
 				w.Write("<span id=\"" + ClientID + "\"" + (Font.Underline ? " style=\"text-decoration:underline\"" : "") + ">" + ControlSupport.Html(Text) + "</span>");

@@ -17,6 +17,8 @@ namespace Welririx.UI.Web.Controls
 		public virtual string RemoteSource { get; set; }
 		/// <summary>The child applet whose view this container shows, if any.</summary>
 		public VisualApplet ChildApplet { get; private set; }
+		/// <summary>The user control shown in the container, if any.</summary>
+		public string LoadedSource { get; private set; }
 
 		protected override void OnInit(EventArgs e)
 		{
@@ -47,14 +49,30 @@ namespace Welririx.UI.Web.Controls
 			if (source == null && !a.Swaps.TryGetValue(name, out source)) source = RemoteSource;
 			if (!string.IsNullOrEmpty(source) && (Controls.Count == 0 || ChildApplet != null || a.Swaps.ContainsKey(name)))
 			{
-				Controls.Clear();
-				Controls.Add(Page.LoadControl("~" + source));
+				Show(source);
 			}
 		}
 
+		/// <summary>Shows a child applet's view in the container.</summary>
+		internal void ShowChild(VisualApplet child)
+		{
+			ChildApplet = child;
+			Show(child.ViewPage);
+		}
+
+		/// <summary>Shows a user control in the container.</summary>
+		internal void Show(string source)
+		{
+			if (Page == null || source == LoadedSource) return;
+			Controls.Clear();
+			Controls.Add(Page.LoadControl("~" + source));
+			LoadedSource = source;
+		}
+
+		/// <summary>Loads its RemoteSource now (set while the page loads).</summary>
 		public virtual void PreLoad(VisualContext vContext)
 		{
-			throw new NotImplementedException();
+			Show(RemoteSource);
 		}
 
 		protected override void Render(HtmlTextWriter w)

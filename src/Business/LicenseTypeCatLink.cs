@@ -1,0 +1,27 @@
+using System;
+using Welririx.Core;
+using Welririx.Core.Business;
+
+namespace Welririx.CDR.TradeLicense
+{
+	/// <summary>
+	/// Links a licence category to a licence type that offers it.
+	/// </summary>
+	public class LicenseTypeCatLink : Component
+	{
+		public int LicenseTypeCatLinkKey { get; set; }
+		public ILicenseType LicenseType { get; set; }
+		public ILicenseCategory LicenseCategory { get; set; }
+
+		/// <summary>
+		/// Stores the new link.
+		/// </summary>
+		public Result Add()
+		{
+			Result res = Result.Success;
+			LicenseTypeCatLinkKey = 1;
+			res = Insert();
+			return res;
+		}
+	}
+}

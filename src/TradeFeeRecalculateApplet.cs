@@ -1,0 +1,32 @@
+using System;
+using Welririx.Core;
+using Welririx.UI.Web;
+
+namespace Welririx.CDR.TradeLicense
+{
+	/// <summary>
+	/// Sets the fees whose amount differs from their value times their quantity back to it.
+	/// </summary>
+	public class TradeFeeRecalculateApplet : TradeFeeAppletBase
+	{
+		protected override string PageName { get { return "TradeFeeList.aspx"; } }
+		protected override string Title { get { return "Recalculate Fees"; } }
+
+		public override Result InitView(object objKey)
+		{
+			Result res = Result.Success;
+			res = base.InitView(objKey);
+			if (res.IsSuccess)
+			{
+				List(m_Fees, Application.Fees, o => ((Fee)o).Amount != ((Fee)o).Value * ((Fee)o).Quantity
+					&& (((Fee)o).FeeStatus == Fee.Unpaid || ((Fee)o).FeeStatus == Fee.Paid));
+			}
+			return res;
+		}
+
+		protected override Result Apply()
+		{
+			return License.RecalculateFees();
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using System;
+using Welririx.Core;
+using Welririx.UI.Web;
+
+namespace Welririx.CDR.TradeLicense
+{
+	/// <summary>
+	/// Pays back an amount of the licence's overpayment, by default all of it.
+	/// </summary>
+	public class TradeFeeRefundOverpaymentApplet : TradeFeeAppletBase
+	{
+		protected override string PageName { get { return "TradeFeeOverpayment.aspx"; } }
+		protected override string Title { get { return "Refund Overpayment"; } }
+
+		public override Result InitView(object objKey)
+		{
+			Result res = Result.Success;
+			res = base.InitView(objKey);
+			if (res.IsSuccess)
+			{
+				SetControlValue("ebAmount", Application.TotalOverpayments.ToString(System.Globalization.CultureInfo.InvariantCulture));
+			}
+			return res;
+		}
+
+		protected override Result Apply()
+		{
+			return License.RefundOverpayment(Amount("ebAmount"), Text("ebReason"));
+		}
+	}
+}

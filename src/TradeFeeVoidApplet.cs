@@ -1,0 +1,36 @@
+using System;
+using Welririx.Core;
+using Welririx.UI.Web;
+
+namespace Welririx.CDR.TradeLicense
+{
+	/// <summary>
+	/// Voids a payment that awaits confirmation.
+	/// </summary>
+	public class TradeFeeVoidApplet : TradeFeeAppletBase
+	{
+		protected override string PageName { get { return "TradeFeePayments.aspx"; } }
+		protected override string Title { get { return "Void Payment"; } }
+
+		public override Result InitView(object objKey)
+		{
+			Result res = Result.Success;
+			res = base.InitView(objKey);
+			if (res.IsSuccess)
+			{
+				List(m_Payments, Application.FeePayments, o => ((FeePayment)o).PaymentStatus == PaymentStatus.Awaiting);
+			}
+			return res;
+		}
+
+		protected override Result Apply()
+		{
+			FeePayment payment = Selected<FeePayment>("gPayments", m_Payments);
+			if (payment == null)
+			{
+				return new Result(this, 1, ResultSeverity.Error, "Check the payment to void.");
+			}
+			return License.VoidPayment(payment);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Welririx.CDR.TradeLicense.TradeGroupParentRelationship" %>
+<wx:GroupBox ID="GroupBox1" runat="server" GroupBoxTitle="Parent License">
+  <wx:EditBox ID="ebAppNo" runat="server" Label="Parent License #" Bind="ParentChildRelationship.ParentLicense.LicenseNumber" Required="true" PopupHandler="ApplicationsPopupWithoutExpired" />
+</wx:GroupBox>
+<wx:GroupBox ID="GroupBox2" runat="server" GroupBoxTitle="Comments">
+  <wx:HTMLComments ID="HTMLComments1" runat="server" Label="Comments" Bind="ParentChildRelationship.Comments" />
+</wx:GroupBox>
+<wx:NavigationBar ID="NavigationBar1" runat="server">
+  <wx:Button ID="button1" runat="server" Text="Save" Handler="OnParentChildSave" />
+  <wx:Button ID="button2" runat="server" Text="Close" Handler="OnRelationClose" />
+</wx:NavigationBar>

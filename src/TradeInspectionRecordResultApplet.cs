@@ -1,0 +1,16 @@
+using System;
+using Welririx.Core;
+
+namespace Welririx.CDR.TradeLicense
+{
+	/// <summary>
+	/// Records the result of one inspection of a licence, as the group applet does for several.
+	/// </summary>
+	public class TradeInspectionRecordResultApplet : TradeInspectionRecordResultGroupApplet
+	{
+		public Result InitView(int key)
+		{
+			return InitView(new int[] { key });
+		}
+	}
+}
