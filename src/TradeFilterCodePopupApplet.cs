@@ -67,7 +67,7 @@ namespace Welririx.CDR.TradeLicense
 			{
 				return OpenMessageBox(LoadLocalString("GridEntryMustBeSelected"));
 			}
-			res = CloseView(true, new object[] { grid.SelectedKey });
+			res = CloseView(new object[] { grid.SelectedKey });
 			return res;
 		}
 	}

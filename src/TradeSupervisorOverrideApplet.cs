@@ -208,14 +208,14 @@ namespace Welririx.CDR.TradeLicense
                                                 supovr.Supervisor = supervisor;
                                             }
                                             else
-                                                result = SetValidationMessage("ebUsername", LoadLocalString("NoAccess", new string[0]));
+                                                result = SetValidationMessage("ebUserName", LoadLocalString("NoAccess", new string[0]));
                                         }
                                         else
                                             result = SetValidationMessage("ebPassword", LoadLocalString("InvalidPassword", new string[0]));
                                     }
                                 }
                                 else
-                                    result = SetValidationMessage("ebUsername", LoadLocalString("InvalidUsername", new string[0]));
+                                    result = SetValidationMessage("ebUserName", LoadLocalString("InvalidUsername", new string[0]));
                             }
                         }
                         else

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Welririx.Core;
 using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
@@ -76,20 +77,8 @@ namespace Welririx.CDR.TradeLicense
 		/// <summary>A new collection with the same details, in the display order of their types.</summary>
 		public Result GetSortedListByDisplayOrder(out ILicenseDetailCollection sorted)
 		{
-			List<LicenseDetail> items = new List<LicenseDetail>();
-			foreach (LicenseDetail detail in this)
-			{
-				items.Add(detail);
-			}
-			// A stable sort, so that details of the same order keep theirs.
-			List<LicenseDetail> ordered = new List<LicenseDetail>();
-			foreach (LicenseDetail detail in items)
-			{
-				int i = ordered.FindLastIndex(d => Order(d) <= Order(detail));
-				ordered.Insert(i + 1, detail);
-			}
 			LicenseDetailCollection result = new LicenseDetailCollection();
-			foreach (LicenseDetail detail in ordered)
+			foreach (LicenseDetail detail in this.Cast<LicenseDetail>().OrderBy(Order))
 			{
 				result.Add(detail);
 			}

@@ -200,7 +200,7 @@ namespace Welririx.CDR.TradeLicense
 				{
 					if (t.TransactionType == "Payment" && t.Fee.LoadByKey().IsSuccess)
 					{
-						t.Fee.AmountPaid -= t.Amount;
+						t.Fee.AmountPaid = Math.Max(0, t.Fee.AmountPaid - t.Amount);
 						t.Fee.DepositBalance = Math.Max(0, t.Fee.DepositBalance - t.Amount);
 						t.Fee.SetPaidStatus();
 						res += t.Fee.Update();

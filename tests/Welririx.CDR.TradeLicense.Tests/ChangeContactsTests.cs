@@ -66,6 +66,19 @@ namespace Welririx.CDR.TradeLicense.Tests
 		}
 
 		[Fact]
+		public void AnInactiveLicenceKeepsItsContacts()
+		{
+			int key = AddLicence("TL-1001", 2);
+			DataStore.Execute("UPDATE TradeLicense SET IsInactive = 1 WHERE TradeLicenseKey = @p0", key);
+			VisualApplet a = SearchAndChange("0");
+
+			Post(a, "OnTradeChangeApplicantsFinish");
+
+			Assert.Contains("The license is inactive; its contacts cannot be changed.", a.Messages);
+			Assert.Same(a, Show());
+		}
+
+		[Fact]
 		public void OneContactIsAddedToEverySelectedLicence()
 		{
 			int first = AddLicence("TL-1001", 2);

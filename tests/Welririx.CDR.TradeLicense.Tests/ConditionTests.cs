@@ -85,6 +85,26 @@ namespace Welririx.CDR.TradeLicense.Tests
 		}
 
 		[Fact]
+		public void TheConditionGridThatAReviewPageShowsAddsAndChangesConditions()
+		{
+			const string Grid = "_ctl0_uccHosted_gConditions";
+			int key = AddLicenseRow("TL-1001", 2, "PENDING", 2);
+			VisualApplet host = AppletHost.Start("Welririx.UI.Web.HostPageApplet", "Welririx.CDR.TradeLicense.TradeConditionGridApplet", key,
+				"CDR/Trade License/License Types/RETAIL/Review/Record Review Results/", "RecordReviewResult");
+			Show();
+
+			VisualApplet condition = AppletHost.Post(host, new Hashtable(), "OnConditionAdd", Grid);
+			Post(condition, "OnConditionSave", "_ctl0_ebConditionType", "SIGNAGE", "_ctl0_HTMLComments2", "Sign too large");
+			Assert.Same(host, AppletHost.Active);
+			Assert.Equal("SIGNAGE", ((Welririx.UI.Web.Controls.GridState)host.GetControlValueContaining("gConditions")).Table.Rows[0]["Condition.ConditionType.Code"]);
+
+			condition = AppletHost.Post(host, new Hashtable { { Grid, "0" } }, "OnConditionChange", Grid);
+			Post(condition, "OnConditionSaveClose", "_ctl0_ebApproval", "MET");
+
+			Assert.Equal(new object[] { "MET", 1L, "Sign too large" }, DataStore.Query("SELECT ApprovalCode, IsApproved, Comments FROM Condition").Rows[0].ItemArray);
+		}
+
+		[Fact]
 		public void ASupervisorOverrideMovesTheLicenceToItsNextMilestoneWithTheSupervisorsPassword()
 		{
 			int key = AddLicenseRow("TL-1001", 2, "PENDING", 2);
@@ -95,6 +115,7 @@ namespace Welririx.CDR.TradeLicense.Tests
 			Assert.Equal("REVIEW", Show().GetControlValue("_ctl0_ebMilestoneTo"));
 
 			Post(a, "OnSupervisorOverrideSave", "_ctl0_ebUserName", "clerk", "_ctl0_ebPassword", "wrong");
+			Assert.Equal(a.LoadLocalString("InvalidPassword"), a.ValidationMessages["_ctl0_ebPassword"]);
 			Assert.Equal(2L, DataStore.Scalar("SELECT ProcessState FROM TradeLicense"));
 			Post(a, "OnSupervisorOverrideSave", "_ctl0_ebUserName", "clerk", "_ctl0_ebPassword", "clerk");
 

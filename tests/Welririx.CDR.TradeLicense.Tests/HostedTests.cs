@@ -30,6 +30,7 @@ namespace Welririx.CDR.TradeLicense.Tests
 			VisualApplet a = AppletHost.StartHosted("Welririx.CDR.TradeLicense.TradeLicBrowserInfoApplet", "InitViewEx", license, "SearchEdit", "View");
 			Assert.Equal("/TradeApplViewerTabStatus.ascx", Show().ViewPage);
 			Assert.Equal("ACTIVE", a.GetControlValue("ebStatus"));
+			Assert.Equal("/TradeLicenseViewer.aspx", Post(a, "OnTradeApplViewer").ViewPage);
 
 			DataStore.Execute("DELETE FROM AccessRight WHERE UserName = 'limited' AND RightPath LIKE '%/View License/%'");
 			SignIn("limited");
@@ -103,6 +104,16 @@ namespace Welririx.CDR.TradeLicense.Tests
 			AppletHost.Post(a, new System.Collections.Hashtable { { Categories, night.ToString() } }, "OnRowDelete", Categories);
 			Assert.Equal(new[] { "GENERAL", "SEASONAL" }, Codes(a));
 			Assert.Equal(0L, DataStore.Scalar("SELECT COUNT(*) FROM LicenseTypeCatLink WHERE LicenseCategory = 'NIGHT'"));
+		}
+			[Fact]
+		public void ThePublishBridgeReadsTheLicencesThroughItsView()
+		{
+			AddContractorLicense("TL-1001", "ACTIVE", "C-1001");
+
+			DataTable rows = new TradePublishPermitBridge(true, false).Select();
+
+			Assert.Equal("TL-1001", rows.Rows[0]["LicenseNumber"]);
+			Assert.Equal("Smith", rows.Rows[0]["HolderName"]);
 		}
 	}
 }

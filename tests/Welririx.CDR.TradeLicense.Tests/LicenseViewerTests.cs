@@ -63,6 +63,23 @@ namespace Welririx.CDR.TradeLicense.Tests
 		}
 
 		[Fact]
+		public void TheNumberPickedInTheLookUpIsSearched()
+		{
+			AddLicenseRow("TL-1001", 2, "ACTIVE", 4);
+			AddLicenseRow("TL-1002", 3, "PENDING", 5);
+			VisualApplet a = AppletHost.Start(Viewer);
+			Show();
+
+			AppletHost.Post(a, new Hashtable { { "_ctl0_SearchEdit_EBLicenseNumber", "" } }, "OnLicenseNoPopup", "_ctl0_SearchEdit_EBLicenseNumber");
+			VisualApplet popup = Show();
+			Post(popup, "PerformSearch", "_ctl0_SearchEdit_ebApNumber", "TL-1002");
+			Post(popup, "OnSelect", "_ctl0_SearchEdit_gdSearch", "0");
+			Post(a, "OnSearchLicenses");
+
+			Assert.Equal("TL-1002", Shown(a));
+		}
+
+		[Fact]
 		public void ContactCriteriaFindTheLicencesOfTheContact()
 		{
 			DataStore.Execute("INSERT INTO Identity (IdentityKey, LastName, FirstName) VALUES (2, 'Baker', 'Ann'), (3, 'Cole', 'Ben')");

@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Linq;
 using Welririx.Core.Data;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
@@ -8,64 +10,74 @@ namespace Welririx.CDR.TradeLicense.Tests
 {
 	public class ReviewTests : TestSite
 	{
-		private static int AddReviewRow(int license, string type)
+		private const string Reviews = "_ctl0_uccTabPages_gReviews";
+		private const string Inspections = "_ctl0_uccTabPages_gInspections";
+
+		private static VisualApplet ViewerTab(int license, string rule, string tab)
 		{
-			DataStore.Execute("INSERT INTO Review (CommonApplication, ReviewType) VALUES (@p0, @p1)", license, type);
-			return Convert.ToInt32(DataStore.Scalar("SELECT MAX(ReviewKey) FROM Review"));
+			VisualApplet a = AppletHost.Start("Welririx.CDR.TradeLicense.TradeLicenseViewerApplet", license);
+			Show();
+			return LicenseViewerTests.Click(a, rule, "_ctl0_uccTabPages_" + tab);
+		}
+
+		/// <summary>The values of a grid column, the tab opened again as the page shows it after a reload.</summary>
+		private static string[] Column(VisualApplet a, string grid, string bind)
+		{
+			string tab = grid == Reviews ? "tpgReviews" : "tpgInspections";
+			LicenseViewerTests.Click(a, grid == Reviews ? "Rule_swpReviews" : "Rule_swpInspections", "_ctl0_uccTabPages_" + tab);
+			return ((GridState)a.GetControlValue(grid)).Table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[bind])).ToArray();
 		}
 
 		[Fact]
-		public void AReviewCreatedForALicenceGetsItsResultRecorded()
+		public void AReviewCreatedFromTheViewerIsListedAndItsResultRecorded()
 		{
 			int license = AddLicenseRow("TL-1001", 2, "ACTIVE", 4);
-			VisualApplet create = AppletHost.Start("Welririx.CDR.TradeLicense.CreateTradeReviewApplet", "TL-1001");
-			Assert.Equal("TL-1001", Show().GetControlValue("ebLicenseNumber"));
+			VisualApplet viewer = ViewerTab(license, "Rule_swpReviews", "tpgReviews");
 
+			VisualApplet create = Post(viewer, "OnCreateReview");
+			Assert.Equal("TL-1001", create.GetControlValue("ebLicenseNumber"));
 			Post(create, "OnSave", "_ctl0_ebReviewType", "Site plan", "_ctl0_ebAssignedTo", "E200");
+			Assert.Equal(new[] { "Site plan" }, Column(viewer, Reviews, "Review.ReviewType"));
 
-			int review = Convert.ToInt32(DataStore.Scalar("SELECT ReviewKey FROM Review WHERE CommonApplication = @p0 AND ReviewType = 'Site plan'", license));
-			VisualApplet record = AppletHost.Start("Welririx.CDR.TradeLicense.TradeReviewRecordResultApplet", review);
-			Show();
-			Post(record, "OnRecordResults", "_ctl0_ddbReviewResult", "APPROVED");
+			Post(viewer, "OnRecordReviewResults", Reviews, "");
+			Assert.Contains("Select one or more rows in the list first.", viewer.Messages);
 
-			Assert.Null(AppletHost.Active);
-			Assert.Equal("APPROVED", DataStore.Scalar("SELECT ReviewResult FROM Review WHERE ReviewKey = @p0", review));
+			VisualApplet record = Post(viewer, "OnRecordReviewResults", Reviews, "0");
+			Assert.Same(viewer, Post(record, "OnRecordResults", "_ctl0_ddbReviewResult", "APPROVED"));
+			Assert.Equal(new[] { "APPROVED" }, Column(viewer, Reviews, "Review.ReviewResult.Code"));
 		}
 
 		[Fact]
-		public void ResultsOfSeveralInspectionsAreRecordedAtOnce()
+		public void TheResultOfSeveralInspectionsIsRecordedAtOnce()
 		{
 			int license = AddLicenseRow("TL-1001", 3, "PENDING", 6);
-			VisualApplet create = AppletHost.Start("Welririx.CDR.TradeLicense.CreateTradeInspectionApplet", "TL-1001");
-			Show();
-			Post(create, "OnSave", "_ctl0_ebInspectionType", "Health");
-			create = AppletHost.Start("Welririx.CDR.TradeLicense.CreateTradeInspectionApplet", "TL-1001");
-			Show();
-			Post(create, "OnSave", "_ctl0_ebInspectionType", "Fire");
-			int[] keys = { 2, 3 };
+			VisualApplet viewer = ViewerTab(license, "Rule_swpInspections", "tpgInspections");
+			foreach (string type in new[] { "Health", "Fire" })
+			{
+				Post(Post(viewer, "OnCreateInspection"), "OnSave", "_ctl0_ebInspectionType", type);
+			}
 
-			VisualApplet record = AppletHost.Start("Welririx.CDR.TradeLicense.TradeInspectionRecordResultGroupApplet", (object)keys);
-			Show();
+			Assert.Equal(2, Column(viewer, Inspections, "InspectionKey").Length);
+			VisualApplet record = Post(viewer, "OnRecordInspectionResults", Inspections, "0,1");
+			Assert.Equal(2, ((GridState)record.GetControlValue("_ctl0_gInspections")).Table.Rows.Count);
 			Post(record, "OnRecordResults", "_ctl0_ddbInspectionResult", "PASSED");
 
-			Assert.Equal(2L, DataStore.Scalar("SELECT COUNT(*) FROM Inspection WHERE CommonApplication = @p0 AND InspectionResult = 'PASSED'", license));
+			Assert.Equal(new[] { "PASSED", "PASSED" }, Column(viewer, Inspections, "Inspection.InspectionResult.Code"));
 		}
 
 		[Fact]
 		public void RecordingFromTheLicenceReviewListNeedsACheckedRow()
 		{
 			int license = AddLicenseRow("TL-1001", 2, "ACTIVE", 4);
-			AddReviewRow(license, "Site plan");
-			int second = AddReviewRow(license, "Signage");
+			DataStore.Execute("INSERT INTO Review (CommonApplication, ReviewType) VALUES (@p0, 'Site plan'), (@p0, 'Signage')", license);
 			VisualApplet record = AppletHost.Start("Welririx.CDR.TradeLicense.TradeReviewRecordResultSearchApplet", license);
 			Show();
 
-			Post(record, "OnRecordResults", "_ctl0_ddbReviewResult", "DENIED");
+			Post(record, "OnRecordResults", "_ctl0_ddbReviewResult", "DENIED", "_ctl0_gReviews", "");
 			Assert.Contains("Select one or more rows in the list first.", record.Messages);
 
 			Post(record, "OnRecordResults", "_ctl0_ddbReviewResult", "DENIED", "_ctl0_gReviews", "1");
-			Assert.Equal(1L, DataStore.Scalar("SELECT COUNT(*) FROM Review WHERE ReviewResult = 'DENIED'"));
-			Assert.Equal("DENIED", DataStore.Scalar("SELECT ReviewResult FROM Review WHERE ReviewKey = @p0", second));
+			Assert.Equal("Signage", DataStore.Scalar("SELECT ReviewType FROM Review WHERE ReviewResult = 'DENIED'"));
 		}
 	}
 }

@@ -84,6 +84,20 @@ namespace Welririx.CDR.TradeLicense.Tests
 		}
 
 		[Fact]
+		public void WithoutNumberingTheSaveIsRolledBackAndTheSetUpIsAskedFor()
+		{
+			DataStore.Execute("DELETE FROM LicenseNumberSetup");
+			VisualApplet a = StartWithType("RETAIL");
+
+			Post(a, "OnSaveClick", Licensee, "Baker");
+
+			Assert.Contains(a.Messages, m => m.StartsWith("License numbering is not set up"));
+			Assert.Equal(0, Licences().Rows.Count);
+			Assert.Equal(0L, DataStore.Scalar("SELECT COUNT(*) FROM LicenseContact"));
+			Assert.Equal(0L, DataStore.Scalar("SELECT COUNT(*) FROM Application"));
+		}
+
+		[Fact]
 		public void NewWithTheSameInformationStartsALicenceFilledFromTheSavedOne()
 		{
 			VisualApplet a = StartWithType("FOOD");

@@ -28,8 +28,6 @@ namespace Welririx.CDR
 	/// matters, closed without CDR Billing).</summary>
 	public class CDRChangeApplicantsAppletBase : Welririx.UI.Web.VisualApplet
 	{
-		private const string ContactMoniker = "Welririx.Resources.ContactControlApplet";
-
 		public const long APPLICANT_PRIMARY_CHANGE_BILL_ACCT = 1;
 		public const long APPLICANT_REQUIRE_NEW_ACCOUNT = 2;
 		public const long APPLICANT_SINGLE_CHANGE_BILL_ACCT = 3;
@@ -87,7 +85,7 @@ namespace Welririx.CDR
 					applicant.PrimaryKey = next;
 				}
 				applicant.CommonApplication = application;
-				res = applicant.Contact.LoadByKey();
+				applicant.Contact.LoadByKey();
 				res = application.ContactLinks.Add(applicant);
 			}
 			if (!res.IsSuccess) return res;

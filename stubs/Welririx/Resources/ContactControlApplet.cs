@@ -12,7 +12,7 @@ namespace Welririx.Resources
 	{
 		private const string m_CONTACT = "Contact";
 
-		/// <summary>Whether the contact is a licensed one (a contractor), who needs a contractor number.</summary>
+		/// <summary>Whether the contact is taken as a licensed one (a contractor); its parent tells it.</summary>
 		public bool IsLicensed
 		{
 			get { return GetStateValue<bool>("IsLicensed"); }
@@ -80,7 +80,7 @@ namespace Welririx.Resources
 
 		/// <summary>Takes the contact entered: a number other than the shown contact's picks that contact; the shown
 		/// contact is saved with its changes; a name with no number adds a new contact. The answer is Information when
-		/// there is a contact, a Warning (with a message) when one is required or a licensed one lacks its number.</summary>
+		/// there is a contact, a Warning (with a message) when one is required and there is none.</summary>
 		public override Result OnValidate()
 		{
 			Result res = Result.Success;
@@ -108,11 +108,6 @@ namespace Welririx.Resources
 				if (!GetStateValue<bool>("Required")) return Result.Success;
 				SetValidationMessage("ebLastName", "A contact is required.");
 				return new Result(-1, ResultSeverity.Warning, "A contact is required.");
-			}
-			if (IsLicensed && Contact.Identity.ContractorId.Trim().Length == 0)
-			{
-				SetValidationMessage("ebContractorId", "A licensed contact needs a contractor #.");
-				return new Result(-1, ResultSeverity.Warning, "A licensed contact needs a contractor #.");
 			}
 			return new Result(0, ResultSeverity.Information, "");
 		}

@@ -205,7 +205,7 @@ namespace Welririx.Search
 			{
 				return OpenMessageBox("Select an entry in the list first.");
 			}
-			return CloseView(true, new object[] { g });
+			return CloseView(new object[] { g });
 		}
 
 		/// <summary>A look-up's Cancel: closes without handing anything back.</summary>
@@ -213,9 +213,11 @@ namespace Welririx.Search
 		{
 			return CloseView(false);
 		}
-		public virtual Result SystemPopupSearch(string p0, string p1, EventDelegate p2)
+		/// <summary>The platform's generic look-up of a component: lists the rows of the entity the field names
+		/// ("TradeStatusCode.Code"); the delegate gets the grid state with the chosen row.</summary>
+		public virtual Result SystemPopupSearch(string component, string field, EventDelegate callback)
 		{
-			throw new NotImplementedException();
+			return CallChildApplet("Welririx.Search.SystemPopupSearchApplet", callback, field);
 		}
 	}
 }

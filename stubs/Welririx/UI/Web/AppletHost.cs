@@ -175,9 +175,10 @@ namespace Welririx.UI.Web
 			VisualApplet active = Active;
 			if (active == null || active == a || !Applets.ContainsKey(active.AppletID))
 			{
-				// The nearest applet above it that is still open is shown.
+				// The nearest applet above it that is still open is shown (one shown in a container of its parent's view,
+				// with that view).
 				VisualApplet up = a.ParentApplet;
-				while (up != null && !Applets.ContainsKey(up.AppletID)) up = up.ParentApplet;
+				while (up != null && (!Applets.ContainsKey(up.AppletID) || up.Delegate.Container != null && up.ParentApplet != null)) up = up.ParentApplet;
 				Active = up;
 			}
 		}

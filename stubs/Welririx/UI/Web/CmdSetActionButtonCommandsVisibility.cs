@@ -16,6 +16,8 @@ namespace Welririx.UI.Web
 		public string MenuCommand { get; private set; }
 		public bool Show { get; private set; }
 
+		public override string Key { get { return "Visible:" + MenuCommand; } }
+
 		public override void Apply(Page page)
 		{
 			System.Web.UI.Control c = page.FindWelririxControl(MenuCommand);

@@ -25,6 +25,8 @@ namespace Welririx.UI.Web
 		public bool Value { get; private set; }
 		public string Text { get; private set; }
 
+		public override string Key { get { return "Attribute:" + Control + ":" + Attribute.ToLowerInvariant(); } }
+
 		public override void Apply(Page page)
 		{
 			Control c = page.FindWelririxControl(Control) ?? page.FindWelririxControl(Control.Replace("_Outer", ""));

@@ -13,6 +13,8 @@ namespace Welririx.UI.Web
 		public string GroupBox { get; private set; }
 		public string Title { get; private set; }
 
+		public override string Key { get { return "Title:" + GroupBox; } }
+
 		public override void Apply(Page page)
 		{
 			GroupBox g = page.FindWelririxControl(GroupBox) as GroupBox;

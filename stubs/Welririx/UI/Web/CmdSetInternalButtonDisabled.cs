@@ -22,6 +22,8 @@ namespace Welririx.UI.Web
 		public string Button { get; private set; }
 		public bool Disable { get; private set; }
 
+		public override string Key { get { return "Disabled:" + Button; } }
+
 		public override void Apply(Page page)
 		{
 			WebControl c = page.FindWelririxControl(Button) as WebControl;

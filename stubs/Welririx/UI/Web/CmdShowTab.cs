@@ -15,6 +15,8 @@ namespace Welririx.UI.Web
 		public string Tab { get; private set; }
 		public bool Show { get; private set; }
 
+		public override string Key { get { return "ShowTab:" + TabPane + ":" + Tab; } }
+
 		public override void Apply(Page page)
 		{
 			TabPane pane = page.FindWelririxControl(TabPane) as TabPane;

@@ -60,7 +60,8 @@ namespace Welririx.UI.Web
 			return g;
 		}
 
-		/// <summary>A value as the control holds it: a number for a numeric edit box, else the text.</summary>
+		/// <summary>A value as the control holds it: a number for a numeric edit box, a date for a date one (DataType="Date", blank
+		/// or unreadable: DateTime.MinValue), else the text.</summary>
 		private static object Typed(ControlDef c, string text)
 		{
 			string type = c.Attr("DataType");
@@ -69,6 +70,11 @@ namespace Welririx.UI.Web
 				int n;
 				if (int.TryParse(text.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) return n;
 				return text.Trim().Length == 0 ? (object)0 : text;
+			}
+			if (type == "Date")
+			{
+				DateTime d;
+				return DateTime.TryParse(text.Trim(), CultureInfo.InvariantCulture, DateTimeStyles.None, out d) ? d : DateTime.MinValue;
 			}
 			return text;
 		}

@@ -23,6 +23,7 @@ namespace Welririx.UI.Web
 		private readonly List<string> swapsToLoad = new List<string>();
 		private readonly List<string> messages = new List<string>();
 		private readonly List<Command> commands = new List<Command>();
+		private readonly Dictionary<string, Command> kept = new Dictionary<string, Command>();
 		private readonly Dictionary<string, string> validation = new Dictionary<string, string>();
 		private readonly VisualDelegateCollection children = new VisualDelegateCollection();
 		private readonly ComponentList compList = new ComponentList();
@@ -64,6 +65,8 @@ namespace Welririx.UI.Web
 		public string ViewPage { get; private set; }
 		public IList<string> Messages { get { return messages; } }
 		public IList<Command> Commands { get { return commands; } }
+		/// <summary>The commands whose effect the page keeps (see Command.Key), by view page and key.</summary>
+		public IDictionary<string, Command> KeptCommands { get { return kept; } }
 		public IDictionary<string, string> ValidationMessages { get { return validation; } }
 		public IDictionary<string, string> Swaps { get { return swaps; } }
 		/// <summary>The result of the last handler a post ran.</summary>
@@ -128,6 +131,11 @@ namespace Welririx.UI.Web
 		/// <summary>Shows a page (or a user control in the host page) as this applet's view.</summary>
 		public virtual Result SetViewPage(string pageUrl)
 		{
+			// A page opened afresh has none of the state commands gave it before.
+			foreach (string key in new List<string>(kept.Keys))
+			{
+				if (key.StartsWith(pageUrl + "|")) kept.Remove(key);
+			}
 			ViewPage = pageUrl;
 			viewIsNew = true;
 			controls = null;
@@ -314,10 +322,6 @@ namespace Welririx.UI.Web
 			foreach (ControlDef c in ViewControls)
 			{
 				if (c.ID == name) return c;
-			}
-			foreach (ControlDef c in ViewControls)
-			{
-				if (string.Equals(c.ID, name, StringComparison.OrdinalIgnoreCase)) return c;
 			}
 			return null;
 		}
@@ -520,9 +524,13 @@ namespace Welririx.UI.Web
 		{
 			return Close(true, values);
 		}
-		public virtual Result CloseView(bool callParent, object[] values)
+		/// <summary>Ends the applet; the parent's delegate gets the flag (whether anything was saved) and the values.</summary>
+		public virtual Result CloseView(bool saved, object[] values)
 		{
-			return Close(callParent, values);
+			object[] all = new object[(values == null ? 0 : values.Length) + 1];
+			all[0] = saved;
+			if (values != null) values.CopyTo(all, 1);
+			return Close(true, all);
 		}
 		public virtual Result CloseView(bool callParent, bool refresh)
 		{
@@ -666,6 +674,12 @@ namespace Welririx.UI.Web
 			{
 				if (c.DecoratedName.Contains(part) && VContext.ControlValues.ContainsKey(c.DecoratedName)) return VContext.ControlValues[c.DecoratedName];
 			}
+			// The controls of the child applets shown in the view's containers are the page's too.
+			foreach (VisualApplet child in ContainedApplets)
+			{
+				object v = child.GetControlValueContaining(part);
+				if (v != null) return v;
+			}
 			foreach (DictionaryEntry e in VContext.ControlValues)
 			{
 				if (((string)e.Key).Contains(part)) return e.Value;
@@ -712,6 +726,8 @@ namespace Welririx.UI.Web
 		/// <summary>The control on the page shown, by decorated name or ID; null without a page.</summary>
 		public virtual object FindControl(string name)
 		{
+			// A child applet shown in a container of the page finds its controls there, by their decorated names.
+			if (Delegate.Container != null && LivePage != null) return LivePage.FindWelririxControl(GetDecoratedName(name));
 			return Page == null ? null : Page.FindWelririxControl(name);
 		}
 		public virtual Result EnableControl(string name, bool enable)

@@ -72,11 +72,33 @@ namespace Welririx.UI.Web.Controls
 		}
 		public virtual void SetRowForeground(DataRow row, Color color)
 		{
-			throw new NotImplementedException();
+			State.SetRowForeground(row, color);
 		}
 		public virtual Result SetRowStyle(string key, bool bold, bool italic, bool underline)
 		{
 			throw new NotImplementedException();
+		}
+
+		/// <summary>The rows of SubDataSource under a row, with the sub-column's columns (else the grid's).</summary>
+		private static void RenderSubRows(HtmlTextWriter w, GridState g, DataRow row, List<GridColumn> shown)
+		{
+			GridSubColumnBind sub = (GridSubColumnBind)g.Columns.Find(c => c is GridSubColumnBind);
+			List<GridColumn> columns = sub == null ? shown : sub.Columns.FindAll(c => !c.HideAlways);
+			foreach (DataRow r in g.SubRows(row))
+			{
+				w.Write("<tr class=\"subrow\"><td></td>");
+				foreach (GridColumn c in columns)
+				{
+					string text = r.Table.Columns.Contains(c.Bind) ? ControlBinding.Format(r[c.Bind] is DBNull ? null : r[c.Bind]) : "";
+					w.Write("<td" + ColorOf(g.Foreground(r, c)) + ">" + ControlSupport.Html(text) + "</td>");
+				}
+				w.Write("</tr>");
+			}
+		}
+
+		private static string ColorOf(Color? color)
+		{
+			return color == null ? "" : " style=\"color:" + ColorTranslator.ToHtml(color.Value) + "\"";
 		}
 
 		protected override void Render(HtmlTextWriter w)
@@ -108,7 +130,7 @@ namespace Welririx.UI.Web.Controls
 				foreach (GridColumn c in shown)
 				{
 					string text = g.Table.Columns.Contains(c.Bind) ? ControlBinding.Format(r[c.Bind] is DBNull ? null : r[c.Bind]) : "";
-					w.Write("<td>");
+					w.Write("<td" + ColorOf(g.Foreground(r, c)) + ">");
 					if (!string.IsNullOrEmpty(c.Zoom))
 					{
 						ControlSupport.SubmitButton(w, c.Zoom, name + "|" + i, text, true);
@@ -124,6 +146,7 @@ namespace Welririx.UI.Web.Controls
 					w.Write("</td>");
 				}
 				w.Write("</tr>");
+				RenderSubRows(w, g, r, shown);
 			}
 			if (editable && !string.IsNullOrEmpty(AddHandler) && g.CanAdd)
 			{

@@ -1,4 +1,5 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.GridSubColumnBind: the columns of a grid's sub-rows.
+// Stand-in for the platform's Welririx.UI.Web.Controls.GridSubColumnBind: the columns of a grid's sub-rows (the rows
+// of its SubDataSource under each row, linked by PrimaryColumn).
 using System;
 using System.Collections.Generic;
 
@@ -13,9 +14,12 @@ namespace Welririx.UI.Web.Controls
 		}
 		public virtual List<GridColumn> Columns { get { return columns; } }
 		public virtual string PrimaryColumn { get; set; }
+		/// <summary>Adds the hidden column that carries each sub-row's style.</summary>
 		public virtual void AddStyleColumn()
 		{
-			throw new NotImplementedException();
+			GridColumn style = new GridColumn("Style", "Style", "Style");
+			style.HideAlways = true;
+			Columns.Add(style);
 		}
 	}
 }

@@ -5,6 +5,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Generic;
 using System.Web.UI;
 using Welririx.Core;
 
@@ -137,6 +138,13 @@ namespace Welririx.UI.Web.Controls
 			base.OnPreRender(e);
 			VisualApplet a = HostedApplet;
 			if (a == null || redirecting) return;
+			// The state earlier commands gave the controls of this view, unless a new command changes it.
+			List<string> changed = new List<string>();
+			foreach (Command c in a.Commands) changed.Add(a.ViewPage + "|" + c.Key);
+			foreach (KeyValuePair<string, Command> kept in a.KeptCommands)
+			{
+				if (kept.Key.StartsWith(a.ViewPage + "|") && !changed.Contains(kept.Key)) kept.Value.Apply(this);
+			}
 			foreach (Command c in a.Commands)
 			{
 				c.Apply(this);
@@ -224,6 +232,10 @@ namespace Welririx.UI.Web.Controls
 			{
 				w.Write("</form>");
 				a.Messages.Clear();
+				foreach (Command c in a.Commands)
+				{
+					if (c.Key != null) a.KeptCommands[a.ViewPage + "|" + c.Key] = c;
+				}
 				a.Commands.Clear();
 			}
 			w.Write("</body></html>");

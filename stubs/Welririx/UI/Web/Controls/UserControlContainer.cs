@@ -53,6 +53,23 @@ namespace Welririx.UI.Web.Controls
 			}
 		}
 
+		/// <summary>A child applet started for this container while the page loaded shows its view now.</summary>
+		protected override void OnPreRender(EventArgs e)
+		{
+			base.OnPreRender(e);
+			VisualApplet a = ChildApplet == null ? ControlSupport.AppletOf(this) : null;
+			if (a == null) return;
+			foreach (VisualDelegate d in a.ChildDelegates.ToArray())
+			{
+				VisualApplet child = d.Container != null && a.GetDecoratedName(d.Container) == ClientID ? AppletHost.Get(d.AppletID) : null;
+				if (child != null && child.ViewPage != null)
+				{
+					ChildApplet = child;
+					Show(child.ViewPage);
+				}
+			}
+		}
+
 		/// <summary>Shows a child applet's view in the container.</summary>
 		internal void ShowChild(VisualApplet child)
 		{
