@@ -135,6 +135,28 @@ namespace Welririx.CDR.TradeLicense.Tests
 			Assert.Equal("", Shown(search));
 		}
 
+		private static bool MenuShows(VisualApplet a, string command)
+		{
+			return a.Commands.OfType<CmdSetActionButtonCommandsVisibility>().Last(c => c.MenuCommand == command).Show;
+		}
+
+		[Fact]
+		public void TheActionMenuFollowsTheMilestoneConstraintAndTheTypesOverride()
+		{
+			int retail = AddLicenseRow("TL-1001", 2, "PENDING", 3);
+			int food = AddLicenseRow("TL-1002", 3, "PENDING", 6);
+
+			VisualApplet a = AppletHost.Start(Viewer, retail);
+			Show();
+			Assert.True(MenuShows(a, "mcChangeApplicants"));
+			Assert.True(MenuShows(a, "mcSupervisorOverride"));
+
+			VisualApplet b = AppletHost.Start(Viewer, food);
+			Show();
+			Assert.False(MenuShows(b, "mcChangeApplicants"));
+			Assert.False(MenuShows(b, "mcSupervisorOverride"));
+		}
+
 		[Fact]
 		public void TheProcedureOfTheTypeOpensAndIsOffOnlyWhenBlank()
 		{
