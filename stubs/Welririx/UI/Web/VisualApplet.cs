@@ -24,6 +24,7 @@ namespace Welririx.UI.Web
 		private readonly List<string> messages = new List<string>();
 		private readonly List<Command> commands = new List<Command>();
 		private readonly Dictionary<string, Command> kept = new Dictionary<string, Command>();
+		private readonly Dictionary<string, object> keptState = new Dictionary<string, object>();
 		private readonly Dictionary<string, string> validation = new Dictionary<string, string>();
 		private readonly VisualDelegateCollection children = new VisualDelegateCollection();
 		private readonly ComponentList compList = new ComponentList();
@@ -67,6 +68,9 @@ namespace Welririx.UI.Web
 		public IList<Command> Commands { get { return commands; } }
 		/// <summary>The commands whose effect the page keeps (see Command.Key), by view page and key.</summary>
 		public IDictionary<string, Command> KeptCommands { get { return kept; } }
+		/// <summary>The properties the applet gave the controls of its views (by view page, decorated name and
+		/// property), so that the next page of the same view shows them as the last one did.</summary>
+		public IDictionary<string, object> KeptControlState { get { return keptState; } }
 		public IDictionary<string, string> ValidationMessages { get { return validation; } }
 		public IDictionary<string, string> Swaps { get { return swaps; } }
 		/// <summary>The result of the last handler a post ran.</summary>
@@ -135,6 +139,10 @@ namespace Welririx.UI.Web
 			foreach (string key in new List<string>(kept.Keys))
 			{
 				if (key.StartsWith(pageUrl + "|")) kept.Remove(key);
+			}
+			foreach (string key in new List<string>(keptState.Keys))
+			{
+				if (key.StartsWith(pageUrl + "|")) keptState.Remove(key);
 			}
 			ViewPage = pageUrl;
 			viewIsNew = true;

@@ -5,7 +5,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Generic;
 using System.Web.UI;
 using Welririx.Core;
 
@@ -79,6 +78,7 @@ namespace Welririx.UI.Web.Controls
 				return;
 			}
 			string shown = a.ViewPage;
+			ControlState(a, false);
 			VisualApplet next;
 			if (Request.HttpMethod == "POST")
 			{
@@ -184,6 +184,33 @@ namespace Welririx.UI.Web.Controls
 			return u;
 		}
 
+		private static readonly string[] KeptProperties = { "Visible", "Enabled", "Required", "ReadOnly", "Text", "GroupBoxTitle", "Title" };
+
+		/// <summary>Keeps (save) or gives back the properties the applet set on the controls of its view: a page
+		/// is built afresh from its markup on each request. A control under a hidden one keeps none.</summary>
+		private void ControlState(VisualApplet a, bool save)
+		{
+			if (a.ViewPage == null) return;
+			Stack<Control> todo = new Stack<Control>();
+			todo.Push(this);
+			while (todo.Count > 0)
+			{
+				Control c = todo.Pop();
+				foreach (Control child in c.Controls) todo.Push(child);
+				if (c.ID == null || c.GetType().Namespace != typeof(Page).Namespace || c is Page) continue;
+				if (save && c.Parent != null && !c.Parent.Visible) continue;
+				foreach (string name in KeptProperties)
+				{
+					System.Reflection.PropertyInfo p = c.GetType().GetProperty(name);
+					if (p == null || !p.CanRead || !p.CanWrite) continue;
+					string key = a.ViewPage + "|" + c.ClientID + "|" + name;
+					object v;
+					if (save) a.KeptControlState[key] = p.GetValue(c, null);
+					else if (a.KeptControlState.TryGetValue(key, out v)) p.SetValue(c, v, null);
+				}
+			}
+		}
+
 		/// <summary>The Welririx control with this decorated name or ID.</summary>
 		public Control FindWelririxControl(string name)
 		{
@@ -237,6 +264,7 @@ namespace Welririx.UI.Web.Controls
 					if (c.Key != null) a.KeptCommands[a.ViewPage + "|" + c.Key] = c;
 				}
 				a.Commands.Clear();
+				ControlState(a, true);
 			}
 			w.Write("</body></html>");
 		}
