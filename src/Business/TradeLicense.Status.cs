@@ -175,7 +175,7 @@ namespace Welririx.CDR.TradeLicense
 				}
 				if (res.IsSuccess && next != null)
 				{
-					res = MoveToMilestone(next, null);
+					res = MoveToMilestone(next);
 				}
 			}
 			return res;
@@ -204,7 +204,7 @@ namespace Welririx.CDR.TradeLicense
 				approval.MilestoneFrom = ProcessState;
 				approval.MilestoneTo = next;
 				res = BeginTransaction("SupervisorOverride");
-				res += MoveToMilestone(next, null);
+				res += MoveToMilestone(next);
 				if (res.IsSuccess)
 				{
 					res = approval.Add();
@@ -224,7 +224,7 @@ namespace Welririx.CDR.TradeLicense
 		/// <summary>
 		/// Puts the licence at a milestone (with the milestone's status, when it names one) and logs the change.
 		/// </summary>
-		private Result MoveToMilestone(ILicenseProcessState milestone, StatusLog log)
+		private Result MoveToMilestone(ILicenseProcessState milestone)
 		{
 			Result res = Result.Success;
 			ProcessState = milestone;
@@ -235,7 +235,7 @@ namespace Welririx.CDR.TradeLicense
 			res = Update();
 			if (res.IsSuccess)
 			{
-				res = (log ?? new StatusLog()).AddFor(this);
+				res = new StatusLog().AddFor(this);
 			}
 			return res;
 		}
@@ -337,9 +337,9 @@ namespace Welririx.CDR.TradeLicense
 		#region Status checks
 
 		/// <summary>
-		/// The status of each check of the licence's milestone (nothing when the milestone is not valid): a row of
-		/// key 0 for the check, passed or failed, then a row for each of its items (each item with showAll, else the
-		/// outstanding ones). Columns: status, title, description, item status, type (Condition, Fee, Review,
+		/// The status of each check of the licence's milestone: a row of key 0 for the check, passed or failed, then a
+		/// row for each of its items (each item with showAll, else the outstanding ones); a milestone that is not valid
+		/// gets one failed row. Columns: status, title, description, item status, type (Condition, Fee, Review,
 		/// Inspection, Formula), key, description of the type, milestone key, assigned to, due date, procedure, item
 		/// type, series number, partial.
 		/// </summary>
@@ -348,6 +348,9 @@ namespace Welririx.CDR.TradeLicense
 			dtMasterStatus = NewStatusTable();
 			if (!IsCurrentMilestoneValid())
 			{
+				// The only check left: the milestone itself.
+				AddStatusRow(dtMasterStatus, CheckFailed, "Milestone", "The milestone is not one of the license type's.", ProcessState.Code, "Formula", 0, "", "",
+					"", "");
 				return;
 			}
 			ProcessStateStatusCheckCollection checks = new ProcessStateStatusCheckCollection();
