@@ -2,7 +2,7 @@
 <asp:Label ID="TextOwnerName" runat="server" />
 <wx:GroupBox ID="GroupBox1" runat="server" GroupBoxTitle="License Contact">
   <wx:UserControlContainer ID="uccLicenseContactSwap" runat="server" />
-  <wx:DropDownBox ID="ddbApplicantType" runat="server" Label="Contact Type" Bind="LicenseContact.ContactType">
+  <wx:DropDownBox ID="ddbApplicantType" runat="server" Label="Contact Type" Bind="LicenseContact.ContactType" ChangeHandler="OnSelectApplicantType">
     <wx:DropDownItem runat="server" Text="Contact" Value="Contact" />
     <wx:DropDownItem runat="server" Text="Applicant" Value="Applicant" />
     <wx:DropDownItem runat="server" Text="Owner" Value="Owner" />

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Welririx.UI.Web.Controls.Page" %>
 <wx:GroupBox ID="gbChangeType" runat="server" GroupBoxTitle="Change the Contacts of the Selected Licenses">
-  <wx:DropDownBox ID="ddbChangeType" runat="server" Label="Change" Value="Add">
+  <wx:DropDownBox ID="ddbChangeType" runat="server" Label="Change" Value="Add" ChangeHandler="OnSelectChangeType">
     <wx:DropDownItem runat="server" Text="Add" Value="Add" />
     <wx:DropDownItem runat="server" Text="Remove" Value="Remove" />
     <wx:DropDownItem runat="server" Text="Replace the licensee" Value="Replace" />
@@ -8,7 +8,7 @@
 </wx:GroupBox>
 <wx:GroupBox ID="GroupBox1" runat="server" GroupBoxTitle="Contact">
   <wx:UserControlContainer ID="uccLicenseContactSwap" runat="server" />
-  <wx:DropDownBox ID="ddbApplicantType" runat="server" Label="Contact Type" Bind="LicenseContact.ContactType">
+  <wx:DropDownBox ID="ddbApplicantType" runat="server" Label="Contact Type" Bind="LicenseContact.ContactType" ChangeHandler="OnSelectApplicantType">
     <wx:DropDownItem runat="server" Text="Contact" Value="Contact" />
     <wx:DropDownItem runat="server" Text="Applicant" Value="Applicant" />
     <wx:DropDownItem runat="server" Text="Owner" Value="Owner" />

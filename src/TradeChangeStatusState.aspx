@@ -3,7 +3,7 @@
   <wx:EditBox ID="ebApNumber" runat="server" Label="License #" Bind="TradeLicense.LicenseNumber" ReadOnly="true" />
 </wx:GroupBox>
 <wx:GroupBox ID="GroupBox2" runat="server" GroupBoxTitle="Milestone and Status">
-  <wx:EditBox ID="ebProcessStatus" runat="server" Label="Milestone" Bind="TradeLicense.ProcessState.Code" Required="true" PopupHandler="ProcessStatePopup" />
+  <wx:EditBox ID="ebProcessStatus" runat="server" Label="Milestone" Bind="TradeLicense.ProcessState.Code" Required="true" PopupHandler="ProcessStatePopup" ChangeHandler="OnProcessStateTextChanged" />
   <wx:EditBox ID="ebApplStatus" runat="server" Label="License Status" Bind="TradeLicense.TradeStatus.Code" PopupHandler="OnApplicationStatusPopup" />
   <wx:DropDownBox ID="ddbState" runat="server" Label="State" Bind="StatusLog.State">
     <wx:DropDownItem ID="ddiStateOpen" runat="server" Text="Open" Value="Open" />

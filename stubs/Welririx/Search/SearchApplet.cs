@@ -124,11 +124,14 @@ namespace Welririx.Search
 			string where = q.Where(all);
 			List<string> cols = new List<string>();
 			List<string> names = new List<string>();
+			List<Type> types = new List<Type>();
 			foreach (GridColumn c in g.Columns)
 			{
 				if (c.Bind == null || !c.Bind.StartsWith(root.Table + ".")) continue;
-				cols.Add(q.Column(c.Bind.Substring(root.Table.Length + 1)));
+				System.Reflection.PropertyInfo prop;
+				cols.Add(q.Column(c.Bind.Substring(root.Table.Length + 1), out prop));
 				names.Add(c.Bind);
+				types.Add(ComponentMeta.IsScalar(prop.PropertyType) ? prop.PropertyType : null);
 			}
 			// Each value also stands under its column's name in capitals ("LICENSETYPE"), as the rows of a view.
 			int bound = cols.Count;
@@ -139,6 +142,7 @@ namespace Welririx.Search
 				{
 					cols.Add(cols[i]);
 					names.Add(col);
+					types.Add(types[i]);
 				}
 			}
 			if (cols.Count == 0) return Result.NoDataFound;
@@ -147,7 +151,13 @@ namespace Welririx.Search
 			foreach (string n in names) page.Columns.Add(n, typeof(object));
 			foreach (DataRow r in rows.Rows)
 			{
-				page.Rows.Add(r.ItemArray);
+				// Values as their properties hold them: dates as dates, flags as true or false.
+				object[] values = r.ItemArray;
+				for (int i = 0; i < values.Length; i++)
+				{
+					if (types[i] != null && !(values[i] is DBNull)) values[i] = ComponentMeta.FromDb(values[i], types[i]);
+				}
+				page.Rows.Add(values);
 			}
 			Result res = LoadGridData(page, g);
 			VContext.ControlValues[grid.DecoratedName] = g;

@@ -154,11 +154,15 @@ namespace Welririx.Core.Business
 			if (op == null || op.Operator == null || op.QualifiedCommonID == null) return null;
 			string id = op.QualifiedCommonID;
 			int dot = id.IndexOf('.');
-			if (dot < 0 || !string.Equals(id.Substring(0, dot), this.Root.Table, StringComparison.OrdinalIgnoreCase))
-			{
-				return null;
-			}
+			if (dot < 0) return null;
 			string path = id.Substring(dot + 1);
+			if (!string.Equals(id.Substring(0, dot), this.Root.Table, StringComparison.OrdinalIgnoreCase))
+			{
+				// A field of a referenced entity ("InspectionType.Code" on a schedule set-up) goes through the reference.
+				PropertyInfo reference = this.Root.Property(id.Substring(0, dot));
+				if (reference == null || !ComponentMeta.IsReference(reference.PropertyType)) return null;
+				path = id;
+			}
 			string collection = CollectionCondition(path, op);
 			if (collection != null) return collection;
 			PropertyInfo prop;

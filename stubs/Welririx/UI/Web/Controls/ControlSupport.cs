@@ -50,6 +50,14 @@ namespace Welririx.UI.Web.Controls
 		}
 
 		/// <summary>A submit button that runs an applet handler, naming the control that raised it.</summary>
+		/// <summary>The attribute that posts the form when the control's value changes, running a handler.</summary>
+		public static string OnChange(string handler, string source)
+		{
+			if (string.IsNullOrEmpty(handler)) return "";
+			return " onchange=\"var f=this.form,i=document.createElement('input');i.type='hidden';i.name='__event';i.value='"
+				+ Html(handler + "|" + source) + "';f.appendChild(i);f.submit();\"";
+		}
+
 		public static void SubmitButton(HtmlTextWriter w, string handler, string source, string text, bool enabled)
 		{
 			w.Write("<button type=\"submit\" name=\"__event\" value=\"" + Html(handler + "|" + source) + "\"" + (enabled ? "" : " disabled=\"disabled\"") + ">" + Html(text) + "</button> ");

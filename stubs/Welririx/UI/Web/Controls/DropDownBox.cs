@@ -12,13 +12,15 @@ namespace Welririx.UI.Web.Controls
 		public virtual string Label { get; set; }
 		public virtual string Value { get; set; }
 		public virtual string DefaultValue { get; set; }
+		/// <summary>The applet method that runs when another item is chosen.</summary>
+		public virtual string ChangeHandler { get; set; }
 
 		protected override void Render(HtmlTextWriter w)
 		{
 			if (!Visible) return;
 			string name = ClientID;
 			string current = ControlSupport.Text(this);
-			w.Write("<div class=\"field\"><label for=\"" + name + "\">" + ControlSupport.Html(Label ?? ID) + "</label> <select name=\"" + name + "\" id=\"" + name + "\"" + (Enabled ? "" : " disabled=\"disabled\"") + ">");
+			w.Write("<div class=\"field\"><label for=\"" + name + "\">" + ControlSupport.Html(Label ?? ID) + "</label> <select name=\"" + name + "\" id=\"" + name + "\"" + ControlSupport.OnChange(ChangeHandler, name) + (Enabled ? "" : " disabled=\"disabled\"") + ">");
 			foreach (Control c in Controls)
 			{
 				DropDownItem i = c as DropDownItem;

@@ -14,10 +14,23 @@ namespace Welririx.UI.Web.Controls
 		public virtual string DataType { get; set; }
 		public virtual bool Required { get; set; }
 		public virtual bool ReadOnly { get; set; }
-		/// <summary>The markup's initial text.</summary>
-		public virtual string Value { get; set; }
+		private string value;
+
+		/// <summary>The markup's initial text; set by the applet on the page shown, the text the box shows.</summary>
+		public virtual string Value
+		{
+			get { return value; }
+			set
+			{
+				this.value = value;
+				VisualApplet a = ControlSupport.AppletOf(this);
+				if (a != null && ID != null) a.VContext.ControlValues[ClientID] = value;
+			}
+		}
 		/// <summary>The applet method the look-up button runs.</summary>
 		public virtual string PopupHandler { get; set; }
+		/// <summary>The applet method that runs when the text is changed.</summary>
+		public virtual string ChangeHandler { get; set; }
 		public event EventHandler TextChanged;
 
 		protected override void Render(HtmlTextWriter w)
@@ -25,7 +38,7 @@ namespace Welririx.UI.Web.Controls
 			if (!Visible) return;
 			string name = ClientID;
 			w.Write("<div class=\"field\"><label for=\"" + name + "\">" + ControlSupport.Html(Label ?? ID) + (Required ? " *" : "") + "</label> ");
-			w.Write("<input type=\"text\" name=\"" + name + "\" id=\"" + name + "\" value=\"" + ControlSupport.Html(ControlSupport.Text(this)) + "\""
+			w.Write("<input type=\"text\" name=\"" + name + "\" id=\"" + name + "\" value=\"" + ControlSupport.Html(ControlSupport.Text(this)) + "\"" + ControlSupport.OnChange(ChangeHandler, name)
 				+ (ReadOnly ? " readonly=\"readonly\"" : "") + (Enabled ? "" : " disabled=\"disabled\"") + " />");
 			if (!string.IsNullOrEmpty(PopupHandler)) ControlSupport.SubmitButton(w, PopupHandler, name, "...", Enabled && !ReadOnly);
 			ControlSupport.ValidationMessage(w, this);
