@@ -1,8 +1,8 @@
-using System;
 using Welririx.CDR;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
+using System;
 
 namespace Welririx.CDR.TradeLicense
 {

@@ -1,23 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
 using Welririx.Core;
-using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
-using Welririx.Core.Data;
 using Welririx.Core.Data.Paging;
-using Welririx.Core.Attachments;
 using Welririx.Resources;
-using Welririx.CDR;
-using Welririx.Billing;
-using Welririx.UI.Web;
-using Welririx.UI.Web.Controls;
-using Welririx.Search;
-using Welririx.Common.DataBridge;
-using Welririx.Core.BatchProcessing;
+using System;
 
 namespace Welririx.CDR.TradeLicense
 {

@@ -1,7 +1,6 @@
-using System;
-using Welririx.CDR;
 using Welririx.Core;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.CDR.TradeLicense
 {

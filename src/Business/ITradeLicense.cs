@@ -1,9 +1,9 @@
-using System;
 using System.Collections;
 using System.Data;
 using Welririx.CDR;
 using Welririx.Core;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.CDR.TradeLicense
 {

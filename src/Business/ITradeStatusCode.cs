@@ -1,5 +1,5 @@
-using System;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.CDR.TradeLicense
 {

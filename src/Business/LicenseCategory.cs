@@ -1,7 +1,7 @@
-using System;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
+using System;
 
 namespace Welririx.CDR.TradeLicense
 {

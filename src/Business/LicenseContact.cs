@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using Welririx.CDR;
 using Welririx.Core;
@@ -6,6 +5,7 @@ using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.Core.Data.Paging;
 using Welririx.Resources;
+using System;
 
 namespace Welririx.CDR.TradeLicense
 {

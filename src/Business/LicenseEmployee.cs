@@ -1,7 +1,7 @@
-using System;
 using Welririx.Core;
 using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.CDR.TradeLicense
 {

@@ -1,10 +1,8 @@
-using System;
 using System.Collections;
 using System.Data;
-using Welririx.CDR;
-using Welririx.Core;
-using Welririx.Core.Business;
 using Welririx.Core.Data;
+using Welririx.Core;
+using System;
 
 namespace Welririx.CDR.TradeLicense
 {

@@ -1,7 +1,5 @@
-using System;
-using Welririx.CDR;
-using Welririx.Core;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.CDR.TradeLicense
 {

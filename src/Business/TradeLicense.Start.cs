@@ -1,11 +1,11 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using Welririx.CDR;
-using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
+using Welririx.Core;
+using System;
 
 namespace Welririx.CDR.TradeLicense
 {

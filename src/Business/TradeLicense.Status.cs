@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Data;
 using System.Globalization;
@@ -7,6 +6,7 @@ using Welririx.CDR.Common;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
+using System;
 
 namespace Welririx.CDR.TradeLicense
 {

@@ -1,9 +1,9 @@
-using System;
 using System.Collections;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.Core.Data.Paging;
+using System;
 
 namespace Welririx.CDR.TradeLicense
 {

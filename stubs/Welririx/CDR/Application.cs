@@ -1,9 +1,9 @@
 // Stand-in for the platform's CDR application (Welririx.CDR.Application): the row behind a licence that its
 // billing account, fees, payments and attachments hang on.
-using System;
 using System.Data;
 using Welririx.Core;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.CDR
 {

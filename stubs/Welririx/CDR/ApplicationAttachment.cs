@@ -1,9 +1,9 @@
 // Stand-in for the platform's attachment links of a CDR application (Welririx.CDR.ApplicationAttachment): an
 // attached file of an application; a copied application links the same file.
-using System;
 using Welririx.Core;
 using Welririx.Core.Attachments;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.CDR
 {

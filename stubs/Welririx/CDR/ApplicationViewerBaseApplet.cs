@@ -1,15 +1,15 @@
 // Stand-in for the platform's Welririx.CDR.ApplicationViewerBaseApplet: the base of the CDR application viewers. It
 // keeps the tabs the viewer has filled (to fill them again for another record), the search group box of a viewer
 // that searches, the milestone's constraints, the billing account and the fee tab.
-using System;
 using System.Collections;
-using System.Collections.Specialized;
 using Welririx.Billing;
-using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.UI.Web;
+using System.Collections.Specialized;
+using Welririx.Core;
 using Welririx.UI.Web.Controls;
+using System;
 
 namespace Welririx.CDR
 {

@@ -1,8 +1,8 @@
 // Stand-in for the platform's CDR fees: a fee of an application (its description, value times quantity as the
 // amount, what has been paid of it, its status); a deposit fee holds what was paid of it as its deposit balance.
-using System;
 using Welririx.Core;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.CDR
 {

@@ -1,8 +1,8 @@
 // Stand-in for the platform's CDR fee payments: a payment made to an application's fees, its status (awaiting
 // confirmation, paid, voided, reversed) and the part of it that no fee took (its overpayment).
-using System;
 using Welririx.Core;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.CDR
 {

@@ -1,9 +1,9 @@
 // Stand-in for the platform's CDR fee transactions: one row for each thing done to an application's fees and
 // payments (a fee assessed, paid, refunded, waived or adjusted; a payment voided or reversed; a balance refunded,
 // transferred or cleared), with its amount, date, reason and who did it.
-using System;
 using Welririx.Core;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.CDR
 {

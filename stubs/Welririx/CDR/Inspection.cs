@@ -1,8 +1,8 @@
 // Stand-in for the platform's CDR inspections: an inspection of an application (a licence), who inspects and when,
 // and the result recorded for it, stored in table Inspection; InspectionResult holds the result codes.
-using System;
 using Welririx.Core;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.CDR
 {

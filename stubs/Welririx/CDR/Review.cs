@@ -1,8 +1,8 @@
 // Stand-in for the platform's CDR reviews: a review of an application (a licence), whom it is assigned to, when it
 // is due and the result recorded for it, stored in table Review; ReviewResult holds the result codes.
-using System;
 using Welririx.Core;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.CDR
 {

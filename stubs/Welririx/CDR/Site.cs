@@ -1,7 +1,7 @@
 // Stand-in for the platform's site records of an application (a licence): its addresses, land parcels and
 // properties (tables SiteAddress, SiteParcel, SiteProperty; CommonApplication is the licence's key).
-using System;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.CDR
 {

@@ -1,8 +1,8 @@
 // Stand-in for the platform's template setup of a product family (Welririx.CDR.TemplateSetup): which tab its start
 // page opens on and whether confirmations are sent; keyed by the family.
-using System;
 using Welririx.Core;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.CDR
 {

@@ -1,6 +1,6 @@
 // Stand-in for the platform's Welririx.Core.Converter: value conversions the module calls.
-using System;
 using System.Globalization;
+using System;
 
 namespace Welririx.Core
 {

@@ -1,10 +1,10 @@
 // Stand-in for the platform's localized strings: the module's strings file (setting StringsFile, by default
 // App_Data/Strings.xml below the web root), one <string key="..."> element a text, "{0}" filled from the arguments.
-using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Xml;
+using System.Collections.Generic;
 using Welririx.UI.Web;
+using System;
 
 namespace Welririx.Core
 {

@@ -1,6 +1,5 @@
 // Stand-in for the platform's Welririx.Core.ServerApplication: settings (Web.config appSettings, which a test may
 // override), components created by class name from the loaded assemblies, the module's strings and the date.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
@@ -12,6 +11,7 @@ using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.UI.Web;
+using System;
 
 namespace Welririx.Core
 {

@@ -2,9 +2,9 @@
 // container of its parent's view, where the user enters a contact (a new one is added to the contacts, a shown one
 // is saved with its changes) or picks one by its number. Its PrimaryKey is the contact's key; the parent's bind for
 // it names where that key goes.
-using System;
 using Welririx.Core;
 using Welririx.UI.Web;
+using System;
 
 namespace Welririx.Resources
 {

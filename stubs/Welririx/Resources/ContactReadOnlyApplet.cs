@@ -1,9 +1,9 @@
 // Stand-in for the platform's read-only contact panel (Welririx.Resources.ContactReadOnlyApplet): a child applet
 // shown in a container, showing a contact's name, phone, e-mail and address: the contact its container binds
 // ("ComponentID.Property...ContactKey" of the parent), or the one LoadPrimaryKey names.
-using System;
 using Welririx.Core;
 using Welririx.UI.Web;
+using System;
 
 namespace Welririx.Resources
 {

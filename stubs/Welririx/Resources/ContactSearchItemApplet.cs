@@ -1,11 +1,11 @@
 // Stand-in for the platform's contact search criteria (Welririx.Resources.ContactSearchItemApplet): a child applet
 // shown in a container of a search page, whose fields (a contact's last name, first name, company) it turns into
 // filters on the contacts of a licence: its licensee or one of its additional contacts.
-using System;
 using System.Collections.Generic;
 using Welririx.Core;
 using Welririx.Core.Data;
 using Welririx.UI.Web;
+using System;
 
 namespace Welririx.Resources
 {

@@ -1,9 +1,9 @@
 // Stand-in for the platform's time schedules (Welririx.Resources.TimeSchedule): a recurrence from a start date (every
 // Interval days, weeks, months or years until an end date) and the next date it falls due, stored in table
 // TimeSchedule.
-using System;
 using Welririx.Core;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.Resources
 {

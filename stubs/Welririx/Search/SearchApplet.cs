@@ -1,7 +1,6 @@
 // Stand-in for the platform's Welririx.Search.SearchApplet: the base of search and look-up applets. The bound
 // search fields of its view (edit boxes, drop-downs, check boxes and ranges) become filters on the entity that
 // its result grid binds; the grid lists the matching rows with its columns' binds and keys.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -11,6 +10,7 @@ using Welririx.Core.Data;
 using Welririx.Core.Data.Paging;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
+using System;
 
 namespace Welririx.Search
 {

@@ -2,11 +2,11 @@
 // entity that a field names ("TradeStatusCode.Code": the status codes) with that field and, when the entity has one,
 // its description; Select hands the grid state with the chosen row to the caller's delegate.
 using System.Data;
-using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
+using Welririx.Core;
 
 namespace Welririx.Search
 {

@@ -1,8 +1,8 @@
 // Stand-in for the platform's Welririx.Common.DataBridge.ObjectBridge: a bridge bound by name to one table or view
 // of the database, whose rows its callers read through it.
-using System;
-using System.Data;
 using Welririx.Core.Data;
+using System.Data;
+using System;
 
 namespace Welririx.Common.DataBridge
 {

@@ -1,7 +1,7 @@
 // Stand-in for the platform's access items (Welririx.Core.AccessControl.AccessItem): a right path by number, which
 // links and zooms carry; 0 or 1 is none (unsecured).
-using System;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.Core.AccessControl
 {

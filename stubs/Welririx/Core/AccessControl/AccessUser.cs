@@ -1,13 +1,13 @@
 // Stand-in for the platform's sign-in and rights (Welririx.Core.AccessControl.AccessUser): a user row with a
 // password hash and an employee, and the user's right paths, where "*" stands for one or more path segments.
 // The licence server is not rebuilt: HasLicense and HasPurchasedServerLicense always answer false.
-using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Security.Cryptography;
 using System.Text;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
+using System;
 
 namespace Welririx.Core.AccessControl
 {

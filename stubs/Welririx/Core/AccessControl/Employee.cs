@@ -1,7 +1,7 @@
 // Stand-in for the platform's employees (Welririx.Core.AccessControl.Employee): an employee ID, whether the
 // employee is a supervisor, and the hire and expiry dates.
-using System;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.Core.AccessControl
 {

@@ -1,6 +1,6 @@
 // Stand-in for the platform's Welririx.Core.AccessControl.IEmployee: an employee as the module reads it.
-using System;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.Core.AccessControl
 {

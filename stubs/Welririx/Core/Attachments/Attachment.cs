@@ -1,7 +1,7 @@
 // Stand-in for the platform's attachments (Welririx.Core.Attachments.Attachment): a stored file, by key and by the
 // id the user sees.
-using System;
 using Welririx.Core.Business;
+using System;
 
 namespace Welririx.Core.Attachments
 {

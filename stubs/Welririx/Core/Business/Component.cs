@@ -1,7 +1,6 @@
 // Stand-in for the platform's Welririx.Core.Business.Component: the base of every business component. One generic
 // mapper stores it in its table (see ComponentMeta): a key of 1 or less means a new row, real keys start at 2, a
 // missing reference reads back as key 1 and an empty date as DateTime.MinValue.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -9,6 +8,7 @@ using System.Globalization;
 using System.Reflection;
 using Welririx.Core.AccessControl;
 using Welririx.Core.Data;
+using System;
 
 namespace Welririx.Core.Business
 {

@@ -1,12 +1,12 @@
 // Stand-in for the platform's Welririx.Core.Business.ComponentCollection: a list of components of one class,
 // loaded from its table. A collection that belongs to a component loads the rows that refer to it; the
 // collection's own simple properties, when set, filter the rows by the item columns of the same name.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
 using Welririx.Core.Data;
+using System;
 
 namespace Welririx.Core.Business
 {

@@ -1,12 +1,12 @@
 // Stand-in for the platform's generic mapper: which properties of a component class are columns of its table
 // (simple values by name, a referenced component as its key), read by reflection.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Reflection;
 using Welririx.Core.Data;
+using System;
 
 namespace Welririx.Core.Business
 {

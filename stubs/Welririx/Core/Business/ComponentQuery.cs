@@ -1,12 +1,12 @@
 // Stand-in for the platform's query builder: turns filters on "Entity.Property[.Property]" into a SELECT on the
 // entity's table, joining the tables of the references the path goes through. Values go in as parameters.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
 using System.Text;
 using Welririx.Core.Data;
+using System;
 
 namespace Welririx.Core.Business
 {

@@ -1,12 +1,12 @@
 // Stand-in for the platform's data access: one SQLite file (the Web.config setting DatabasePath), created on
 // first use from the platform's own tables and the module's schema and lookup-data file. Values always go in as
 // parameters.
-using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
 using Mono.Data.Sqlite;
+using System;
 
 namespace Welririx.Core.Data
 {

@@ -1,6 +1,4 @@
 // Stand-in for the platform's Welririx.Core.Data.SchemaLoader: builds the schema a search joins, by common IDs.
-using System.Collections.Generic;
-using Welririx.Core;
 
 namespace Welririx.Core.Data
 {

@@ -1,7 +1,6 @@
 // Stand-in for the platform's applet host: the applet instances of a user's session by instance id, which one
 // is shown, how an applet is started by class name, and how a post reaches it. The page classes are a thin adapter
 // over this; a test drives the same calls without a web server.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
@@ -11,6 +10,7 @@ using Welririx.Core;
 using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
 using Welririx.UI.Web.Controls;
+using System;
 
 namespace Welririx.UI.Web
 {

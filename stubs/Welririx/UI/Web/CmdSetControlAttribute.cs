@@ -1,8 +1,8 @@
 // Stand-in for the platform's Welririx.UI.Web.CmdSetControlAttribute: shows, hides, enables, disables or collapses a
 // control, or sets a text attribute of it.
-using Control = System.Web.UI.Control;
 using System.Web.UI.WebControls;
 using Welririx.UI.Web.Controls;
+using Control = System.Web.UI.Control;
 
 namespace Welririx.UI.Web
 {

@@ -1,6 +1,6 @@
 // Stand-in for the platform's Welririx.UI.Web.CmdSetCurrentTab: makes a tab of a tab pane the current one.
-using System;
 using Welririx.UI.Web.Controls;
+using System;
 
 namespace Welririx.UI.Web
 {

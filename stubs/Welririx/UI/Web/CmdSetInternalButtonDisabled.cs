@@ -1,8 +1,8 @@
 // Stand-in for the platform's Welririx.UI.Web.CmdSetInternalButtonDisabled: enables or disables a button (in a
 // navigation bar, when one is named).
-using Control = System.Web.UI.Control;
 using System.Web.UI.WebControls;
 using Welririx.UI.Web.Controls;
+using Control = System.Web.UI.Control;
 
 namespace Welririx.UI.Web
 {

@@ -1,7 +1,7 @@
 // Stand-in for the platform's client commands: an applet queues them on its page (Page.AddCommand), and the page
 // applies them to its controls before it renders.
-using System;
 using Welririx.UI.Web.Controls;
+using System;
 
 namespace Welririx.UI.Web
 {

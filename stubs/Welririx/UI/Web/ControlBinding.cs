@@ -1,7 +1,6 @@
 // Stand-in for the platform's data binding: a control's Bind ("ComponentID.Property.Property") names a component
 // in the applet's CompList and a property path below it; a grid's Bind names a collection, its columns' binds
 // ("Entity.Property", or a bare "Property") a property path below each item.
-using System;
 using System.Collections;
 using System.Data;
 using System.Globalization;
@@ -9,6 +8,7 @@ using System.Reflection;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.UI.Web.Controls;
+using System;
 
 namespace Welririx.UI.Web
 {

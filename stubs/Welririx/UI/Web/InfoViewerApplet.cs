@@ -1,12 +1,12 @@
 // Stand-in for the platform's Welririx.UI.Web.InfoViewerApplet: an applet that shows one record of a component. It
 // remembers the record it was opened on (and the grid of the parent it was opened from, to step to the next or
 // previous row of it), stores the rows added, changed and deleted in its grids, and saves its components.
-using System;
 using System.Collections;
 using System.Reflection;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.UI.Web.Controls;
+using System;
 
 namespace Welririx.UI.Web
 {

@@ -1,9 +1,9 @@
 // Stand-in for the platform's start page: Default.aspx?start=ClassName[&arg=...] starts an applet by its class name
 // with the InitView overload that fits the arguments (whole numbers are passed as int, "true"/"false" as bool), or
 // with the start method a host calls (&init=InitViewEx), then the browser goes to the applet's view.
-using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System;
 
 namespace Welririx.UI.Web
 {

@@ -1,11 +1,11 @@
 // Stand-in for the platform's view definitions: the Welririx controls of a page or user control, read from its
 // markup (tag prefix "wx"), with the user controls that its containers hold. The page renders them through ASP.NET;
 // the applet reads binds, defaults and decorated names from here, so that a test can work without a web server.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
 using Welririx.Core;
+using System;
 
 namespace Welririx.UI.Web
 {

@@ -1,7 +1,6 @@
 // Stand-in for the platform's Welririx.UI.Web.VisualApplet: the base of every applet. An applet lives in the
 // session under its instance id, with its state values, its components (CompList), its child applets and its view
 // (a page, or a user control in the host page, with the user controls swapped into its containers).
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -12,6 +11,7 @@ using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.CDR;
 using Welririx.UI.Web.Controls;
+using System;
 
 namespace Welririx.UI.Web
 {

@@ -1,10 +1,10 @@
 // Stand-in for the platform's Welririx.UI.Web.VisualContext: what an applet sees of the request: its instance id,
 // the values of its view's controls by decorated name, the control that raised the event, the page and the session.
-using System;
 using System.Collections;
 using Welririx.Core;
 using Welririx.Core.AccessControl;
 using Welririx.UI.Web.Controls;
+using System;
 
 namespace Welririx.UI.Web
 {

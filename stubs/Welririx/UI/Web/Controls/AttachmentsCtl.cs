@@ -1,13 +1,13 @@
 // Stand-in for the platform's Welririx.UI.Web.Controls.AttachmentsCtl: the files attached to a CDR application
 // (Bind names the application, "ComponentID.Property"): it lists them, adds one (a file name and a description)
 // and deletes the checked ones, as far as its access ids allow (0 grants, -1 denies). It handles its own buttons.
-using System;
 using System.Collections;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Welririx.CDR;
 using Welririx.Core;
 using Welririx.Core.Attachments;
+using System;
 
 namespace Welririx.UI.Web.Controls
 {

@@ -1,9 +1,9 @@
 // Stand-in for the platform's control plumbing: a control's decorated name ("_ctl0_" and the IDs of the
 // UserControlContainers around it), the applet whose view it belongs to, its value, and plain HTML output.
-using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
+using System;
 
 namespace Welririx.UI.Web.Controls
 {

@@ -1,8 +1,8 @@
 // Stand-in for the platform's Welririx.UI.Web.Controls.EditBox: a label and a text input; with PopupHandler a
 // look-up button beside it.
-using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using System;
 
 namespace Welririx.UI.Web.Controls
 {

@@ -2,13 +2,13 @@
 // handlers the markup names (AddHandler, EditHandler, DeleteHandler) act on the checked rows; a grid with an
 // EditHandler is edited in place (its posted cells become the GridState's AddedRows and UpdatedRows). Its state
 // between requests is a GridState in the applet's control values.
-using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Welririx.Core;
+using System;
 
 namespace Welririx.UI.Web.Controls
 {

@@ -1,12 +1,12 @@
 // Stand-in for the platform's Welririx.UI.Web.Controls.GridState: the state of a grid between requests: its
 // columns, its rows (a table whose columns are named by the grid columns' binds), and what the user selected,
 // added, changed or deleted.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using Welririx.Core;
+using System;
 
 namespace Welririx.UI.Web.Controls
 {

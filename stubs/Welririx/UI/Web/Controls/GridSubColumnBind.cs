@@ -1,7 +1,7 @@
 // Stand-in for the platform's Welririx.UI.Web.Controls.GridSubColumnBind: the columns of a grid's sub-rows (the rows
 // of its SubDataSource under each row, linked by PrimaryColumn).
-using System;
 using System.Collections.Generic;
+using System;
 
 namespace Welririx.UI.Web.Controls
 {

@@ -2,11 +2,11 @@
 // It finds its applet by the instance id in the URL (or starts the one its Applet names), passes a post's values
 // and the clicked handler to the host, and either renders the applet's view or sends the browser to the view the
 // applet shows next. Without a web request it is only the applet's list of client commands.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Web.UI;
 using Welririx.Core;
+using System;
 
 namespace Welririx.UI.Web.Controls
 {

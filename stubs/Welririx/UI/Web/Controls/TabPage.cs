@@ -1,8 +1,8 @@
 // Stand-in for the platform's Welririx.UI.Web.Controls.TabPage: one section of a TabPane. Its Method fills it (the
 // applet swaps a user control into it); the control sits beside the tab page's own controls.
-using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using System;
 
 namespace Welririx.UI.Web.Controls
 {

@@ -1,11 +1,11 @@
 // Stand-in for the platform's Welririx.UI.Web.Controls.TabPane: its tab pages as sections, with a link to each.
 // Tab pages the applet adds (Pages.Add) stay with the pane on later requests. The tab opened last is the pane's
 // value (its title); the current tab's Method fills it when it has not been filled yet.
-using System;
 using System.Collections.Generic;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Welririx.Core;
+using System;
 
 namespace Welririx.UI.Web.Controls
 {

@@ -1,8 +1,8 @@
 // Stand-in for the platform's Welririx.UI.Web.Controls.TextButton: a text that runs a handler when it has one (a
 // handler's button without a text is not shown).
-using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using System;
 
 namespace Welririx.UI.Web.Controls
 {

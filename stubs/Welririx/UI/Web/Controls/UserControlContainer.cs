@@ -1,9 +1,9 @@
 // Stand-in for the platform's Welririx.UI.Web.Controls.UserControlContainer: shows a user control: the one the
 // applet swapped into it, else its RemoteSource; a child applet attached to it shows its own view here.
-using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Welririx.Core;
+using System;
 
 namespace Welririx.UI.Web.Controls
 {
