@@ -42,7 +42,7 @@ namespace Welririx.CDR.TradeLicense
 		/// <summary>
 		/// The reviews checked in the list.
 		/// </summary>
-		protected override ArrayList ReviewsToRecord()
+		protected override ArrayList ActivitiesToRecord()
 		{
 			ArrayList reviews = new ArrayList();
 			ReviewCollection all = (ReviewCollection)CompList.GetByID(m_REVIEWS);

@@ -6,7 +6,7 @@ using System;
 
 namespace Welririx.CDR
 {
-	public class Inspection : Component
+	public class Inspection : Component, IApplicationActivity
 	{
 		public int InspectionKey { get; set; }
 		/// <summary>The application (licence) the inspection is for.</summary>
@@ -19,6 +19,8 @@ namespace Welririx.CDR
 		public InspectionResult InspectionResult { get; set; }
 		public DateTime ResultDate { get; set; }
 		public string Comments { get; set; }
+
+		IComponentCode IApplicationActivity.ResultCode { get { return InspectionResult; } }
 
 		/// <summary>Stores the new inspection.</summary>
 		public virtual Result AddInspection()

@@ -6,7 +6,7 @@ using System;
 
 namespace Welririx.CDR
 {
-	public class Review : Component, IReview
+	public class Review : Component, IReview, IApplicationActivity
 	{
 		public int ReviewKey { get; set; }
 		/// <summary>The application (licence) the review is for.</summary>
@@ -21,6 +21,7 @@ namespace Welririx.CDR
 		public string Comments { get; set; }
 
 		IComponentCode IReview.ReviewResult { get { return ReviewResult; } }
+		IComponentCode IApplicationActivity.ResultCode { get { return ReviewResult; } }
 
 		/// <summary>Stores the new review.</summary>
 		public virtual Result AddReview()
