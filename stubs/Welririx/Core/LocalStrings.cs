@@ -23,19 +23,10 @@ namespace Welririx.Core
 					if (texts == null || loadedFrom != path)
 					{
 						Dictionary<string, string> d = new Dictionary<string, string>();
-						List<string> files = new List<string>();
-						if (File.Exists(path)) files.Add(path);
-						// Further strings files of the module beside it (Strings.*.xml), in name order.
-						if (Directory.Exists(Path.GetDirectoryName(path)))
-						{
-							string[] more = Directory.GetFiles(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path) + ".*.xml");
-							Array.Sort(more, StringComparer.Ordinal);
-							files.AddRange(more);
-						}
-						foreach (string f in files)
+						if (File.Exists(path))
 						{
 							XmlDocument doc = new XmlDocument();
-							doc.Load(f);
+							doc.Load(path);
 							foreach (XmlElement e in doc.DocumentElement.SelectNodes("string"))
 							{
 								d[e.GetAttribute("key")] = e.InnerText;

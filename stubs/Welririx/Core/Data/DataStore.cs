@@ -67,13 +67,6 @@ namespace Welririx.Core.Data
 			{
 				yield return File.ReadAllText(module);
 			}
-			// Further scripts of the module beside it (TradeLicense.*.sql), in name order.
-			List<string> more = new List<string>(Directory.GetFiles(Path.GetDirectoryName(module), Path.GetFileNameWithoutExtension(module) + ".*.sql"));
-			more.Sort(StringComparer.Ordinal);
-			foreach (string f in more)
-			{
-				yield return File.ReadAllText(f);
-			}
 		}
 
 		private static string ConnectionString(string path)
