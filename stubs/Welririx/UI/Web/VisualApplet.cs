@@ -270,7 +270,7 @@ namespace Welririx.UI.Web
 		{
 			Page live = LivePage;
 			if (live == null) return true;
-			System.Web.UI.Control c = live.FindWelririxControl(name);
+			System.Web.UI.Control c = live.FindByClientID(name);
 			string source;
 			swaps.TryGetValue(name, out source);
 			if (c is UserControlContainer) return ((UserControlContainer)c).LoadedSource == source;
@@ -282,7 +282,7 @@ namespace Welririx.UI.Web
 		private void ShowSwap(string name)
 		{
 			Page live = LivePage;
-			System.Web.UI.Control c = live == null ? null : live.FindWelririxControl(name);
+			System.Web.UI.Control c = live == null ? null : live.FindByClientID(name);
 			if (c is UserControlContainer) ((UserControlContainer)c).Show(swaps[name]);
 			if (c is TabPage) ((TabPage)c).LoadContent();
 		}
@@ -293,7 +293,7 @@ namespace Welririx.UI.Web
 			Page live = LivePage;
 			foreach (string name in swaps.Keys)
 			{
-				if (live != null && live.FindWelririxControl(name) != null && !IsShown(name)) return false;
+				if (live != null && live.FindByClientID(name) != null && !IsShown(name)) return false;
 			}
 			return true;
 		}

@@ -222,6 +222,20 @@ namespace Welririx.UI.Web.Controls
 			return c;
 		}
 
+		/// <summary>The Welririx control whose decorated name is exactly this one (a swap's container).</summary>
+		public Control FindByClientID(string name)
+		{
+			Stack<Control> todo = new Stack<Control>();
+			todo.Push(this);
+			while (todo.Count > 0)
+			{
+				Control c = todo.Pop();
+				if (c.ID != null && c != this && c.ClientID == name) return c;
+				foreach (Control child in c.Controls) todo.Push(child);
+			}
+			return null;
+		}
+
 		private static Control Find(Control parent, string name)
 		{
 			foreach (Control c in parent.Controls)
