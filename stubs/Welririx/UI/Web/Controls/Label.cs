@@ -10,21 +10,34 @@ namespace Welririx.UI.Web.Controls
 		public override string ClientID { get { return ControlSupport.DecoratedName(this); } }
 		public virtual string Bind { get; set; }
 		public virtual string InfoViewer { get; set; }
-		public virtual string Text { get; set; }
+		private string text;
+
+		/// <summary>The markup's text; set by the applet on the page shown, the label's value (which the applet keeps
+		/// for the next pages and may change with SetControlValue).</summary>
+		public virtual string Text
+		{
+			get { return text; }
+			set
+			{
+				text = value;
+				VisualApplet a = ControlSupport.AppletOf(this);
+				if (a != null && ID != null) a.VContext.ControlValues[ClientID] = value;
+			}
+		}
 		public virtual int ZoomAccessId { get; set; }
 
 		protected override void Render(HtmlTextWriter w)
 		{
 			if (!Visible) return;
 			object v = ControlSupport.Value(this);
-			string text = Text ?? (v == null ? "" : ControlBinding.Format(v));
+			string shown = v != null ? ControlBinding.Format(v) : Text ?? "";
 			if (!string.IsNullOrEmpty(InfoViewer) && Enabled)
 			{
 				// A link label: its InfoViewer names the applet method it runs.
-				ControlSupport.SubmitButton(w, InfoViewer, ClientID, text, true);
+				ControlSupport.SubmitButton(w, InfoViewer, ClientID, shown, true);
 				return;
 			}
-			w.Write("<span id=\"" + ClientID + "\">" + ControlSupport.Html(text) + "</span>");
+			w.Write("<span id=\"" + ClientID + "\">" + ControlSupport.Html(shown) + "</span>");
 		}
 	}
 }

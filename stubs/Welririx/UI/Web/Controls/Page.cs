@@ -184,7 +184,7 @@ namespace Welririx.UI.Web.Controls
 			return u;
 		}
 
-		private static readonly string[] KeptProperties = { "Visible", "Enabled", "Required", "ReadOnly", "Text", "GroupBoxTitle", "Title" };
+		private static readonly string[] KeptProperties = { "Visible", "Enabled", "Required", "ReadOnly", "GroupBoxTitle", "Title" };
 
 		/// <summary>Keeps (save) or gives back the properties the applet set on the controls of its view: a page
 		/// is built afresh from its markup on each request. A control under a hidden one keeps none.</summary>
