@@ -152,11 +152,22 @@ namespace Welririx.Core
 		/// <summary>The component class whose table has this name.</summary>
 		public static Type FindComponentType(string table)
 		{
-			foreach (Type t in AllTypes())
+			lock (types)
 			{
-				if (t.IsClass && !t.IsAbstract && typeof(Component).IsAssignableFrom(t) && ComponentMeta.For(t).Table == table) return t;
+				string key = "table:" + table;
+				Type found;
+				if (types.TryGetValue(key, out found)) return found;
+				foreach (Type t in AllTypes())
+				{
+					if (t.IsClass && !t.IsAbstract && typeof(Component).IsAssignableFrom(t) && ComponentMeta.For(t).Table == table)
+					{
+						found = t;
+						break;
+					}
+				}
+				types[key] = found;
+				return found;
 			}
-			return null;
 		}
 
 		public static object NewInstance(Type type)
