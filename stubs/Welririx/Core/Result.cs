@@ -42,11 +42,6 @@ namespace Welririx.Core
 		public static Result Success { get { return new Result(0, ResultSeverity.Success, ""); } }
 		public static Result NoDataFound { get { return new Result(NoDataFoundCode, ResultSeverity.Information, "No data found."); } }
 
-		public static Result Error(string description)
-		{
-			return new Result(-1, ResultSeverity.Error, description);
-		}
-
 		public void Assert()
 		{
 			if (this.HasFailed)

@@ -182,8 +182,6 @@ namespace Welririx.Core.Data
 			}
 		}
 
-		public static bool InTransaction { get { return transaction != null; } }
-
 		public static void Begin()
 		{
 			if (txDepth++ == 0)

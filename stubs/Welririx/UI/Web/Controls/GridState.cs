@@ -81,16 +81,6 @@ namespace Welririx.UI.Web.Controls
 			return row;
 		}
 
-		/// <summary>Selects the rows at these indexes.</summary>
-		public void Select(params int[] indexes)
-		{
-			selected.Clear();
-			foreach (int i in indexes)
-			{
-				if (i >= 0 && i < Table.Rows.Count) selected.Add(Row(i));
-			}
-		}
-
 		/// <summary>Marks the rows at these indexes deleted (their keys go to DeletedKeys).</summary>
 		public void Delete(params int[] indexes)
 		{
