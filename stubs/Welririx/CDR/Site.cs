@@ -1,5 +1,7 @@
 // Stand-in for the platform's site records of an application (a licence): its addresses, land parcels and
 // properties (tables SiteAddress, SiteParcel, SiteProperty; CommonApplication is the licence's key).
+using System.Reflection;
+using Welririx.Core;
 using Welririx.Core.Business;
 using System;
 
@@ -19,7 +21,7 @@ namespace Welririx.CDR
 		public string ParcelID { get; set; }
 		public string ParcelName { get; set; }
 		public string ParcelType { get; set; }
-		public int Version { get; set; }
+		public int Version { get; set; } = 1;
 	}
 
 	public class SiteProperty : Component
@@ -31,15 +33,40 @@ namespace Welririx.CDR
 		public string PropertyType { get; set; }
 	}
 
-	public class SiteAddressCollection : ComponentCollection
+	/// <summary>The site rows of one kind of an application.</summary>
+	public class SiteCollection : ComponentCollection
+	{
+		/// <summary>Makes the stored rows of the application those the collection holds: the rows it no longer holds
+		/// are removed, the new ones stored for the application.</summary>
+		public Result Save(ICommonApplication application)
+		{
+			Result res = Result.Success;
+			SiteCollection stored = (SiteCollection)ServerApplication.NewInstance(GetType());
+			stored.Owner = (Component)application;
+			PropertyInfo owner = OwnerReference(ItemMeta, application.GetType());
+			foreach (Component row in stored)
+			{
+				if (FindByKey(row.PrimaryKey) == null) res += row.DeleteStoredRow();
+			}
+			foreach (Component row in this)
+			{
+				if (row.HasKey) continue;
+				owner.SetValue(row, application, null);
+				res += row.InsertRow();
+			}
+			return res;
+		}
+	}
+
+	public class SiteAddressCollection : SiteCollection
 	{
 	}
 
-	public class SiteParcelCollection : ComponentCollection
+	public class SiteParcelCollection : SiteCollection
 	{
 	}
 
-	public class SitePropertyCollection : ComponentCollection
+	public class SitePropertyCollection : SiteCollection
 	{
 	}
 }
