@@ -92,7 +92,11 @@ namespace Welririx.CDR.TradeLicense
 					{
 						activity.ResultCode.Code = entry.ResultCode.Code;
 						activity.ResultDate = entry.ResultDate;
-						activity.Comments = entry.Comments;
+						if (entry.Comments.Length > 0)
+						{
+							// The result's comments are appended after the activity's own, as a condition's are.
+							activity.Comments = activity.Comments.Length > 0 ? string.Format("{0}<br /><br />{1}", activity.Comments, entry.Comments) : entry.Comments;
+						}
 						res += activity.Update();
 					}
 					if (res.IsSuccess)

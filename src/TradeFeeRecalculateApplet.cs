@@ -26,7 +26,7 @@ namespace Welririx.CDR.TradeLicense
 
 		protected override Result Apply()
 		{
-			return License.RecalculateFees();
+			return License.RecalculateFees(Text("ebReason"));
 		}
 	}
 }

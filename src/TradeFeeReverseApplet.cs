@@ -30,6 +30,7 @@ namespace Welririx.CDR.TradeLicense
 			if (res.IsSuccess)
 			{
 				int paymentKey = Convert.ToInt32(objPaymentKey);
+				SaveStateValue(m_Payments, paymentKey);
 				List(m_Payments, Application.FeePayments, o => ((FeePayment)o).PaymentKey == paymentKey);
 			}
 			return res;
@@ -39,7 +40,7 @@ namespace Welririx.CDR.TradeLicense
 		{
 			FeePayment payment = Selected<FeePayment>("gPayments", m_Payments);
 			Welririx.Core.Business.ComponentCollection listed = CompList.GetById<Welririx.Core.Business.ComponentCollection>(m_Payments);
-			if (payment == null && listed.Count == 1)
+			if (payment == null && GetStateValue(m_Payments) != null)
 			{
 				payment = (FeePayment)listed[0];
 			}

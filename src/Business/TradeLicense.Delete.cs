@@ -196,7 +196,8 @@ namespace Welririx.CDR.TradeLicense
 				res = paid.Load();
 				foreach (FeeTransaction t in paid)
 				{
-					if (t.TransactionType == "Payment" && t.Fee.LoadByKey().IsSuccess)
+					// A refunded or cleared deposit stays as it is.
+					if (t.TransactionType == "Payment" && t.Fee.LoadByKey().IsSuccess && t.Fee.FeeStatus != Fee.Refunded && t.Fee.FeeStatus != Fee.Cleared)
 					{
 						t.Fee.AmountPaid = Math.Max(0, t.Fee.AmountPaid - t.Amount);
 						t.Fee.DepositBalance = Math.Max(0, t.Fee.DepositBalance - t.Amount);
@@ -301,7 +302,7 @@ namespace Welririx.CDR.TradeLicense
 		/// <summary>
 		/// Sets the amount of each fee that is not settled back to its value times its quantity.
 		/// </summary>
-		public Result RecalculateFees()
+		public Result RecalculateFees(string reason)
 		{
 			Result res = Result.Success;
 			foreach (Fee fee in Application.Fees)
@@ -313,7 +314,7 @@ namespace Welririx.CDR.TradeLicense
 					fee.Amount = amount;
 					fee.SetPaidStatus();
 					res += fee.Update();
-					res += AddFeeTransaction("Recalculate", fee, null, change, "");
+					res += AddFeeTransaction("Recalculate", fee, null, change, reason);
 				}
 			}
 			return res;

@@ -80,6 +80,7 @@ namespace Welririx.CDR.TradeLicense.Tests
 			Post(confirm, "OnFeeSave", "_ctl0_gPayments", "0");
 			payment.PaymentKey = Convert.ToInt32(Cell("SELECT MAX(PaymentKey) FROM FeePayment"));
 			Assert.False(license.VoidPayment(payment).IsSuccess);
+			Assert.Equal(new[] { "Check the payment to reverse." }, Save("TradeFeeReverseApplet", key).Messages);
 			reverse = AppletHost.Start(Ns + "TradeFeeReverseApplet", key, payment.PaymentKey);
 			Show();
 			Post(reverse, "OnFeeSave");
@@ -111,7 +112,9 @@ namespace Welririx.CDR.TradeLicense.Tests
 			Save("TradeFeeClearDepositsApplet", key, "_ctl0_ebReason", "Work done");
 			Assert.Equal("Cleared", Cell("SELECT FeeStatus FROM Fee WHERE Description = 'Site deposit'"));
 			Assert.Equal(0m, Money("SELECT DepositBalance FROM Fee WHERE Description = 'Site deposit'"));
-			Assert.Equal(new[] { "Refund", "Waive", "Clear Deposit" }, DataStore.Query("SELECT TransactionType FROM FeeTransaction WHERE TransactionType NOT IN ('Fee', 'Payment') ORDER BY FeeTransactionKey")
+			Save("TradeFeeVoidApplet", key, "_ctl0_gPayments", "1");
+			Assert.Equal(500m, Money("SELECT AmountPaid FROM Fee WHERE Description = 'Site deposit' AND FeeStatus = 'Cleared' AND DepositBalance = 0"));
+			Assert.Equal(new[] { "Refund", "Waive", "Clear Deposit", "Void" }, DataStore.Query("SELECT TransactionType FROM FeeTransaction WHERE TransactionType NOT IN ('Fee', 'Payment') ORDER BY FeeTransactionKey")
 				.Rows.Cast<DataRow>().Select(r => (string)r[0]));
 		}
 	}

@@ -36,15 +36,16 @@ namespace Welririx.CDR.TradeLicense.Tests
 
 			VisualApplet create = Post(viewer, "OnCreateReview");
 			Assert.Equal("TL-1001", create.GetControlValue("ebLicenseNumber"));
-			Post(create, "OnSave", "_ctl0_ebReviewType", "Site plan", "_ctl0_ebAssignedTo", "E200");
+			Post(create, "OnSave", "_ctl0_ebReviewType", "Site plan", "_ctl0_ebAssignedTo", "E200", "_ctl0_hcComments", "Check the zone map");
 			Assert.Equal(new[] { "Site plan" }, Column(viewer, Reviews, "Review.ReviewType"));
 
 			Post(viewer, "OnRecordReviewResults", Reviews, "");
 			Assert.Contains("Select one or more rows in the list first.", viewer.Messages);
 
 			VisualApplet record = Post(viewer, "OnRecordReviewResults", Reviews, "0");
-			Assert.Same(viewer, Post(record, "OnRecordResults", "_ctl0_ddbReviewResult", "APPROVED"));
+			Assert.Same(viewer, Post(record, "OnRecordResults", "_ctl0_ddbReviewResult", "APPROVED", "_ctl0_hcComments", "All fine now"));
 			Assert.Equal(new[] { "APPROVED" }, Column(viewer, Reviews, "Review.ReviewResult.Code"));
+			Assert.Equal("Check the zone map<br /><br />All fine now", DataStore.Scalar("SELECT Comments FROM Review"));
 		}
 
 		[Fact]
@@ -69,7 +70,7 @@ namespace Welririx.CDR.TradeLicense.Tests
 		public void RecordingFromTheLicenceReviewListNeedsACheckedRow()
 		{
 			int license = AddLicenseRow("TL-1001", 2, "ACTIVE", 4);
-			DataStore.Execute("INSERT INTO Review (CommonApplication, ReviewType) VALUES (@p0, 'Site plan'), (@p0, 'Signage')", license);
+			DataStore.Execute("INSERT INTO Review (CommonApplication, ReviewType, Comments) VALUES (@p0, 'Site plan', ''), (@p0, 'Signage', 'Check the zone map')", license);
 			VisualApplet record = AppletHost.Start("Welririx.CDR.TradeLicense.TradeReviewRecordResultSearchApplet", license);
 			Show();
 
@@ -77,7 +78,7 @@ namespace Welririx.CDR.TradeLicense.Tests
 			Assert.Contains("Select one or more rows in the list first.", record.Messages);
 
 			Post(record, "OnRecordResults", "_ctl0_ddbReviewResult", "DENIED", "_ctl0_gReviews", "1");
-			Assert.Equal("Signage", DataStore.Scalar("SELECT ReviewType FROM Review WHERE ReviewResult = 'DENIED'"));
+			Assert.Equal("Check the zone map", DataStore.Scalar("SELECT Comments FROM Review WHERE ReviewResult = 'DENIED'"));
 		}
 	}
 }

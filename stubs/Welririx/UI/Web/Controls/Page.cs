@@ -252,7 +252,7 @@ namespace Welririx.UI.Web.Controls
 			if (redirecting) return;
 			VisualApplet a = HostedApplet;
 			w.Write("<!DOCTYPE html><html><head><meta charset=\"utf-8\"/><title>" + ControlSupport.Html(HeaderTitle ?? "Trade License") + "</title></head><body>");
-			w.Write("<p><a href=\"" + ResolveUrl("~/Default.aspx") + "\">Home</a></p><h2>" + ControlSupport.Html(HeaderTitle) + "</h2>");
+			w.Write("<p><a href=\"" + ResolveUrl("~/Default.aspx") + "\">Home</a></p>" + (string.IsNullOrEmpty(HeaderTitle) ? "" : "<h2>" + ControlSupport.Html(HeaderTitle) + "</h2>"));
 			if (a != null)
 			{
 				foreach (string m in a.Messages)
