@@ -178,7 +178,7 @@ namespace Welririx.CDR.TradeLicense
 
             // Keys of 1 or less, including the fallback of 1 set in InitViewEx, never open the
             // viewer.
-            if (tradeLicense != null && tradeLicense.TradeLicenseKey > 1)
+            if (tradeLicense != null && this.PrimaryKey > 1)
             {
                 // The key is passed as the only argument to the child viewer applet.
                 this.CallChildApplet("Welririx.CDR.TradeLicense.TradeLicenseViewerApplet", null, new object[] { tradeLicense.TradeLicenseKey });

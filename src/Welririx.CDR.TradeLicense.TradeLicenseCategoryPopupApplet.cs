@@ -377,9 +377,9 @@ namespace Welririx.CDR.TradeLicense
 			
 			while( eb.MoveNext() )
 			{
-				// Only string-valued controls are gathered, and only those starting with "eb" are
-				// blanked. The keys are copied first so the dictionary is not changed while it is
-				// being enumerated.
+				// Only string-valued controls are gathered, and only those whose decorated name
+				// holds "_eb" are blanked. The keys are copied first so the dictionary is not changed
+				// while it is being enumerated.
 				if(eb.Value.GetType() == typeof(String))
 				{
 					oArrayList.Add(eb.Key.ToString() );
@@ -387,7 +387,7 @@ namespace Welririx.CDR.TradeLicense
 			}
 
 			foreach(string key in oArrayList)
-				if(key.StartsWith("eb" ))
+				if(key.Contains("_eb" ))
 					oResult = SetControlValue(key, "");
 
 			//In clear, clear the collection also as we load them all up.

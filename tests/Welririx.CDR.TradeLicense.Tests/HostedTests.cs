@@ -32,6 +32,10 @@ namespace Welririx.CDR.TradeLicense.Tests
 			Assert.Equal("ACTIVE", a.GetControlValue("ebStatus"));
 			Assert.Equal("/TradeLicenseViewer.aspx", Post(a, "OnTradeApplViewer").ViewPage);
 
+			a = AppletHost.StartHosted("Welririx.CDR.TradeLicense.TradeLicBrowserInfoApplet", "InitViewEx", 999999, "SearchEdit", "View");
+			Show();
+			Assert.Same(a, Post(a, "OnTradeApplViewer"));
+
 			DataStore.Execute("DELETE FROM AccessRight WHERE UserName = 'limited' AND RightPath LIKE '%/View License/%'");
 			SignIn("limited");
 			a = AppletHost.StartHosted("Welririx.CDR.TradeLicense.TradeLicBrowserInfoApplet", "InitViewEx", license.ToString(), "SearchEdit", "View");
@@ -104,6 +108,8 @@ namespace Welririx.CDR.TradeLicense.Tests
 			AppletHost.Post(a, new System.Collections.Hashtable { { Categories, night.ToString() } }, "OnRowDelete", Categories);
 			Assert.Equal(new[] { "GENERAL", "SEASONAL" }, Codes(a));
 			Assert.Equal(0L, DataStore.Scalar("SELECT COUNT(*) FROM LicenseTypeCatLink WHERE LicenseCategory = 'NIGHT'"));
+			Post(a, "OnClear", "_ctl0_ebCode", "GEN", "_ctl0_ebDesc", "Gen");
+			Assert.Equal(new[] { "", "" }, new[] { a.GetControlValue("ebCode"), a.GetControlValue("ebDesc") });
 		}
 			[Fact]
 		public void ThePublishBridgeReadsTheLicencesThroughItsView()
