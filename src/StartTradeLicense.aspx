@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Welririx.UI.Web.Controls.Page" %>
 <wx:GroupBox ID="gbLicenseType" runat="server" GroupBoxTitle="License Type">
   <wx:EditBox ID="APTypeEditBox" runat="server" Label="License Type" Bind="TradeLicense.LicenseType.LicenseType" PopupHandler="APTypePopupSearch" Required="true" />
-  <wx:Button ID="btnStartInfo" runat="server" Text="Start Instructions" Handler="OpenStartInstructions" />
+  <wx:Button ID="btnStartInfo" runat="server" Text="Start Instructions" Handler="OpenStartInstructions" Enabled="false" />
 </wx:GroupBox>
 <wx:TabPane ID="tpApplInfo" runat="server">
   <wx:TabPage ID="tpgApplApplicants" runat="server" Title="Contacts" Method="OnSelectApplicantsTab" />

@@ -10,6 +10,7 @@ namespace Welririx.UI.Web.Controls
 		public override string ClientID { get { return ControlSupport.DecoratedName(this); } }
 		public virtual string Bind { get; set; }
 		public virtual string Label { get; set; }
+		public virtual bool Required { get; set; }
 		public virtual string Value { get; set; }
 		public virtual string DefaultValue { get; set; }
 		/// <summary>The applet method that runs when another item is chosen.</summary>
@@ -20,7 +21,7 @@ namespace Welririx.UI.Web.Controls
 			if (!Visible) return;
 			string name = ClientID;
 			string current = ControlSupport.Text(this);
-			w.Write("<div class=\"field\"><label for=\"" + name + "\">" + ControlSupport.Html(Label ?? ID) + "</label> <select name=\"" + name + "\" id=\"" + name + "\"" + ControlSupport.OnChange(ChangeHandler, name) + (Enabled ? "" : " disabled=\"disabled\"") + ">");
+			w.Write("<div class=\"field\"><label for=\"" + name + "\">" + ControlSupport.Html(Label ?? ID) + (Required ? " *" : "") + "</label> <select name=\"" + name + "\" id=\"" + name + "\"" + ControlSupport.OnChange(ChangeHandler, name) + (Enabled ? "" : " disabled=\"disabled\"") + ">");
 			foreach (Control c in Controls)
 			{
 				DropDownItem i = c as DropDownItem;
@@ -28,7 +29,9 @@ namespace Welririx.UI.Web.Controls
 				string v = i.Value ?? i.Text;
 				w.Write("<option value=\"" + ControlSupport.Html(v) + "\"" + (v == current ? " selected=\"selected\"" : "") + ">" + ControlSupport.Html(i.Text ?? v) + "</option>");
 			}
-			w.Write("</select></div>");
+			w.Write("</select>");
+			ControlSupport.ValidationMessage(w, this);
+			w.Write("</div>");
 		}
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for the platform's Welririx.UI.Web.Controls.EditBox: a label and a text input; with PopupHandler a
-// look-up button beside it.
+// Stand-in for the platform's Welririx.UI.Web.Controls.EditBox: a label and a text input (a password input for
+// DataType="Password"); with PopupHandler a look-up button beside it.
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System;
@@ -38,7 +38,7 @@ namespace Welririx.UI.Web.Controls
 			if (!Visible) return;
 			string name = ClientID;
 			w.Write("<div class=\"field\"><label for=\"" + name + "\">" + ControlSupport.Html(Label ?? ID) + (Required ? " *" : "") + "</label> ");
-			w.Write("<input type=\"text\" name=\"" + name + "\" id=\"" + name + "\" value=\"" + ControlSupport.Html(ControlSupport.Text(this)) + "\"" + ControlSupport.OnChange(ChangeHandler, name)
+			w.Write("<input type=\"" + (DataType == "Password" ? "password" : "text") + "\" name=\"" + name + "\" id=\"" + name + "\" value=\"" + ControlSupport.Html(ControlSupport.Text(this)) + "\"" + ControlSupport.OnChange(ChangeHandler, name)
 				+ (ReadOnly ? " readonly=\"readonly\"" : "") + (Enabled ? "" : " disabled=\"disabled\"") + " />");
 			if (!string.IsNullOrEmpty(PopupHandler)) ControlSupport.SubmitButton(w, PopupHandler, name, "...", Enabled && !ReadOnly);
 			ControlSupport.ValidationMessage(w, this);

@@ -29,7 +29,8 @@ namespace Welririx.UI.Web.Controls
 		protected override void Render(HtmlTextWriter w)
 		{
 			if (!Visible) return;
-			object v = ControlSupport.Value(this);
+			// A link label with a Bind shows its text; the bound value is the key its link passes.
+			object v = string.IsNullOrEmpty(InfoViewer) || string.IsNullOrEmpty(Bind) ? ControlSupport.Value(this) : null;
 			string shown = v != null ? ControlBinding.Format(v) : Text ?? "";
 			if (!string.IsNullOrEmpty(InfoViewer) && Enabled)
 			{
