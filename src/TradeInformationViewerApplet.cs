@@ -1354,7 +1354,8 @@ namespace Welririx.CDR.TradeLicense
 						result = va.GetSearchParams(null, searchOp, false);
 				}
 
-				if (result.IsSuccess && searchOp.Count > 0)
+				// Only search if there are criteria other than the contact search's "sort by" entry.
+				if (result.IsSuccess && searchOp.Count > 1)
 				{
 					// We need to make sure the query isn't going to return anything too large.
 					int count = 0;

@@ -25,6 +25,8 @@ namespace Welririx.CDR.TradeLicense.Tests
 			DataStore.Execute("INSERT INTO Log (LogKey, TradeLicense, LogType) VALUES (2, @p0, 'CALL')", key);
 			VisualApplet a = AppletHost.Start(Viewer);
 			Assert.Equal("/TradeInformationViewerSearch.aspx", Show().ViewPage);
+			Post(a, "OnSearchLicenses");
+			Assert.Equal("Enter a license number or contact to search for.", a.Messages.Single());
 
 			Post(a, "OnSearchLicenses", "_ctl0_SearchEdit_EBLicenseNumber", "TL-100*");
 			Assert.Equal("TL-1001", Shown(a));

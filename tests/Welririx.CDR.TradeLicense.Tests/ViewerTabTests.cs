@@ -45,22 +45,25 @@ namespace Welririx.CDR.TradeLicense.Tests
 		[Fact]
 		public void AnEventLogEntryIsAddedAndChanged()
 		{
-			int key = AddLicenseRow("TL-1001", 2, "ACTIVE", 4);
+			int key = AddLicenseRow("TL-1001", 2, "PENDING", 2);
 			VisualApplet a = View(key, "Rule_swpLogs");
 
 			Post(a, "OngEventLogRowAdd");
 			Assert.Equal("/TradeViewerEventLogGridUpdate.aspx", Show().ViewPage);
 			Post(a, "OnClickSaveEventLog");
 			Assert.Equal("Type is required.", a.ValidationMessages.Values.Single());
-			Post(a, "OnClickSaveEventLog", "_ctl0_ebLogType", "VISIT", "_ctl0_HTMLComments1", "Site visit");
+			Post(a, "OnClickSaveEventLog", "_ctl0_ebLogType", "VISIT", "_ctl0_ebLogFromDate", "12/01/2026 09:00", "_ctl0_HTMLComments1", "Site visit");
 
 			Assert.Equal("/TradeLicenseViewer.aspx", a.ViewPage);
 			GridState log = Grid(a, "gEventLog");
 			Assert.Equal("Site visit", log.Table.Rows[0]["Log.Comments"]);
+			Assert.Equal("clerk", DataStore.Scalar("SELECT ChangedBy FROM StatusLog WHERE ProcessState = 3"));
 			AppletHost.Post(a, new Hashtable { { "_ctl0_uccTabPages_gEventLog", "0" } }, "OngEventLogRowChange", "_ctl0_uccTabPages_gEventLog");
 			Assert.Equal("VISIT", Show().GetControlValue("_ctl0_ebLogType"));
-			Post(a, "OnClickSaveEventLog", "_ctl0_ebLogType", "VISIT", "_ctl0_HTMLComments1", "Second visit");
+			string from = (string)a.GetControlValue("_ctl0_ebLogFromDate");
+			Post(a, "OnClickSaveEventLog", "_ctl0_ebLogType", "VISIT", "_ctl0_ebLogFromDate", from, "_ctl0_HTMLComments1", "Second visit");
 			Assert.Equal("Second visit", DataStore.Scalar("SELECT Comments FROM Log WHERE TradeLicense = @p0", key));
+			Assert.Equal("2026-12-01 09:00:00", DataStore.Scalar("SELECT FromDate FROM Log"));
 		}
 			[Fact]
 		public void ADetailIsAddedEditedInItsWindowWithItsLogAndItsDeleteNeedsTheRight()
@@ -98,13 +101,15 @@ namespace Welririx.CDR.TradeLicense.Tests
 			VisualApplet c = View(key, "Rule_swpLicenseDetails");
 			AppletHost.Post(c, new Hashtable { { "_ctl0_uccTabPages_gridLicenseDetails", "0" } }, "OnDeleteDetail", "_ctl0_uccTabPages_gridLicenseDetails");
 			Assert.Equal(0L, DataStore.Scalar("SELECT COUNT(*) FROM LicenseDetail"));
+			Assert.Empty(c.Messages);
 		}
 
 		[Fact]
 		public void AnEmployeeIsAddedAndAnExpiredOneRefused()
 		{
 			int key = AddLicenseRow("TL-1001", 2, "ACTIVE", 4);
-			VisualApplet a = View(key, "Rule_swpEmployees");
+			VisualApplet a = View(key, "Rule_swpJobDescription");
+			LicenseViewerTests.Click(a, "Rule_swpEmployees", "_ctl0_uccTabPages_tpgEmployees");
 			const string field = "_ctl0_uccTabPages_gEmployees$new$gcEmpID";
 
 			AppletHost.Post(a, new Hashtable { { field, "" } }, "OnEmployeePopup", field);
@@ -122,13 +127,13 @@ namespace Welririx.CDR.TradeLicense.Tests
 		public void AnAttachmentIsAddedAndDeleted()
 		{
 			int key = AddLicenseRow("TL-1001", 2, "ACTIVE", 4);
-			DataStore.Execute("INSERT INTO Application (ApplicationKey) VALUES (2)");
-			DataStore.Execute("UPDATE TradeLicense SET Application = 2 WHERE TradeLicenseKey = @p0", key);
+			DataStore.Execute("INSERT INTO Application (ApplicationKey) VALUES (5)");
+			DataStore.Execute("UPDATE TradeLicense SET Application = 5 WHERE TradeLicenseKey = @p0", key);
 			VisualApplet a = View(key, "Rule_swpAttachments");
 			const string ctl = "_ctl0_uccTabPages_AttachmentsCtl1";
 
 			AppletHost.Post(a, new Hashtable { { ctl + "$file", "plan.pdf" }, { ctl + "$description", "Floor plan" } }, "AddAttachment", ctl);
-			Assert.Equal("plan.pdf", DataStore.Scalar("SELECT a.FileName FROM ApplicationAttachment l JOIN Attachment a ON a.AttachmentKey = l.Attachment WHERE l.Application = 2"));
+			Assert.Equal("plan.pdf", DataStore.Scalar("SELECT a.FileName FROM ApplicationAttachment l JOIN Attachment a ON a.AttachmentKey = l.Attachment WHERE l.Application = 5"));
 
 			object link = DataStore.Scalar("SELECT ApplicationAttachmentKey FROM ApplicationAttachment");
 			AppletHost.Post(a, new Hashtable { { ctl, link.ToString() } }, "DeleteAttachment", ctl);

@@ -17,14 +17,14 @@ namespace Welririx.Core.Business
 		{
 			return id == null ? null : items[id];
 		}
-		/// <summary>(ID, component), (component, ID), or (class name, ID), which creates the component.</summary>
+		/// <summary>(ID, component), (component, ID), or (class name, ID), which creates the component for the signed-in user.</summary>
 		public virtual void Add(object first, object second)
 		{
 			string firstName = first as string;
 			string secondName = second as string;
 			if (firstName != null && secondName != null)
 			{
-				items[secondName] = ServerApplication.NewComponent(firstName, null, null);
+				items[secondName] = ServerApplication.NewComponent(firstName, null, Welririx.UI.Web.AppletHost.CurrentUser);
 			}
 			else if (firstName != null)
 			{

@@ -314,6 +314,8 @@ namespace Welririx.UI.Web
 		internal static Result InvokeHandler(VisualApplet a, string handler, string source)
 		{
 			object value = source == null ? null : a.VContext.ControlValues[source];
+			// A tab page passes its id to its method but holds no value after (a grid's name may end as its name does).
+			if (source != null && source.Equals(value)) a.VContext.ControlValues.Remove(source);
 			GridState grid = value as GridState;
 			ControlDef def = grid == null ? null : a.FindControlDef(source);
 			if (grid != null && def != null && def.Attr("DeleteHandler") == handler)

@@ -151,11 +151,11 @@ namespace Welririx.UI.Web
 			return Format(v);
 		}
 
-		/// <summary>A value as an edit box shows it; an empty date is blank.</summary>
+		/// <summary>A value as an edit box shows it; an empty date is blank, a date with a time shows it.</summary>
 		public static string Format(object v)
 		{
 			if (v == null) return "";
-			if (v is DateTime) return (DateTime)v == DateTime.MinValue ? "" : ((DateTime)v).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+			if (v is DateTime) return (DateTime)v == DateTime.MinValue ? "" : ((DateTime)v).ToString(((DateTime)v).TimeOfDay == TimeSpan.Zero ? "MM/dd/yyyy" : "MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
 			if (v is IComponentCode) return ((IComponentCode)v).Code;
 			if (v is IComponent) return ComponentMeta.IsRealKey(((IComponent)v).PrimaryKey) ? Convert.ToString(((IComponent)v).PrimaryKey, CultureInfo.InvariantCulture) : "";
 			return Convert.ToString(v, CultureInfo.InvariantCulture);

@@ -367,7 +367,8 @@ namespace Welririx.UI.Web
 				object v = ControlBinding.Posted(this, c, values[c.DecoratedName]);
 				if (v is GridState && !(values[c.DecoratedName] is GridState)) ControlBinding.PostedRows((GridState)v, values);
 				VContext.ControlValues[c.DecoratedName] = v;
-				if (!string.IsNullOrEmpty(c.Bind) && !(v is GridState) && c.Attr("ReadOnly") != "true")
+				// An attachments control's bind names its application; its value is the checked files.
+				if (!string.IsNullOrEmpty(c.Bind) && !(v is GridState) && c.Attr("ReadOnly") != "true" && c.Type != "AttachmentsCtl")
 				{
 					SetComponentProperty(c.Bind, v);
 				}

@@ -41,7 +41,8 @@ namespace Welririx.UI.Web.Controls
 		public virtual GridRowCollection SelectedRows { get { return selected; } }
 		public virtual GridRowCollection AddedRows { get { return added; } }
 		public virtual GridRowCollection UpdatedRows { get { return updated; } }
-		public virtual ArrayList DeletedKeys { get { return deleted; } }
+		/// <summary>A copy, so that a loop over it may refresh the grid.</summary>
+		public virtual ArrayList DeletedKeys { get { return new ArrayList(deleted); } }
 		/// <summary>Row colours and styles set by the applet, by row key.</summary>
 		public Dictionary<string, Color> RowForeground = new Dictionary<string, Color>();
 
@@ -91,10 +92,11 @@ namespace Welririx.UI.Web.Controls
 			}
 		}
 
-		/// <summary>Replaces the rows with those of a table (its columns keep their names).</summary>
+		/// <summary>Replaces the rows with those of a table (its columns keep their names); the sub-rows go.</summary>
 		public virtual Result AddData(DataTable data)
 		{
 			Table = data == null ? new DataTable() : data.Copy();
+			SubDataSource = null;
 			selected.Clear();
 			cellForeground.Clear();
 			rowForeground.Clear();
