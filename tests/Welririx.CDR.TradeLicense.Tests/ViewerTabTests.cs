@@ -127,17 +127,20 @@ namespace Welririx.CDR.TradeLicense.Tests
 		public void AnAttachmentIsAddedAndDeleted()
 		{
 			int key = AddLicenseRow("TL-1001", 2, "ACTIVE", 4);
-			DataStore.Execute("INSERT INTO Application (ApplicationKey) VALUES (5)");
-			DataStore.Execute("UPDATE TradeLicense SET Application = 5 WHERE TradeLicenseKey = @p0", key);
+			DataStore.Execute("INSERT INTO Application (ApplicationKey) VALUES (2)");
+			DataStore.Execute("UPDATE TradeLicense SET Application = 2 WHERE TradeLicenseKey = @p0", key);
 			VisualApplet a = View(key, "Rule_swpAttachments");
 			const string ctl = "_ctl0_uccTabPages_AttachmentsCtl1";
 
 			AppletHost.Post(a, new Hashtable { { ctl + "$file", "plan.pdf" }, { ctl + "$description", "Floor plan" } }, "AddAttachment", ctl);
-			Assert.Equal("plan.pdf", DataStore.Scalar("SELECT a.FileName FROM ApplicationAttachment l JOIN Attachment a ON a.AttachmentKey = l.Attachment WHERE l.Application = 5"));
+			AppletHost.Post(a, new Hashtable { { ctl + "$file", "sign.pdf" } }, "AddAttachment", ctl);
+			Assert.Equal("plan.pdf", DataStore.Scalar("SELECT a.FileName FROM ApplicationAttachment l JOIN Attachment a ON a.AttachmentKey = l.Attachment WHERE l.Application = 2"));
 
-			object link = DataStore.Scalar("SELECT ApplicationAttachmentKey FROM ApplicationAttachment");
-			AppletHost.Post(a, new Hashtable { { ctl, link.ToString() } }, "DeleteAttachment", ctl);
-			Assert.Equal(0L, DataStore.Scalar("SELECT COUNT(*) FROM ApplicationAttachment"));
+			// Nothing checked deletes nothing (the first file's link key is the application's key); the checked file goes.
+			Show();
+			AppletHost.Post(a, new Hashtable(), "DeleteAttachment", ctl);
+			AppletHost.Post(a, new Hashtable { { ctl, "3" } }, "DeleteAttachment", ctl);
+			Assert.Equal(2L, DataStore.Scalar("SELECT ApplicationAttachmentKey FROM ApplicationAttachment"));
 		}
 }
 }

@@ -350,7 +350,8 @@ namespace Welririx.UI.Web
 		{
 			foreach (ControlDef c in ViewControls)
 			{
-				if (c.ID == null || string.IsNullOrEmpty(c.Bind)) continue;
+				// An attachments control's bind names its application, not its value (the checked files).
+				if (c.ID == null || string.IsNullOrEmpty(c.Bind) || c.Type == "AttachmentsCtl") continue;
 				object v = ControlBinding.Read(this, c);
 				if (v != ControlBinding.NoValue) VContext.ControlValues[c.DecoratedName] = v;
 			}
@@ -367,7 +368,6 @@ namespace Welririx.UI.Web
 				object v = ControlBinding.Posted(this, c, values[c.DecoratedName]);
 				if (v is GridState && !(values[c.DecoratedName] is GridState)) ControlBinding.PostedRows((GridState)v, values);
 				VContext.ControlValues[c.DecoratedName] = v;
-				// An attachments control's bind names its application; its value is the checked files.
 				if (!string.IsNullOrEmpty(c.Bind) && !(v is GridState) && c.Attr("ReadOnly") != "true" && c.Type != "AttachmentsCtl")
 				{
 					SetComponentProperty(c.Bind, v);
