@@ -3,7 +3,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
-# One build or test run at a time in this working tree (several sessions may share it).
+# One build or test run at a time in this working tree.
 exec 9>"${TMPDIR:-/tmp}/tradelicense-build.lock"
 flock 9
 dotnet build TradeLicense.sln -nologo -v q

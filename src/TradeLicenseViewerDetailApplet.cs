@@ -11,6 +11,7 @@ using Welririx.CDR.Common;
 using Welririx.CDR.TradeLicense;
 
 using Welririx.UI.Web;
+using Welririx.UI.Web.Controls;
 using Welririx.Search;
 
 namespace Welririx.CDR.TradeLicense
@@ -96,17 +97,17 @@ namespace Welririx.CDR.TradeLicense
         /// Depth-first search of the control tree. It returns the first NavigationBar found, or
         /// null if there is none.
         /// </summary>
-        private Welririx.UI.Web.Controls.NavigationBar findNavBar(System.Web.UI.Control cont)
+        private NavigationBar findNavBar(System.Web.UI.Control cont)
         {
-            if (cont is Welririx.UI.Web.Controls.NavigationBar)
+            if (cont is NavigationBar)
             {
-                return (cont as Welririx.UI.Web.Controls.NavigationBar);
+                return (cont as NavigationBar);
             }
             else if (cont.HasControls())
             {
                 for (int i = 0; i < cont.Controls.Count; i++)
                 {
-                    Welririx.UI.Web.Controls.NavigationBar nbResult = findNavBar(cont.Controls[i]);
+                    NavigationBar nbResult = findNavBar(cont.Controls[i]);
 
                     if(nbResult != null) 
                     {
@@ -324,7 +325,7 @@ namespace Welririx.CDR.TradeLicense
                             object objUserControl = FindControl("UserControlUcc");
                             if (objUserControl != null)
                             {
-                                Welririx.UI.Web.Controls.UserControlContainer uccUserControl = objUserControl as Welririx.UI.Web.Controls.UserControlContainer;
+                                UserControlContainer uccUserControl = objUserControl as UserControlContainer;
                                 uccUserControl.AppletId = this.VContext.InstanceId;
                                 uccUserControl.AppletMoniker = "Welririx.CDR.TradeLicense.TradeLicenseViewerDetailApplet";
                                 rsltExecute += ServerControlUtils.AddPageExtensionCollection(extension, "TradeLicenseViewerDetail.aspx", objUserControl);
