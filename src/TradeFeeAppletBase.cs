@@ -46,8 +46,14 @@ namespace Welririx.CDR.TradeLicense
 			return res;
 		}
 
+		/// <summary>Which of the application's payments the page lists; none when null.</summary>
+		protected virtual Predicate<object> ListedPayments
+		{
+			get { return null; }
+		}
+
 		/// <summary>
-		/// Loads the licence and opens the page.
+		/// Loads the licence, opens the page and lists the payments it shows.
 		/// </summary>
 		public override Result InitView(object objKey)
 		{
@@ -57,6 +63,10 @@ namespace Welririx.CDR.TradeLicense
 			if (res.IsSuccess)
 			{
 				res = OpenModalWindow(PagePath + "/" + PageName, 700, 436, Title);
+			}
+			if (res.IsSuccess && ListedPayments != null)
+			{
+				List(m_Payments, Application.FeePayments, ListedPayments);
 			}
 			return res;
 		}

@@ -12,15 +12,9 @@ namespace Welririx.CDR.TradeLicense
 		protected override string PageName { get { return "TradeFeePayments.aspx"; } }
 		protected override string Title { get { return "Confirm Payment"; } }
 
-		public override Result InitView(object objKey)
+		protected override Predicate<object> ListedPayments
 		{
-			Result res = Result.Success;
-			res = base.InitView(objKey);
-			if (res.IsSuccess)
-			{
-				List(m_Payments, Application.FeePayments, o => ((FeePayment)o).PaymentStatus == PaymentStatus.Awaiting);
-			}
-			return res;
+			get { return o => ((FeePayment)o).PaymentStatus == PaymentStatus.Awaiting; }
 		}
 
 		protected override Result Apply()

@@ -412,93 +412,78 @@ namespace Welririx.CDR.TradeLicense
 				itemType, "", "");
 		}
 
+		/// <summary>Adds the check's row, passed when every item is done, and under it the items' rows: all of them with
+		/// showAll, else those not done. addItem adds an item's row and tells whether the item is done.</summary>
+		private void AddItemsStatus(DataTable t, ProcessStateStatusCheck check, bool showAll, IEnumerable list, string type, string done,
+			Func<DataTable, object, bool> addItem)
+		{
+			int passed = 0;
+			int count = 0;
+			DataTable items = t.Clone();
+			foreach (object item in list)
+			{
+				count++;
+				if (addItem(items, item))
+				{
+					passed++;
+					if (!showAll) items.Rows.RemoveAt(items.Rows.Count - 1);
+				}
+			}
+			AddStatusRow(t, passed == count ? CheckPassed : CheckFailed, check.Description, "", passed + " of " + count + " " + done, type, 0, "", "", "", "");
+			t.Merge(items);
+		}
+
 		/// <summary>Passed when every condition of the licence is approved.</summary>
 		private void AddConditionStatus(DataTable t, ProcessStateStatusCheck check, bool showAll)
 		{
 			((ComponentCollection)Conditions).Reset();
-			int approved = 0;
-			int count = 0;
-			DataTable items = t.Clone();
-			foreach (Condition c in Conditions)
+			AddItemsStatus(t, check, showAll, Conditions, "Condition", "approved", (items, item) =>
 			{
-				count++;
-				if (c.IsApproved) approved++;
-				if (showAll || !c.IsApproved)
-				{
-					ConditionType type = (ConditionType)c.ConditionType;
-					AddStatusRow(items, c.IsApproved ? ItemSuccessful : ItemPending, type.Code, c.Comments, c.IsApproved ? "Approved" : "Not Approved",
-						"Condition", c.ConditionKey, type.Description, c.AssignedTo.EmployeeID, "", type.Code);
-				}
-			}
-			AddStatusRow(t, approved == count ? CheckPassed : CheckFailed, check.Description, "", approved + " of " + count + " approved", "Condition", 0,
-				"", "", "", "");
-			t.Merge(items);
+				Condition c = (Condition)item;
+				ConditionType type = (ConditionType)c.ConditionType;
+				AddStatusRow(items, c.IsApproved ? ItemSuccessful : ItemPending, type.Code, c.Comments, c.IsApproved ? "Approved" : "Not Approved",
+					"Condition", c.ConditionKey, type.Description, c.AssignedTo.EmployeeID, "", type.Code);
+				return c.IsApproved;
+			});
 		}
 
 		/// <summary>Passed when nothing is left to pay of the fees of the licence's application.</summary>
 		private void AddFeeStatus(DataTable t, ProcessStateStatusCheck check, bool showAll)
 		{
-			int paid = 0;
-			int count = 0;
-			DataTable items = t.Clone();
-			foreach (Fee f in Application.Fees)
+			AddItemsStatus(t, check, showAll, Application.Fees, "Fee", "paid", (items, item) =>
 			{
-				count++;
-				bool ok = f.Balance == 0;
-				if (ok) paid++;
-				if (showAll || !ok)
-				{
-					AddStatusRow(items, ok ? ItemSuccessful : ItemPending, f.Description, f.Amount.ToString("0.00", CultureInfo.InvariantCulture), f.FeeStatus, "Fee",
-						f.FeeKey, "", f.AppliedBy, "", "");
-				}
-			}
-			AddStatusRow(t, paid == count ? CheckPassed : CheckFailed, check.Description, "", paid + " of " + count + " paid", "Fee", 0, "", "", "", "");
-			t.Merge(items);
+				Fee f = (Fee)item;
+				AddStatusRow(items, f.Balance == 0 ? ItemSuccessful : ItemPending, f.Description, f.Amount.ToString("0.00", CultureInfo.InvariantCulture), f.FeeStatus,
+					"Fee", f.FeeKey, "", f.AppliedBy, "", "");
+				return f.Balance == 0;
+			});
 		}
 
 		/// <summary>Passed when every review of the licence has a successful result.</summary>
 		private void AddReviewStatus(DataTable t, ProcessStateStatusCheck check, bool showAll)
 		{
 			Reviews.Reset();
-			int passed = 0;
-			int count = 0;
-			DataTable items = t.Clone();
-			foreach (Review r in Reviews)
+			AddItemsStatus(t, check, showAll, Reviews, "Review", "passed", (items, item) =>
 			{
-				count++;
-				bool ok = r.ReviewResult.IsSuccessful;
-				if (ok) passed++;
-				if (showAll || !ok)
-				{
-					AddStatusRow(items, ok ? ItemSuccessful : ItemPending, r.ReviewType, r.Description, r.ReviewResult.Code.Length > 0 ? r.ReviewResult.Code : ItemPending,
-						"Review", r.ReviewKey, "", r.AssignedTo, ControlDate(r.DueDate), r.ReviewType);
-				}
-			}
-			AddStatusRow(t, passed == count ? CheckPassed : CheckFailed, check.Description, "", passed + " of " + count + " passed", "Review", 0, "", "", "", "");
-			t.Merge(items);
+				Review r = (Review)item;
+				AddStatusRow(items, r.ReviewResult.IsSuccessful ? ItemSuccessful : ItemPending, r.ReviewType, r.Description,
+					r.ReviewResult.Code.Length > 0 ? r.ReviewResult.Code : ItemPending, "Review", r.ReviewKey, "", r.AssignedTo, ControlDate(r.DueDate), r.ReviewType);
+				return r.ReviewResult.IsSuccessful;
+			});
 		}
 
 		/// <summary>Passed when every inspection of the licence has a successful result.</summary>
 		private void AddInspectionStatus(DataTable t, ProcessStateStatusCheck check, bool showAll)
 		{
 			Inspections.Reset();
-			int passed = 0;
-			int count = 0;
-			DataTable items = t.Clone();
-			foreach (Inspection i in Inspections)
+			AddItemsStatus(t, check, showAll, Inspections, "Inspection", "passed", (items, item) =>
 			{
-				count++;
-				bool ok = i.InspectionResult.IsSuccessful;
-				if (ok) passed++;
-				if (showAll || !ok)
-				{
-					AddStatusRow(items, ok ? ItemSuccessful : ItemPending, i.InspectionType, i.Description,
-						i.InspectionResult.Code.Length > 0 ? i.InspectionResult.Code : ItemPending, "Inspection", i.InspectionKey, "", i.Inspector,
-						ControlDate(i.ScheduledDate), i.InspectionType);
-				}
-			}
-			AddStatusRow(t, passed == count ? CheckPassed : CheckFailed, check.Description, "", passed + " of " + count + " passed", "Inspection", 0, "", "", "", "");
-			t.Merge(items);
+				Inspection i = (Inspection)item;
+				AddStatusRow(items, i.InspectionResult.IsSuccessful ? ItemSuccessful : ItemPending, i.InspectionType, i.Description,
+					i.InspectionResult.Code.Length > 0 ? i.InspectionResult.Code : ItemPending, "Inspection", i.InspectionKey, "", i.Inspector,
+					ControlDate(i.ScheduledDate), i.InspectionType);
+				return i.InspectionResult.IsSuccessful;
+			});
 		}
 
 		private static string ControlDate(DateTime d)

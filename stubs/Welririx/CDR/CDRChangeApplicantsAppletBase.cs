@@ -119,18 +119,7 @@ namespace Welririx.CDR
 		/// <summary>Removes the applicants whose grid rows were deleted (a stored link is deleted).</summary>
 		public virtual Result DeleteApplicants<T>(IComponentCollection licenseContacts, string grid)
 		{
-			Result res = Result.Success;
-			GridState state = GetControlValContaining<GridState>(grid);
-			ICommonApplicantCollection applicants = licenseContacts as ICommonApplicantCollection;
-			if (state != null && applicants != null)
-			{
-				foreach (object key in state.DeletedKeys)
-				{
-					applicants.RemoveByKey(Convert.ToInt32(key));
-				}
-				res = state.Refresh(true);
-			}
-			return res;
+			return CDRStartApplicationAppletBase.DeleteApplicants(this, licenseContacts, grid);
 		}
 		public virtual string GetConfirmApplicantChangeWindowTitle(long p0)
 		{

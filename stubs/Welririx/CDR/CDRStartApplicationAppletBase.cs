@@ -21,8 +21,14 @@ namespace Welririx.CDR
 		/// <summary>Takes the applicants whose grid rows were deleted out of the application's applicants.</summary>
 		public virtual Result DeleteApplicant(IComponentCollection licenseContacts, string grid)
 		{
+			return DeleteApplicants(this, licenseContacts, grid);
+		}
+		/// <summary>Takes the applicants whose rows were deleted from the applet's grid out of the applicants (shared
+		/// with CDRChangeApplicantsAppletBase).</summary>
+		internal static Result DeleteApplicants(VisualApplet applet, IComponentCollection licenseContacts, string grid)
+		{
 			Result res = Result.Success;
-			GridState state = GetControlValContaining<GridState>(grid);
+			GridState state = applet.GetControlValContaining<GridState>(grid);
 			ICommonApplicantCollection applicants = licenseContacts as ICommonApplicantCollection;
 			if (state != null && applicants != null)
 			{

@@ -250,18 +250,15 @@ namespace Welririx.Core.Business
 
 		public virtual Result BeginTransaction(string name)
 		{
-			DataStore.Begin();
-			return Result.Success;
+			return DataStore.Begin();
 		}
 		public virtual Result CommitTransaction(string name)
 		{
-			DataStore.Commit();
-			return Result.Success;
+			return DataStore.Commit();
 		}
 		public virtual Result RollBackTransaction(string name)
 		{
-			DataStore.Rollback();
-			return Result.Success;
+			return DataStore.Rollback();
 		}
 
 		public virtual void Dispose()

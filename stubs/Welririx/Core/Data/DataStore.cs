@@ -182,7 +182,7 @@ namespace Welririx.Core.Data
 			}
 		}
 
-		public static void Begin()
+		public static Result Begin()
 		{
 			if (txDepth++ == 0)
 			{
@@ -191,18 +191,20 @@ namespace Welririx.Core.Data
 				txConnection.Open();
 				transaction = txConnection.BeginTransaction();
 			}
+			return Result.Success;
 		}
 
-		public static void Commit()
+		public static Result Commit()
 		{
 			if (txDepth > 0 && --txDepth == 0)
 			{
 				transaction.Commit();
 				End();
 			}
+			return Result.Success;
 		}
 
-		public static void Rollback()
+		public static Result Rollback()
 		{
 			if (txDepth > 0)
 			{
@@ -210,6 +212,7 @@ namespace Welririx.Core.Data
 				transaction.Rollback();
 				End();
 			}
+			return Result.Success;
 		}
 
 		private static void End()
