@@ -70,16 +70,21 @@ namespace Welririx.CDR.TradeLicense.Tests
 			Show();
 			Post(reverse, "OnFeeSave");
 			Assert.Equal(new[] { "Only a paid payment can be reversed." }, reverse.Messages);
-			Assert.True(license.VoidPayment(payment).IsSuccess);
+			VisualApplet viewer = AppletHost.Start(Ns + "TradeLicenseViewerApplet", key);
+			Show();
+			LicenseViewerTests.Click(viewer, "Rule_swpFees", "_ctl0_uccTabPages_tpgFees");
+			Post(viewer, "OnVoidLastPayment");
 			Assert.Equal("Unpaid", Cell("SELECT FeeStatus FROM Fee"));
-			Assert.False(license.VoidPayment(payment).IsSuccess);
+			Post(viewer, "OnVoidLastPayment");
+			Assert.Equal(new[] { "Only a last payment that awaits confirmation can be voided." }, viewer.Messages);
 
 			Save("TradeFeePayApplet", key, "_ctl0_ebPaymentAmount", "80");
 			VisualApplet confirm = AppletHost.Start(Ns + "TradeFeeConfirmApplet", key);
 			Show();
 			Post(confirm, "OnFeeSave", "_ctl0_gPayments", "0");
 			payment.PaymentKey = Convert.ToInt32(Cell("SELECT MAX(PaymentKey) FROM FeePayment"));
-			Assert.False(license.VoidPayment(payment).IsSuccess);
+			Post(viewer, "OnVoidLastPayment");
+			Assert.Equal(new[] { "Only a last payment that awaits confirmation can be voided." }, viewer.Messages);
 			Assert.Equal(new[] { "Check the payment to reverse." }, Save("TradeFeeReverseApplet", key).Messages);
 			reverse = AppletHost.Start(Ns + "TradeFeeReverseApplet", key, payment.PaymentKey);
 			Show();

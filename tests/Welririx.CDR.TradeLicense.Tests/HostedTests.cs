@@ -77,7 +77,8 @@ namespace Welririx.CDR.TradeLicense.Tests
 			Assert.Contains("<nNumOfDays>7</nNumOfDays>", xml);
 			Assert.Contains("<Licensee>Smith</Licensee>", xml);
 		}
-			private const string Categories = "_ctl0_gLicenseCategory";
+
+		private const string Categories = "_ctl0_gLicenseCategory";
 
 		private static string[] Codes(VisualApplet a)
 		{
@@ -111,7 +112,8 @@ namespace Welririx.CDR.TradeLicense.Tests
 			Post(a, "OnClear", "_ctl0_ebCode", "GEN", "_ctl0_ebDesc", "Gen");
 			Assert.Equal(new[] { "", "" }, new[] { a.GetControlValue("ebCode"), a.GetControlValue("ebDesc") });
 		}
-			[Fact]
+
+		[Fact]
 		public void ThePublishBridgeReadsTheLicencesThroughItsView()
 		{
 			AddContractorLicense("TL-1001", "ACTIVE", "C-1001");

@@ -22,6 +22,7 @@ namespace Welririx.CDR.TradeLicense.Tests
 		{
 			int key = AddLicenseRow("TL-1001", 2, "ACTIVE", 4);
 			AddLicenseRow("TL-1002", 3, "PENDING", 5);
+			AddLicenseRow("TL-2001", 2, "ACTIVE", 4);
 			DataStore.Execute("INSERT INTO Log (LogKey, TradeLicense, LogType) VALUES (2, @p0, 'CALL')", key);
 			VisualApplet a = AppletHost.Start(Viewer);
 			Assert.Equal("/TradeInformationViewerSearch.aspx", Show().ViewPage);

@@ -65,7 +65,8 @@ namespace Welririx.CDR.TradeLicense.Tests
 			Assert.Equal("Second visit", DataStore.Scalar("SELECT Comments FROM Log WHERE TradeLicense = @p0", key));
 			Assert.Equal("2026-12-01 09:00:00", DataStore.Scalar("SELECT FromDate FROM Log"));
 		}
-			[Fact]
+
+		[Fact]
 		public void ADetailIsAddedEditedInItsWindowWithItsLogAndItsDeleteNeedsTheRight()
 		{
 			int key = AddLicenseRow("TL-1001", 3, "PENDING", 5);
@@ -134,13 +135,14 @@ namespace Welririx.CDR.TradeLicense.Tests
 
 			AppletHost.Post(a, new Hashtable { { ctl + "$file", "plan.pdf" }, { ctl + "$description", "Floor plan" } }, "AddAttachment", ctl);
 			AppletHost.Post(a, new Hashtable { { ctl + "$file", "sign.pdf" } }, "AddAttachment", ctl);
-			Assert.Equal("plan.pdf", DataStore.Scalar("SELECT a.FileName FROM ApplicationAttachment l JOIN Attachment a ON a.AttachmentKey = l.Attachment WHERE l.Application = 2"));
+			const string files = "SELECT group_concat(a.FileName) FROM ApplicationAttachment l JOIN Attachment a ON a.AttachmentKey = l.Attachment WHERE l.Application = 2";
+			Assert.Equal("plan.pdf,sign.pdf", DataStore.Scalar(files));
 
 			// Nothing checked deletes nothing (the first file's link key is the application's key); the checked file goes.
-			Show();
 			AppletHost.Post(a, new Hashtable(), "DeleteAttachment", ctl);
+			Assert.Equal("plan.pdf,sign.pdf", DataStore.Scalar(files));
 			AppletHost.Post(a, new Hashtable { { ctl, "3" } }, "DeleteAttachment", ctl);
-			Assert.Equal(2L, DataStore.Scalar("SELECT ApplicationAttachmentKey FROM ApplicationAttachment"));
+			Assert.Equal("plan.pdf", DataStore.Scalar(files));
 		}
-}
+	}
 }
