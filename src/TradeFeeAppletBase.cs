@@ -46,14 +46,13 @@ namespace Welririx.CDR.TradeLicense
 			return res;
 		}
 
-		/// <summary>Which of the application's payments the page lists; none when null.</summary>
-		protected virtual Predicate<object> ListedPayments
+		/// <summary>Lists the fees or payments the page shows and fills in its first values, once the licence is loaded.</summary>
+		protected virtual void InitPage()
 		{
-			get { return null; }
 		}
 
 		/// <summary>
-		/// Loads the licence, opens the page and lists the payments it shows.
+		/// Loads the licence, opens the page and fills it in.
 		/// </summary>
 		public override Result InitView(object objKey)
 		{
@@ -64,9 +63,9 @@ namespace Welririx.CDR.TradeLicense
 			{
 				res = OpenModalWindow(PagePath + "/" + PageName, 700, 436, Title);
 			}
-			if (res.IsSuccess && ListedPayments != null)
+			if (res.IsSuccess)
 			{
-				List(m_Payments, Application.FeePayments, ListedPayments);
+				InitPage();
 			}
 			return res;
 		}

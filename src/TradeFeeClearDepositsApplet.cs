@@ -12,15 +12,9 @@ namespace Welririx.CDR.TradeLicense
 		protected override string PageName { get { return "TradeFeeDeposits.aspx"; } }
 		protected override string Title { get { return "Clear Deposits"; } }
 
-		public override Result InitView(object objKey)
+		protected override void InitPage()
 		{
-			Result res = Result.Success;
-			res = base.InitView(objKey);
-			if (res.IsSuccess)
-			{
-				List(m_Fees, Application.Deposits, o => ((Fee)o).DepositBalance > 0);
-			}
-			return res;
+			List(m_Fees, Application.Deposits, o => ((Fee)o).DepositBalance > 0);
 		}
 
 		protected override Result Apply()

@@ -12,9 +12,9 @@ namespace Welririx.CDR.TradeLicense
 		protected override string PageName { get { return "TradeFeePayments.aspx"; } }
 		protected override string Title { get { return "Confirm Payment"; } }
 
-		protected override Predicate<object> ListedPayments
+		protected override void InitPage()
 		{
-			get { return o => ((FeePayment)o).PaymentStatus == PaymentStatus.Awaiting; }
+			List(m_Payments, Application.FeePayments, o => ((FeePayment)o).PaymentStatus == PaymentStatus.Awaiting);
 		}
 
 		protected override Result Apply()

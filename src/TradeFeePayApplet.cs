@@ -22,16 +22,10 @@ namespace Welririx.CDR.TradeLicense
 			return res;
 		}
 
-		public override Result InitView(object objKey)
+		protected override void InitPage()
 		{
-			Result res = Result.Success;
-			res = base.InitView(objKey);
-			if (res.IsSuccess)
-			{
-				List(m_Fees, Application.Fees, o => ((Fee)o).Balance > 0);
-				CompList.GetById<FeePayment>(m_Payment).PaymentAmount = Application.TotalUnpaidFees;
-			}
-			return res;
+			List(m_Fees, Application.Fees, o => ((Fee)o).Balance > 0);
+			CompList.GetById<FeePayment>(m_Payment).PaymentAmount = Application.TotalUnpaidFees;
 		}
 
 		protected override Result Apply()

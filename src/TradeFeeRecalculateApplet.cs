@@ -12,16 +12,10 @@ namespace Welririx.CDR.TradeLicense
 		protected override string PageName { get { return "TradeFeeList.aspx"; } }
 		protected override string Title { get { return "Recalculate Fees"; } }
 
-		public override Result InitView(object objKey)
+		protected override void InitPage()
 		{
-			Result res = Result.Success;
-			res = base.InitView(objKey);
-			if (res.IsSuccess)
-			{
-				List(m_Fees, Application.Fees, o => ((Fee)o).Amount != ((Fee)o).Value * ((Fee)o).Quantity
-					&& (((Fee)o).FeeStatus == Fee.Unpaid || ((Fee)o).FeeStatus == Fee.Paid));
-			}
-			return res;
+			List(m_Fees, Application.Fees, o => ((Fee)o).Amount != ((Fee)o).Value * ((Fee)o).Quantity
+				&& (((Fee)o).FeeStatus == Fee.Unpaid || ((Fee)o).FeeStatus == Fee.Paid));
 		}
 
 		protected override Result Apply()

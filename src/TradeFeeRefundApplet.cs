@@ -12,15 +12,9 @@ namespace Welririx.CDR.TradeLicense
 		protected override string PageName { get { return "TradeFeeAmount.aspx"; } }
 		protected override string Title { get { return "Refund Fee"; } }
 
-		public override Result InitView(object objKey)
+		protected override void InitPage()
 		{
-			Result res = Result.Success;
-			res = base.InitView(objKey);
-			if (res.IsSuccess)
-			{
-				List(m_Fees, Application.Fees, o => ((Fee)o).AmountPaid > 0);
-			}
-			return res;
+			List(m_Fees, Application.Fees, o => ((Fee)o).AmountPaid > 0);
 		}
 
 		protected override Result Apply()

@@ -12,15 +12,9 @@ namespace Welririx.CDR.TradeLicense
 		protected override string PageName { get { return "TradeFeePayments.aspx"; } }
 		protected override string Title { get { return "Reverse Payment"; } }
 
-		public override Result InitView(object objKey)
+		protected override void InitPage()
 		{
-			Result res = Result.Success;
-			res = base.InitView(objKey);
-			if (res.IsSuccess)
-			{
-				List(m_Payments, Application.FeePayments, o => ((FeePayment)o).PaymentStatus == PaymentStatus.Paid);
-			}
-			return res;
+			List(m_Payments, Application.FeePayments, o => ((FeePayment)o).PaymentStatus == PaymentStatus.Paid);
 		}
 
 		public Result InitView(object objKey, object objPaymentKey)

@@ -12,15 +12,9 @@ namespace Welririx.CDR.TradeLicense
 		protected override string PageName { get { return "TradeFeeTransferOverpayment.aspx"; } }
 		protected override string Title { get { return "Transfer Overpayment"; } }
 
-		public override Result InitView(object objKey)
+		protected override void InitPage()
 		{
-			Result res = Result.Success;
-			res = base.InitView(objKey);
-			if (res.IsSuccess)
-			{
-				SetControlValue("ebAmount", Application.TotalOverpayments.ToString(System.Globalization.CultureInfo.InvariantCulture));
-			}
-			return res;
+			SetControlValue("ebAmount", Application.TotalOverpayments.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		protected override Result Apply()
