@@ -110,56 +110,48 @@ namespace Welririx.Core.Data
 			return value;
 		}
 
-		public static DataTable Query(string sql, params object[] args)
+		/// <summary>Runs the command in the open transaction, else on a connection of its own that it closes after.</summary>
+		private static T Run<T>(string sql, object[] args, Func<SqliteCommand, T> run)
 		{
 			SqliteConnection owned;
 			using (SqliteCommand cmd = Command(sql, args, out owned))
-			using (SqliteDataAdapter a = new SqliteDataAdapter(cmd))
 			{
 				try
 				{
-					DataTable t = new DataTable();
-					a.Fill(t);
-					return t;
+					return run(cmd);
 				}
 				finally
 				{
 					if (owned != null) owned.Dispose();
 				}
 			}
+		}
+
+		public static DataTable Query(string sql, params object[] args)
+		{
+			return Run(sql, args, cmd =>
+			{
+				DataTable t = new DataTable();
+				using (SqliteDataAdapter a = new SqliteDataAdapter(cmd))
+				{
+					a.Fill(t);
+				}
+				return t;
+			});
 		}
 
 		public static int Execute(string sql, params object[] args)
 		{
-			SqliteConnection owned;
-			using (SqliteCommand cmd = Command(sql, args, out owned))
-			{
-				try
-				{
-					return cmd.ExecuteNonQuery();
-				}
-				finally
-				{
-					if (owned != null) owned.Dispose();
-				}
-			}
+			return Run(sql, args, cmd => cmd.ExecuteNonQuery());
 		}
 
 		public static object Scalar(string sql, params object[] args)
 		{
-			SqliteConnection owned;
-			using (SqliteCommand cmd = Command(sql, args, out owned))
+			return Run(sql, args, cmd =>
 			{
-				try
-				{
-					object o = cmd.ExecuteScalar();
-					return o is DBNull ? null : o;
-				}
-				finally
-				{
-					if (owned != null) owned.Dispose();
-				}
-			}
+				object o = cmd.ExecuteScalar();
+				return o is DBNull ? null : o;
+			});
 		}
 
 		/// <summary>The column names of a table; empty when there is no such table.</summary>
