@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using ComponentCollection = Welririx.Core.Business.ComponentCollection;
 using Welririx.Core;
 using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
@@ -1359,7 +1360,7 @@ namespace Welririx.CDR.TradeLicense
 				{
 					// We need to make sure the query isn't going to return anything too large.
 					int count = 0;
-					Welririx.Core.Business.ComponentCollection cc = collection as Welririx.Core.Business.ComponentCollection;
+					ComponentCollection cc = collection as ComponentCollection;
 					// GetDatabaseCount replaces result, so an earlier warning from the child
 					// applet is dropped at this point.
 					result = cc.GetDatabaseCount(true, searchOp, ref count );

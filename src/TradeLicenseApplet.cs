@@ -19,6 +19,8 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Label = Welririx.UI.Web.Controls.Label;
+using Button = Welririx.UI.Web.Controls.Button;
 using Welririx.CDR;
 using Welririx.Resources;
 namespace Welririx.CDR.TradeLicense
@@ -363,11 +365,11 @@ namespace Welririx.CDR.TradeLicense
             ITradeLicense license = (ITradeLicense)CompList.GetByID(m_CDRLICENSE);
             if (license != null)
             {
-                Welririx.UI.Web.Controls.Label lblNumber = null;
+                Label lblNumber = null;
                 TextTemplate ttTitle = (TextTemplate)this.FindControl("ttTitle");
                 TextTemplate ttHeader = (TextTemplate)this.FindControl("Texttemplate3");
                 TextTemplate ttFooter = (TextTemplate)this.FindControl("Texttemplate4");
-                Welririx.UI.Web.Controls.Button btnCheckStatus = (Welririx.UI.Web.Controls.Button)this.FindControl("btCheckStatus");
+                Button btnCheckStatus = (Button)this.FindControl("btCheckStatus");
                 Result resAccessLic;
                 Result resStatusLic;
                 Result resAccessFee;
@@ -423,7 +425,7 @@ namespace Welririx.CDR.TradeLicense
                 //need to check all labels in footer
                 if (ttFooter != null)
                 {
-                    foreach (Welririx.UI.Web.Controls.Label label in ttFooter.Labels)
+                    foreach (Label label in ttFooter.Labels)
                     {
                         label.ZoomAccessId = setZoomAccessID(nAccessLicenseContact, nAccessStatusLicContact);
                         if (!resAccessLic.IsSuccess || !resStatusLic.IsSuccess)
@@ -440,7 +442,7 @@ namespace Welririx.CDR.TradeLicense
 
                 if (ttHeader != null)
                 {
-                    foreach (Welririx.UI.Web.Controls.Label lblSFH in ttHeader.Labels)
+                    foreach (Label lblSFH in ttHeader.Labels)
                     {
                         lblSFH.ZoomAccessId = setZoomAccessID(nAccessLicenseFee, nAccessStatusLicFee);
                         if (!resAccessFee.IsSuccess || !resStatusFee.IsSuccess)
