@@ -224,9 +224,7 @@ namespace Welririx.CDR.TradeLicense
 
 				const string controlName = "Welririx.Resources.ContactControlApplet";
 				const string contacttype = "LicenseContact.Contact.ContactKey";
-                // This assignment overwrites the result of the check box setup above. Only
-                // failures from later steps are kept.
-                result = AddChildAppletEx(null,controlName, "uccLicenseContactSwap",contacttype,true, false);
+                result += AddChildAppletEx(null,controlName, "uccLicenseContactSwap",contacttype,true, false);
 
 				// Removes the NA choice from the applicant-type drop-down.
 				result += Page.AddCommand(new CmdRemoveDropDownSelection("ddbApplicantType",OtherContactType.NA.ToString()));

@@ -1183,8 +1183,6 @@ namespace Welririx.CDR.TradeLicense
                                     accUser.UserName = spr.Supervisor.UserName;
                                     ((IComponent)accUser).Load();
                                     bool isPasswordValid = true;
-                                    // A failed comparison call leaves the status true, because
-                                    // only a successful result is checked against isPasswordValid.
                                     result += accUser.ComparePassword(ebPassword, ref isPasswordValid);
 
                                     if (result.IsSuccess)
@@ -1209,6 +1207,14 @@ namespace Welririx.CDR.TradeLicense
                                             status = false;
                                         }
                                     }
+                                    else
+                                    {
+                                        status = false;
+                                    }
+                                }
+                                else
+                                {
+                                    status = false;
                                 }
                             }
                         }
@@ -1319,11 +1325,11 @@ namespace Welririx.CDR.TradeLicense
 
             if (obj.Length > 0 && obj[0].ToString().Equals("Ok"))
             {
+                const string BEGIN_TRANSACTION = "ChangePrimaryApplicantAccount";
                 try
                 {
                     if (result.IsSuccess && app != null)
                     {
-                        const string BEGIN_TRANSACTION = "ChangePrimaryApplicantAccount";
                         result = (app as IComponent).BeginTransaction(BEGIN_TRANSACTION);
 
                         if (result.IsSuccess)
@@ -1356,6 +1362,9 @@ namespace Welririx.CDR.TradeLicense
                 catch (Exception e)
                 {
                     this.OpenErrorBox(e);
+                    // A step that throws rolls the transaction back, and the view stays open.
+                    result = new Result(this, -1, ResultSeverity.Error, e.Message);
+                    result += (app as IComponent).RollBackTransaction(BEGIN_TRANSACTION);
                 }
                 // If BeginTransaction fails, no rollback runs. app must be non-null here, because
                 // it is dereferenced on success.

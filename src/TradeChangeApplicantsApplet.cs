@@ -836,11 +836,11 @@ namespace Welririx.CDR.TradeLicense
                                         {
                                             oResult = AddOrUpdateApplicantInfo();
 
-                                            if (IsModal)
+                                            if (oResult.IsSuccess && IsModal)
                                             {
                                                 oResult = CloseModalView();
                                             }
-                                            else
+                                            else if (oResult.IsSuccess)
                                             {
                                                 oResult = CloseView();
                                             }
@@ -851,11 +851,11 @@ namespace Welririx.CDR.TradeLicense
                                         //This check applies to CDR without Billing and others
                                         oResult = AddOrUpdateApplicantInfo();
 
-                                        if (IsModal)
+                                        if (oResult.IsSuccess && IsModal)
                                         {
                                             oResult = CloseModalView();
                                         }
-                                        else
+                                        else if (oResult.IsSuccess)
                                         {
                                             oResult = CloseView();
                                         }
@@ -1091,12 +1091,13 @@ namespace Welririx.CDR.TradeLicense
             string sPreviousUrl = "";
             Stack oStack = (Stack)GetStateValue(m_PAGENAV);
 
-            if (oStack != null && oStack.Count > 0)
+            // With only the current page on the stack there is no previous page, and the stack
+            // is left as it is.
+            if (oStack != null && oStack.Count > 1)
             {
                 oStack.Pop();
                 // Pop discards the current page and Peek returns the one beneath it, so the
-                // current page leaves the stack while the previous page stays on top. With one
-                // entry, Peek on the now empty stack throws InvalidOperationException.
+                // current page leaves the stack while the previous page stays on top.
                 sPreviousUrl = (string)oStack.Peek();
             }
 
@@ -1668,6 +1669,14 @@ namespace Welririx.CDR.TradeLicense
                                             bApproved = false;
                                         }
                                     }
+                                    else
+                                    {
+                                        bApproved = false;
+                                    }
+                                }
+                                else
+                                {
+                                    bApproved = false;
                                 }
                             }
                         }
@@ -1799,12 +1808,11 @@ namespace Welririx.CDR.TradeLicense
             // unchanged.
             if (obj.Length > 0 && obj[0].ToString().Equals("Ok"))
             {
+                string sTransactionID = "ChangePrimaryApplicantAccount";
                 try
                 {
                     if (oResult.IsSuccess && oLic != null && oApp != null)
                     {
-                        string sTransactionID = "ChangePrimaryApplicantAccount";
-
                         // The contact link update and the billing account transfer share one named
                         // transaction. If the transfer fails, the new contact link rolls back too.
                         oResult = oLic.BeginTransaction(sTransactionID);
@@ -1831,6 +1839,9 @@ namespace Welririx.CDR.TradeLicense
                 catch (Exception ex)
                 {
                     OpenErrorBox(ex);
+                    // A step that throws rolls the transaction back, and the modal stays open.
+                    oResult = new Result(this, -1, ResultSeverity.Error, ex.Message);
+                    oResult += oLic.RollBackTransaction(sTransactionID);
                 }
 
                 // Only a call with exactly one argument, the message box "Ok", closes the modal

@@ -111,9 +111,9 @@ namespace Welririx.CDR.TradeLicense
 
                 if (oLicense != null  && oStatusCodes != null && oStatusLinks != null)
                 {
-                    // Only the status codes linked to this license's type are offered, so the
-                    // status choices match the license type.
-                    oStatusLinks.LicenseTypeKey = oLicense.LicenseType.LicenseTypeKey;
+                    // Only the status codes linked to the chosen license type are offered. The type
+                    // comes from state, because the multiple-license view never loads the license.
+                    oStatusLinks.LicenseTypeKey = Converter.CastToInt(GetStateValue("APType"));
                     result += oStatusLinks.Load();
                     if (result.IsSuccess)
                     {
@@ -488,15 +488,20 @@ namespace Welririx.CDR.TradeLicense
 
                 if(oGridState != null && oGridState.SelectedRows.Count > 0)
                 {
+                    bool bUsed = false;
                     foreach(GridState.GridRow row in oGridState.SelectedRows)
                     {
+                        if (bUsed)
+                        {
+                            break;
+                        }
                         foreach(GridState.GridCell cell in row.Cells)
                         {
                             if(cell.Column.ID != null && cell.Column.Bind.CompareTo("LicenseProcessState.ProcessStateKey") == 0)
                             {
                                 int nProcessState = Int32.Parse(cell.Value.ToString());
                                 // A key of 1 or less is skipped as unset. Only the first usable
-                                // ProcessStateKey cell is used, because of the break below.
+                                // ProcessStateKey cell of the selected rows is used.
                                 if(nProcessState > 1)
                                 {
                                     ITradeLicense oTradeLicense = (ITradeLicense)CompList.GetByID(m_APTRADE);
@@ -526,6 +531,7 @@ namespace Welririx.CDR.TradeLicense
                                         {
                                             OpenMessageBox("Cannot create ProcessState Object");
                                         }
+                                        bUsed = true;
                                         break;
                                     }
                                 }

@@ -81,7 +81,7 @@ namespace Welririx.CDR.TradeLicense
 
 				// The contact control is bound to Applicant.Contact.ContactKey, and its primary
 				// key is written back there when the window closes.
-				result = AddChildAppletEx( null, sApplicantAppletName, sApplicantControlName, sBind, new object[]{true,false});
+				result += AddChildAppletEx( null, sApplicantAppletName, sApplicantControlName, sBind, new object[]{true,false});
 			}			
 			
 			m_Init = false;

@@ -1330,11 +1330,9 @@ namespace Welririx.CDR.TradeLicense
             // ValidationInProgress is set.
             if (!ValidatePageControls() && ValidationInProgress)
             {
-                // idx is not advanced here, so a later entry at the same index would collide with
-                // this one.
                 addressErrors[0].Add(idx, eValidationErrors.ValueError);
                 addressErrors[1].Add(idx, "Contact Tab");
-                addressErrors[2].Add(idx, "");
+                addressErrors[2].Add(idx++, "");
             }
 
             ICommonApplication app = CompList.GetById<ICommonApplication>(m_CDRLICENSE);
@@ -2609,7 +2607,7 @@ namespace Welririx.CDR.TradeLicense
                 if (respAccountHolder == null)
                 {
                     string msg = LoadLocalString("AccountHolderRequired", GetType().BaseType);
-                    AddToValidationList(ValidationErrorList, idx, eValidationErrors.ConstraintError, msg, "");
+                    AddToValidationList(ValidationErrorList, idx++, eValidationErrors.ConstraintError, msg, "");
                     isContinue = false;
                 }
             }

@@ -571,10 +571,10 @@ namespace Welririx.CDR.TradeLicense
 						oCat.Code = code; 
 						oCat.Description = desc;
 						oCat.DPDescription = dpDesc;
-						// DateTime.Parse throws on an empty or unparsable cell, so both dates must
-						// be filled in.
-						oCat.EffectiveDate = DateTime.Parse(efdate);
-						oCat.ExpireDate = DateTime.Parse(exdate);
+						// An empty date cell means no date, which the date filters take as always
+						// in effect or never expiring.
+						oCat.EffectiveDate = efdate.Trim() == "" ? NullDefault.DateTimeDefault : DateTime.Parse(efdate);
+						oCat.ExpireDate = exdate.Trim() == "" ? NullDefault.DateTimeDefault : DateTime.Parse(exdate);
 					}
 				}
 				else if (grLicenseCategory.UpdatedRows.Count >0)
@@ -596,8 +596,8 @@ namespace Welririx.CDR.TradeLicense
 						oCat.Code = code; 
 						oCat.Description = desc;
 						oCat.DPDescription = dpDesc;
-						oCat.EffectiveDate = DateTime.Parse(efdate);
-						oCat.ExpireDate = DateTime.Parse(exdate);
+						oCat.EffectiveDate = efdate.Trim() == "" ? NullDefault.DateTimeDefault : DateTime.Parse(efdate);
+						oCat.ExpireDate = exdate.Trim() == "" ? NullDefault.DateTimeDefault : DateTime.Parse(exdate);
 					}
 					else
 					{

@@ -114,6 +114,22 @@ namespace Welririx.CDR.TradeLicense.Tests
 		}
 
 		[Fact]
+		public void ACategoryWithoutDatesIsAddedAndChanged()
+		{
+			VisualApplet a = AppletHost.Start("Welririx.CDR.TradeLicense.TradeLicenseCategoryPopupApplet", "RETAIL", "");
+			Show();
+
+			Post(a, "OnRowAdd", Categories, "", Categories + "$new$gcCode", "NIGHT", Categories + "$new$gcEffectiveDate", "01/01/2020",
+				Categories + "$new$gcExpireDate", "");
+			Assert.Equal(1L, DataStore.Scalar("SELECT COUNT(*) FROM LicenseCategory WHERE Code = 'NIGHT' AND ExpireDate IS NULL"));
+
+			Show();
+			int general = Array.IndexOf(((GridState)a.GetControlValue(Categories)).Table.Rows.Cast<DataRow>().Select(r => (string)r["LicenseCategory.Code"]).ToArray(), "GENERAL");
+			Post(a, "OnRowChange", Categories, "", Categories + "$" + general + "$gcDescription", "General trade", Categories + "$" + general + "$gcEffectiveDate", "");
+			Assert.Equal("General trade", DataStore.Scalar("SELECT Description FROM LicenseCategory WHERE Code = 'GENERAL' AND EffectiveDate IS NULL"));
+		}
+
+		[Fact]
 		public void ThePublishBridgeReadsTheLicencesThroughItsView()
 		{
 			AddContractorLicense("TL-1001", "ACTIVE", "C-1001");

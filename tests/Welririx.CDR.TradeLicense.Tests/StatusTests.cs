@@ -43,6 +43,9 @@ namespace Welririx.CDR.TradeLicense.Tests
 			Post(search, "PerformSearch", "_ctl0_SearchEdit_ebApNumber", "TL-100");
 			VisualApplet change = Post(search, "OnChangeStatusState", SearchGrid, "0,1");
 			Assert.Equal("/TradeChangeMultiStatusMilestone.aspx", change.ViewPage);
+			// The status codes offered are those linked to the licences' type.
+			Assert.Equal(Convert.ToInt32(DataStore.Scalar("SELECT COUNT(*) FROM StatusCodeLink WHERE LicenseTypeKey = 2")),
+				((ITradeStatusCodeCollection)change.CompList.GetByID("StatusCode")).Count);
 
 			Post(change, "OnChangeStateStatusSave", "_ctl0_ebProcessStatus", "ISSUED", "_ctl0_ebApplStatus", "ACTIVE");
 
