@@ -1363,7 +1363,7 @@ namespace Welririx.CDR.TradeLicense
                 {
                     this.OpenErrorBox(e);
                     // A step that throws rolls the transaction back, and the view stays open.
-                    result = new Result(this, -1, ResultSeverity.Error, e.Message);
+                    result = new Result(-1, ResultSeverity.Error, e);
                     result += (app as IComponent).RollBackTransaction(BEGIN_TRANSACTION);
                 }
                 // If BeginTransaction fails, no rollback runs. app must be non-null here, because

@@ -1840,7 +1840,7 @@ namespace Welririx.CDR.TradeLicense
                 {
                     OpenErrorBox(ex);
                     // A step that throws rolls the transaction back, and the modal stays open.
-                    oResult = new Result(this, -1, ResultSeverity.Error, ex.Message);
+                    oResult = new Result(-1L, ResultSeverity.Error, ex);
                     oResult += oLic.RollBackTransaction(sTransactionID);
                 }
 
