@@ -240,7 +240,7 @@ public Result LoadRequiredFieldsStatusGrid(DataTable dtStatus)
         {
             // The required-fields grid has no sub-grid; every matching row goes to the master
             // table.
-            dtMaster.Rows.Add(dr[3], dr[1], dr[2], dr[3], dr[4], dr[5], dr[6], dr[7], dr[8], dr[9], dr[colSOP]);
+            dtMaster.Rows.Add(dr[0], dr[1], dr[2], dr[3], dr[4], dr[5], dr[6], dr[7], dr[8], dr[9], dr[colSOP]);
         }
     }
 
@@ -782,7 +782,7 @@ public Result LoadRequiredFieldsStatusGrid(DataTable dtStatus)
 			// If the license is still at the saved milestone, only the reviews grid is refreshed.
 			// Otherwise the whole grid view is swapped and the status fields are rewritten.
 			if (iCurrentMilestone == oMaister.ProcessState.ProcessStateKey)
-				result = LoadStatusGrid(true, (int)TradeGridFlags.Reviews);
+				result = LoadStatusGrid(ShowAllFlag, (int)TradeGridFlags.Reviews);
 			else
 			{
 				result += SwapView("uccStatusGrids", PagePath + "/TradeStatusGrids.ascx");
@@ -1026,7 +1026,7 @@ public Result LoadMiscellaneousStatusGrid(DataTable dtStatus, bool bShowGrid)
 			// master/child split.
 			if (dr[4].ToString() == "Formula" || dr[4].ToString() == "Next Renewal Date")
 		    {
-                dtMaster.Rows.Add(dr[0], dr[1], dr[2], dr[3], dr[4], dr[5], dr[5], dr[7], dr[8], dr[9], dr[colSOP],dr[colItemType]);
+                dtMaster.Rows.Add(dr[0], dr[1], dr[2], dr[3], dr[4], dr[5], dr[6], dr[7], dr[8], dr[9], dr[colSOP],dr[colItemType]);
             }
     }
 
@@ -1265,7 +1265,7 @@ public Result DecorateGrid(DataTable dtChild)
                 }
 
                 // If the status is marked Pending then color it red
-                if (result.IsSuccess && row[3].ToString().IndexOf("Pending") > 0)
+                if (result.IsSuccess && row[3].ToString().IndexOf("Pending") >= 0)
                 {
                     result = gReviewStatus.SetCellForeground(key, "gcItemStatus", System.Drawing.Color.Red);
                 }

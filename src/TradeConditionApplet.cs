@@ -56,9 +56,9 @@ namespace Welririx.CDR.TradeLicense
             //on page 2, back button was not displaying as it required to overwrite GridState hidden fields with proper values
             GridState state = (GridState)GetControlValueContaining("gConditions");
 
-            // With no source ID the applet was not opened from a grid, so the saved key and zoom
-            // column are cleared.
-            if (VContext.SourceID != null && VContext.SourceID.Length > 0)
+            // With no source ID, or no conditions grid on the page it came from, the applet was not
+            // opened from a grid, so the saved key and zoom column are cleared.
+            if (VContext.SourceID != null && VContext.SourceID.Length > 0 && state != null)
             {
                 string gName = state.ID;
 

@@ -145,9 +145,8 @@ namespace Welririx.CDR.TradeLicense
 					tradeLicense.TradeLicenseKey = (int)key;
 					result = tradeLicense.LoadByKey();
 				}		
-				// This result replaces the one from LoadByKey, so a load failure does not reach
-				// the caller.
-				result = base.InitView(key);
+				// A load failure is added to the base view's result, so it reaches the caller.
+				result += base.InitView(key);
 			}
 			return result;
 		}
@@ -325,9 +324,12 @@ namespace Welririx.CDR.TradeLicense
 				{						
 					String timeSt = GetGridCellData("ConditionKey", gridName, nAction);						
 					condition.ConditionKey = (int)TypeDescriptor.GetConverter(typeof(int)).ConvertFromString(timeSt);
-					// An update is sent even when a date failed to parse, and its result replaces
-					// the error 1004.
-					result = tradeLicense.UpdateCondition(condition);
+					// An update is sent only when both dates parsed; otherwise the error 1004 is
+					// returned.
+					if (result.IsSuccess)
+					{
+						result = tradeLicense.UpdateCondition(condition);
+					}
 				}
 				else if (result.IsSuccess )
 				{
@@ -436,11 +438,10 @@ namespace Welririx.CDR.TradeLicense
 				if(obj is Welririx.UI.Web.Controls.GridState)
 				{
 					ArrayList deletedKeys = ((GridState)obj).DeletedKeys;	
-					// Only a single deleted row is processed. With zero rows or several rows
-					// nothing is deleted, but the grid is still refreshed.
-					if(deletedKeys.Count == 1)
+					// Each deleted row is processed until one fails; the grid is refreshed after.
+					foreach (object deletedKey in deletedKeys)
 					{
-						String ctypeKey = deletedKeys[0].ToString();	
+						String ctypeKey = deletedKey.ToString();	
 
 						try     //convert
 						{
@@ -622,14 +623,14 @@ namespace Welririx.CDR.TradeLicense
 		/// <returns></returns>
 		private string GetGridID(string sGridID)
 		{
-			// If no name matches, the last entry in the list is returned. If the list is empty,
-			// the result is "". This method throws if the list is null.
+			// If no name matches, or the list is empty, the result is "". This method throws if
+			// the list is null.
 			string ret="";
 			foreach (Object obj in m_GridNamesList)
 			{
-				ret=(string)obj;
-				if (ret.EndsWith(sGridID))
+				if (((string)obj).EndsWith(sGridID))
 				{
+					ret=(string)obj;
 					break;
 				}
 			}
@@ -706,7 +707,6 @@ namespace Welririx.CDR.TradeLicense
 
 		/// <summary>
 		/// Same rights as SetAccessFromType, but set on the grid state and on the "_Outer" wrapper.
-		/// Only "RecordReviewResult" builds paths here.
 		/// </summary>
 		protected override Result LoadPrimaryComponent()
 		{
@@ -729,6 +729,10 @@ namespace Welririx.CDR.TradeLicense
 							case "RecordReviewResult":										
 								path = baseAccPath + "View Conditions/View Conditions/";					
 								path1 = "CDR/Trade License/Status Codes/Review/Record Review Results/View Conditions/View Conditions/";
+								break;
+							case "RecordResult":
+								path = baseAccPath + "View Conditions/View Conditions/";
+								path1 = "CDR/Trade License/Status Codes/Inspection/Record Inspection Results/View Conditions/View Conditions/";
 								break;
 						}
 						ITradeLicense license = (ITradeLicense)this.CompList.GetByID(m_Trade);

@@ -36,6 +36,23 @@ namespace Welririx.CDR.TradeLicense.Tests
 		}
 
 		[Fact]
+		public void AReviewClosedFromTheStatusKeepsShowingOnlyWhatIsOutstanding()
+		{
+			int key = AddLicenseRow("TL-1001", 2, "PENDING", 3);
+			DataStore.Execute("INSERT INTO Review (CommonApplication, ReviewType, ReviewResult) VALUES (@p0, 'Zoning', 'APPROVED'), (@p0, 'Signage', NULL)", key);
+			VisualApplet a = AppletHost.Start(Applet, false, key);
+			Show();
+			GridState reviews = (GridState)a.GetControlValue("_ctl0_uccStatusGrids_gRevStatus");
+			Assert.Equal(1, reviews.SubDataSource.Rows.Count);
+
+			Post(a, "ZoomReviewDelegate");
+
+			reviews = (GridState)a.GetControlValue("_ctl0_uccStatusGrids_gRevStatus");
+			Assert.Equal(1, reviews.SubDataSource.Rows.Count);
+			Assert.Equal("Signage", reviews.SubDataSource.Rows[0]["gcTitleR"]);
+		}
+
+		[Fact]
 		public void AMilestoneOfAnotherTypeShowsOnlyTheMiscellaneousGrid()
 		{
 			int key = AddLicenseRow("TL-1001", 2, "PENDING", 5);

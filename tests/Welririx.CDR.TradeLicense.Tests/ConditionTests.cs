@@ -69,6 +69,16 @@ namespace Welririx.CDR.TradeLicense.Tests
 
 			Assert.Equal(2L, DataStore.Scalar("SELECT COUNT(*) FROM Condition WHERE IsApproved = 1 AND ApprovalCode = 'WAIVED' AND Comments = 'Not needed'"));
 			Assert.Equal(3L, DataStore.Scalar("SELECT ProcessState FROM TradeLicense WHERE TradeLicenseKey = @p0", key));
+
+			// A condition whose type needs a supervisor is approved only once a supervisor's name and password are given.
+			AddConditionRow(key, 3);
+			approve = Post(ConditionsTab(key), "OnMultiCondApprv", Conditions, "0,2");
+			VisualApplet supervisor = Post(approve, "OnConditionSave", "_ctl0_ebApproval", "MET");
+			Post(supervisor, "OnConditionSuperSave", "_ctl0_ebUserName", "");
+			Assert.Equal("A supervisor user name is required", supervisor.ValidationMessages["_ctl0_ebUserName"]);
+			Assert.Equal(0L, DataStore.Scalar("SELECT COUNT(*) FROM Condition WHERE ApprovalCode = 'MET'"));
+			Post(supervisor, "OnConditionSuperSave", "_ctl0_ebUserName", "clerk", "_ctl0_ebPassword", "clerk");
+			Assert.Equal(2L, DataStore.Scalar("SELECT COUNT(*) FROM Condition WHERE IsApproved = 1 AND ApprovalCode = 'MET'"));
 		}
 
 		[Fact]
