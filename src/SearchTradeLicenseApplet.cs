@@ -510,7 +510,7 @@ namespace Welririx.CDR.TradeLicense
             Result oRes = Result.Success;
 
             // call the detail applet
-            if (keys.Length > 2)
+            if (keys.Length > 9)
             {
                 oRes = CallChildApplet("Welririx.CDR.TradeLicense.TradeLicenseStatusApplet", null, 
                     new object[] {keys[2], keys[3], keys[4], keys[5], keys[6], keys[7], keys[8], keys[9] });

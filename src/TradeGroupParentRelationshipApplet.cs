@@ -277,10 +277,10 @@ namespace Welririx.CDR.TradeLicense
                 {
                     Result localMe = base.LoadLocalString(ref errorMsg, "AlreadyChild");
                     if (localMe.IsNoDataFound) errorMsg = AlreadyChild;						// Could not find a "database_string" entry
-                    // {0} is the current licence and {1} the entered number; the entered licence
+                    // {0} is the entered number and {1} the current licence; the entered licence
                     // is already a child of this one, so making it the parent as well would link
                     // the two both ways.
-                    errorMsg = string.Format(errorMsg, app.LicenseNumber, addedNumber);
+                    errorMsg = string.Format(errorMsg, addedNumber, app.LicenseNumber);
                     errorCode = ValidationErrors.AlreadyChild;
                     Result resMe = new Result(100, result.Severity, result.Description, result.Exception);
                     resMe += result;
@@ -354,7 +354,7 @@ namespace Welririx.CDR.TradeLicense
 					// Get the comments from the current relationship
 					Result result2 = ur.Load();
 					// A missing existing relationship leaves result as success, so the caller
-					// still commits.
+					// still commits; a failed load is returned, so the caller rolls back.
 					if (result2.IsSuccess && !result2.IsNoDataFound)
 					{
 						// Append the new comments to existing ones
@@ -367,6 +367,10 @@ namespace Welririx.CDR.TradeLicense
 							app.ParentRelationships.ChildLicense = app.TradeLicenseKey;
 							app.ParentRelationships.LoadByID();
 						}
+					}
+					else if (!result2.IsSuccess)
+					{
+						result = result2;
 					}
 				}
 				else
@@ -428,6 +432,12 @@ namespace Welririx.CDR.TradeLicense
 						// below undoes the ones already linked.
 						break;
 					}
+					// A failed add or update stops the loop too, so the rollback below undoes the
+					// licences already linked.
+					if (!result.IsSuccess)
+					{
+						break;
+					}
 				}
 				// Close the applet if no problems were encountered
 				if (result.IsSuccess)
@@ -438,9 +448,12 @@ namespace Welririx.CDR.TradeLicense
 					{
 						// OK to commit
 						result = app.CommitTransaction("UpdateParent");
-						// The commit result is overwritten by the close result, so a failed commit
-						// does not stop the dialog closing.
-						result = CloseModalView(true);
+						// The dialog closes only when the commit succeeded; a failed commit is
+						// returned and reported.
+						if (result.IsSuccess)
+						{
+							result = CloseModalView(true);
+						}
 						return result;
 					}
 				}

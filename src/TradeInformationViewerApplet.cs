@@ -638,7 +638,7 @@ namespace Welririx.CDR.TradeLicense
 							// control is loaded in place of the information swap.
 							if (t != null)
 							{
-								if ((t.LicenseType.LicenseType.Length > 0) || (t.LicenseType.LicenseType.CompareTo(" ") != 0))
+								if ((t.LicenseType.LicenseType.Length > 0) && (t.LicenseType.LicenseType.CompareTo(" ") != 0))
 								{
 									bool hasAccess = CurrentUser.HaveAccRight("CDR/Trade License/License Types/" +
 										t.LicenseType.LicenseType + "/License/View License/View License",
@@ -795,6 +795,11 @@ namespace Welririx.CDR.TradeLicense
 							//setting the validation message..
 							this.SetValidationMessage(tableName, errorMsg); 
 						}
+						else
+						{
+							// An employee id that loads nothing is invalid too.
+							this.SetValidationMessage(tableName, errorMsg);
+						}
 					}
 				}
 				catch (Exception e) 
@@ -854,6 +859,11 @@ namespace Welririx.CDR.TradeLicense
 							//well, if we've snuck through without a problem we wouldn't be
 							//setting the validation message..
 							this.SetValidationMessage(tableName, errorMsg); 
+						}
+						else
+						{
+							// An employee id that loads nothing is invalid too.
+							this.SetValidationMessage(tableName, errorMsg);
 						}	
 					}
 				}
@@ -1171,10 +1181,11 @@ namespace Welririx.CDR.TradeLicense
 				result += license.LoadByKey();
 			}
 
-			// The right is checked after reload because the status change may have moved the
-			// license to a status the user cannot view. In that case the view is blanked and the
-			// license cleared.
-			if (CurrentUser.HaveAccRight( "CDR/Trade License/Status Codes/License/View License/View/Status/" + license.TradeStatus))
+			// The type and status rights are checked after reload because the status change may
+			// have moved the license to a status the user cannot view. In that case the view is
+			// blanked and the license cleared.
+			if (CurrentUser.HaveAccRight("CDR/Trade License/License Types/" + license.LicenseType.LicenseType + "/License/View License/View License",
+				"CDR/Trade License/Status Codes/License/View License/View/Status/" + license.TradeStatus.Code))
 			{
 				result += SetStatusAreaText();
 				result += ReloadAllGrids();
@@ -1980,7 +1991,11 @@ namespace Welririx.CDR.TradeLicense
 										if(CurrentUser.HaveAccRight(path,
 											"CDR/Trade License/Status Codes/License Detail/Delete/Status/" + tlicense.TradeStatus.Code))	
 										{
-											result += this.DeleteGridRows(grid);
+											// Only this detail is deleted; each other row is
+											// checked in its own turn.
+											result += licenseDetail.DeleteLicenseDetail();
+											tlicense.Details.LoadByKey();
+											grid.Refresh(true);
 										}
 										else
 										{
@@ -2831,7 +2846,7 @@ namespace Welririx.CDR.TradeLicense
 			//check that a license exists...
 			if (result.IsNoDataFound)
 			{
-				result += this.LoadLocalString(ref retVal, "NoAppExists");
+				result = this.LoadLocalString(ref retVal, "NoAppExists");
 				if (result.IsNoDataFound)
 					retVal = "No license exists with this number.";
 					

@@ -107,10 +107,10 @@ namespace Welririx.CDR.TradeLicense
 				String sZoomMsg = (string )GetStateValue ("ZoomMessage") ;
 				string sEndMessage = (string)GetStateValue("EndMessage") ;
 				string sMoniker = (string)GetStateValue("ZoomMoniker") ;
-				// These casts assume InitView saved both keys; if either is missing from state the
-				// unboxing throws.
+				// InitView always saves the key; the zoom key is saved only when one is given, and
+				// a missing one reads as 0 (no zoom link).
 				int iKey = (int)GetStateValue ("TheKey");
-				int iZoomKey = (int)GetStateValue ("ZoomKey");
+				int iZoomKey = Convert.ToInt32(GetStateValue ("ZoomKey"));
 
 				TextButton tb = (TextButton)FindControl("tbBeginMsg");
 				TextButton tb1 = (TextButton)FindControl("tbEndMsg");

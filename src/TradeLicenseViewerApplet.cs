@@ -681,9 +681,12 @@ namespace Welririx.CDR.TradeLicense
                 this.UseCDRBilling = this.CurrentUser.HasPurchasedServerLicense("CDR Billing");
             }
             // m_PageURL is set only if the template setup loaded in SetDefaultValues. Otherwise it
-            // stays empty and the Substring below gets -1 from IndexOf.
+            // stays empty and no current page is saved.
             result = this.OpenWindow(m_PageURL, 820, 736);
-            this.SaveStateValue("CurrentPage", m_PageURL.Substring(m_PageURL.IndexOf("/")));
+            if (m_PageURL.Length > 0)
+            {
+                this.SaveStateValue("CurrentPage", m_PageURL.Substring(m_PageURL.IndexOf("/")));
+            }
             return result;
         }
 
@@ -1665,8 +1668,9 @@ namespace Welririx.CDR.TradeLicense
 			// is tested after each LoadLocalString.
 			if(result.IsNoDataFound)
 			{
-                result += LoadLocalString(ref returnValue, "NoAppExists");
-                if (result.IsNoDataFound)
+                // The load's no-data result stays, so the checks below are skipped; the string's
+                // own result decides the fallback.
+                if (LoadLocalString(ref returnValue, "NoAppExists").IsNoDataFound)
                 {
                     returnValue = "No license exists with this number";
                 }
@@ -2193,10 +2197,10 @@ namespace Welririx.CDR.TradeLicense
             ITradeLicense license = (ITradeLicense)CompList.GetByID(m_APPL);
             if (license != null)
             {
-                // The type description goes into a script string between double quotes, so a quote
-                // in the description would end that string.
-                string parentGridLine = "This " + license.LicenseType.Description + " license has the following licenses as parents:";
-                string childGridLine = "This " + license.LicenseType.Description + " license has the following licenses as children:";
+                // The type description goes into a script string between double quotes, so the
+                // lines are encoded for script.
+                string parentGridLine = System.Web.HttpUtility.JavaScriptStringEncode("This " + license.LicenseType.Description + " license has the following licenses as parents:");
+                string childGridLine = System.Web.HttpUtility.JavaScriptStringEncode("This " + license.LicenseType.Description + " license has the following licenses as children:");
 
                 string idParent = GetDecoratedName("grParents");
                 string idChild = GetDecoratedName("grChildren");
@@ -2620,10 +2624,10 @@ namespace Welririx.CDR.TradeLicense
                                 if (CurrentUser.HasAccess(modifiedAccessPath) &&
                                     CurrentUser.HasAccess("CDR", "Trade License", "Status Codes", "License Detail", "Delete", "Status", ld.TradeLicense.TradeStatus.Code))
                                 {
-                                    // The base delete removes every row in gs.DeletedKeys. Once
-                                    // one detail passes the check, all rows still queued are
-                                    // deleted.
-                                    result += base.DeleteGridRows(gs);
+                                    // Only this detail is deleted; each other queued row is
+                                    // checked in its own turn.
+                                    result += ld.DeleteLicenseDetail();
+                                    ((ITradeLicense)CompList.GetByID(m_APPL)).Details.LoadByKey();
                                 }
                                 else
                                 {
@@ -4097,6 +4101,11 @@ namespace Welririx.CDR.TradeLicense
                                 base.SetValidationMessage(empIdField, errorMessage);
                             }
                         }
+                        else
+                        {
+                            // An employee id that loads nothing is invalid too.
+                            base.SetValidationMessage(empIdField, errorMessage);
+                        }
                     }
                 }
                 catch (Exception exception)
@@ -4152,6 +4161,11 @@ namespace Welririx.CDR.TradeLicense
                             {
                                 base.SetValidationMessage(empIdField, errorMessage);
                             }
+                        }
+                        else
+                        {
+                            // An employee id that loads nothing is invalid too.
+                            base.SetValidationMessage(empIdField, errorMessage);
                         }
                     }
                 }

@@ -354,7 +354,7 @@ namespace Welririx.CDR.TradeLicense
         /// <summary>
         /// Shows the comments control only with View rights. If the control is not on the page, it
         /// tries the decorated name instead. If that is also missing, it fills the comments tab and
-        /// runs again.
+        /// runs again once the fill has put the control on the page.
         /// </summary>
         public Result OnSelectComments()
         {
@@ -380,9 +380,12 @@ namespace Welririx.CDR.TradeLicense
                 }
                 else
                 {
-                    Rule_swpComments();
-                    OnSelectComments();
-
+                    // Runs again only when filling the tab has put the control on the page.
+                    rsltExecute += Rule_swpComments();
+                    if (rsltExecute.IsSuccess && GetDecoratedName("hcComments") != null)
+                    {
+                        rsltExecute += OnSelectComments();
+                    }
                 }
             }
 
@@ -429,9 +432,10 @@ namespace Welririx.CDR.TradeLicense
                     if (rsltExecute.IsSuccess)
                     {
                         if (!itemDetail.TradeLicense.IsLoaded)
-                            itemDetail.TradeLicense.Load();
+                            rsltExecute += itemDetail.TradeLicense.Load();
 
-                        rsltExecute += itemDetail.TradeLicense.ProcessNextState();
+                        if (rsltExecute.IsSuccess)
+                            rsltExecute += itemDetail.TradeLicense.ProcessNextState();
 
                         if (rsltExecute.IsSuccess)
                             rsltExecute = DefaultSaveRule();

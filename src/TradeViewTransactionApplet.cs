@@ -20,7 +20,7 @@ namespace Welririx.CDR.TradeLicense
         /// <summary>
         /// Loads the trade license with the given key and opens the transactions window.
         /// </summary>
-        public Result InitView(object objKey)
+        public override Result InitView(object objKey)
         {
             Result res = Result.Success;
             // Convert.ToInt32 throws if objKey is not a numeric value, and a null key becomes 0.

@@ -11,6 +11,7 @@ namespace Welririx.CDR.TradeLicense
 		ITradeLicense TradeLicense { get; set; }
 		Result AddLicenseDetail();
 		Result CopyFrom(ILicenseDetail detail);
+		Result DeleteLicenseDetail();
 		Result LoadByKey();
 		Result UpdateLicenseDetail();
 	}

@@ -36,6 +36,12 @@ namespace Welririx.CDR.TradeLicense
 			return res;
 		}
 
+		/// <summary>Removes the detail's row.</summary>
+		public Result DeleteLicenseDetail()
+		{
+			return DeleteRow();
+		}
+
 		/// <summary>Writes the detail's values; each value that changed goes into the detail's change log.</summary>
 		public Result UpdateLicenseDetail()
 		{
