@@ -64,6 +64,21 @@ namespace Welririx.CDR.TradeLicense.Tests
 		}
 
 		[Fact]
+		public void OfTwoDetailsDeletedOnlyTheOneTheUserMayDeleteGoes()
+		{
+			VisualApplet a = AppletHost.Start(Viewer, ViewerTabTests.TwoDetailsOnlyOneDeletable());
+			Show();
+			LicenseViewerTests.Click(a, "Rule_swpLicenseInfo", Tabs + "tpgLicenseInfo");
+			Post(a, "OnReviewAllDetails");
+			const string grid = Tabs + "uccApplDetails_gridLicenseDetails";
+
+			AppletHost.Post(a, new Hashtable { { grid, "0,1" } }, "OnDeleteDetail", grid);
+
+			Assert.Equal("3", DataStore.Scalar("SELECT group_concat(LicenseDetailKey) FROM LicenseDetail"));
+			Assert.Equal("You may not delete Seating capacity details.", a.ValidationMessages.Values.Single());
+		}
+
+		[Fact]
 		public void WithoutTheViewRightTheSearchShowsTheBlankBox()
 		{
 			AddLicenseRow("TL-1001", 2, "ACTIVE", 4);

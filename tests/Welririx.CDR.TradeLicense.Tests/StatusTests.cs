@@ -34,6 +34,18 @@ namespace Welririx.CDR.TradeLicense.Tests
 		}
 
 		[Fact]
+		public void TheStatusPageOpensWithoutAZoomLink()
+		{
+			int key = AddLicenseRow("TL-1001", 2, "PENDING", 2);
+			AppletHost.Start("Welririx.CDR.TradeLicense.TradeLicenseStatusApplet", false, false, key, "Saved.", null, null, null, null);
+
+			VisualApplet status = Show();
+
+			Assert.Equal("/TradeLicenseStatus.aspx", status.ViewPage);
+			Assert.Empty(status.Messages);
+		}
+
+		[Fact]
 		public void TwoLicencesOfOneTypeChangeAtOnce()
 		{
 			int first = AddLicenseRow("TL-1001", 2, "PENDING", 2);

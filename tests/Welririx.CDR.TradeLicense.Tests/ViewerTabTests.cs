@@ -43,6 +43,16 @@ namespace Welririx.CDR.TradeLicense.Tests
 		}
 
 		[Fact]
+		public void TheParentAndChildGridTitlesEncodeTheTypeDescriptionForScript()
+		{
+			int key = AddLicenseRow("TL-1001", 2, "ACTIVE", 4);
+			DataStore.Execute("UPDATE LicenseType SET Description = 'Retail \"Plus\"' WHERE LicenseTypeKey = 2");
+			VisualApplet a = View(key, "Rule_swpJobDescription");
+
+			Assert.Contains(a.Commands.OfType<CmdRenderScript>(), c => c.Script.EndsWith("parentGrid.setTitle(\"This Retail \\\"Plus\\\" license has the following licenses as parents:\");"));
+		}
+
+		[Fact]
 		public void AnEventLogEntryIsAddedAndChanged()
 		{
 			int key = AddLicenseRow("TL-1001", 2, "PENDING", 2);
@@ -103,6 +113,30 @@ namespace Welririx.CDR.TradeLicense.Tests
 			AppletHost.Post(c, new Hashtable { { "_ctl0_uccTabPages_gridLicenseDetails", "0" } }, "OnDeleteDetail", "_ctl0_uccTabPages_gridLicenseDetails");
 			Assert.Equal(0L, DataStore.Scalar("SELECT COUNT(*) FROM LicenseDetail"));
 			Assert.Empty(c.Messages);
+		}
+
+		/// <summary>A FOOD licence with a Kitchen equipment detail (key 2) and a Seating capacity one (key 3), and the
+		/// limited user signed in, who may delete the first but not the second.</summary>
+		internal static int TwoDetailsOnlyOneDeletable()
+		{
+			int key = AddLicenseRow("TL-1001", 3, "PENDING", 5);
+			DataStore.Execute("INSERT INTO LicenseDetail (LicenseDetailKey, TradeLicense, LicenseDetailType) VALUES (2, @p0, 3), (3, @p0, 2)", key);
+			DataStore.Execute("INSERT INTO AccessRight (UserName, RightPath) VALUES ('limited', 'CDR/Trade License/Status Codes/License Detail/Delete/Status/PENDING')");
+			DataStore.Execute("UPDATE AccessItem SET Path = 'CDR/Trade License/Detail Types/Seating capacity/View' WHERE AccessId = 2002");
+			SignIn("limited");
+			return key;
+		}
+
+		[Fact]
+		public void OfTwoDetailsDeletedOnlyTheOneTheUserMayDeleteGoes()
+		{
+			VisualApplet a = View(TwoDetailsOnlyOneDeletable(), "Rule_swpLicenseDetails");
+
+			AppletHost.Post(a, new Hashtable { { "_ctl0_uccTabPages_gridLicenseDetails", "0,1" } }, "OnDeleteDetail", "_ctl0_uccTabPages_gridLicenseDetails");
+
+			Assert.Equal("3", DataStore.Scalar("SELECT group_concat(LicenseDetailKey) FROM LicenseDetail"));
+			Assert.Equal("You may not delete Seating capacity details.", a.ValidationMessages.Values.Single());
+			Assert.Equal(new[] { "Seating capacity" }, Grid(a, "gridLicenseDetails").Table.Rows.Cast<DataRow>().Select(r => (string)r["LicenseDetail.LicenseDetailType.Description"]));
 		}
 
 		[Fact]
