@@ -438,10 +438,11 @@ namespace Welririx.CDR.TradeLicense
 				if(obj is Welririx.UI.Web.Controls.GridState)
 				{
 					ArrayList deletedKeys = ((GridState)obj).DeletedKeys;	
-					// Each deleted row is processed until one fails; the grid is refreshed after.
-					foreach (object deletedKey in deletedKeys)
+					// Only a single deleted row is processed. With zero rows or several rows
+					// nothing is deleted, but the grid is still refreshed.
+					if(deletedKeys.Count == 1)
 					{
-						String ctypeKey = deletedKey.ToString();	
+						String ctypeKey = deletedKeys[0].ToString();	
 
 						try     //convert
 						{

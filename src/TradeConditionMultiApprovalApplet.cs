@@ -263,9 +263,15 @@ namespace Welririx.CDR.TradeLicense
 			Result result = Result.Success;
 
 
-			// OnConditionSave closes the dialog itself once the conditions are saved, and keeps it open
-			// while the supervisor dialog it opened waits; nothing is left to close here.
 			result = OnConditionSave();
+
+			if (result.IsSuccess)
+			{
+				// Clearing here as well as in OnCloseCondition is harmless, because a cleared list
+				// is simply cleared again.
+				CompList.Clear();
+				result = OnCloseCondition();
+			}
 
 			return result;
 		}
