@@ -571,10 +571,8 @@ namespace Welririx.CDR.TradeLicense
 						oCat.Code = code; 
 						oCat.Description = desc;
 						oCat.DPDescription = dpDesc;
-						// An empty date cell means no date, which the date filters take as always
-						// in effect or never expiring.
-						oCat.EffectiveDate = efdate.Trim() == "" ? NullDefault.DateTimeDefault : DateTime.Parse(efdate);
-						oCat.ExpireDate = exdate.Trim() == "" ? NullDefault.DateTimeDefault : DateTime.Parse(exdate);
+						oCat.EffectiveDate = CellDate(efdate);
+						oCat.ExpireDate = CellDate(exdate);
 					}
 				}
 				else if (grLicenseCategory.UpdatedRows.Count >0)
@@ -596,8 +594,8 @@ namespace Welririx.CDR.TradeLicense
 						oCat.Code = code; 
 						oCat.Description = desc;
 						oCat.DPDescription = dpDesc;
-						oCat.EffectiveDate = efdate.Trim() == "" ? NullDefault.DateTimeDefault : DateTime.Parse(efdate);
-						oCat.ExpireDate = exdate.Trim() == "" ? NullDefault.DateTimeDefault : DateTime.Parse(exdate);
+						oCat.EffectiveDate = CellDate(efdate);
+						oCat.ExpireDate = CellDate(exdate);
 					}
 					else
 					{
@@ -613,6 +611,14 @@ namespace Welririx.CDR.TradeLicense
 			return bPassed;
 		}
 
+		/// <summary>
+		/// An empty date cell means no date, which the date filters take as always in effect or
+		/// never expiring.
+		/// </summary>
+		private static DateTime CellDate(string value)
+		{
+			return value.Trim() == "" ? NullDefault.DateTimeDefault : DateTime.Parse(value);
+		}
 		
 		private Result RefreshCodeGrid()
 		{
