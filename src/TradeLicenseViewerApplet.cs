@@ -2627,7 +2627,6 @@ namespace Welririx.CDR.TradeLicense
                                     // Only this detail is deleted; each other queued row is
                                     // checked in its own turn.
                                     result += ld.DeleteLicenseDetail();
-                                    ((ITradeLicense)CompList.GetByID(m_APPL)).Details.LoadByKey();
                                 }
                                 else
                                 {
@@ -2645,7 +2644,9 @@ namespace Welririx.CDR.TradeLicense
                         }
                     }
                 }
-                // The grid is always refreshed, so rows that were refused reappear on the client.
+                // The details are reloaded and the grid is always refreshed, so rows that were
+                // refused reappear on the client.
+                ((ITradeLicense)CompList.GetByID(m_APPL)).Details.LoadByKey();
                 gs.Refresh(true);
             }
             else
